@@ -29,9 +29,9 @@ namespace CalmeFen
             {
                 // Shows only the exception message; no stack trace or inner exception reaches the
                 // user.
-                MessageBox.Show(e.Message,"Runtime Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(e.Message,"Runtime Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
 
-                var sendemailbut = MessageBox.Show("Would you like to report the tool crash ?","Question",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
+                var sendemailbut = System.Windows.Forms.MessageBox.Show("Would you like to report the tool crash ?","Question",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
                 if (sendemailbut == DialogResult.Yes)
                 {
                     // With no host or port given, the client takes its settings from the

@@ -26,9 +26,9 @@ namespace CalmeFen.MenuHandler
         public static Dictionary<string, string[]> MenuList()
         {
             // Add menus to dictionary
-            MenuLib.Add("Main", MainMenu);
-            MenuLib.Add("File", FileMenuOptions);
-            MenuLib.Add("New Project ▶", NewProjectOptions);
+            MenuLib["Main"] = MainMenu;
+            MenuLib["File"] = FileMenuOptions;
+            MenuLib["New Project ►"] = NewProjectOptions;
 
             return MenuLib;
         }
@@ -98,7 +98,7 @@ namespace CalmeFen.MenuHandler
                 Location = location,
                 Margin = new Padding(2),
                 Name = "button_" + label,
-                Size = new Size(120, 30),
+                Size = s,
                 TabIndex = 0,
                 Text = label,
                 UseVisualStyleBackColor = true,

@@ -1,5 +1,4 @@
 using LDSBuslib.Protocol;
-using LDSBuslib.Util.KXP74ImportTool;
 namespace LDSBuslib.FWUpgrade
 {    
     /// <summary>

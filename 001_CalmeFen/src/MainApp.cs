@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using CalmeFen.MenuHandler;
+
+namespace CalmeFen
+{
+    /// <summary>
+    /// The main window: a dark bar of flat menu buttons over the open project's view. A bar
+    /// button with options opens them in a drop-down; an option that names another menu opens
+    /// that menu beside it; any other option is handled by MenuOption_Selected.
+    /// </summary>
+    public partial class MainApp : Form
+    {
+        private static readonly Color MenuColor = Color.FromArgb(33, 37, 43);
+
+        private readonly Dictionary<string, string[]> menuList = Menus.MenuList();
+        private readonly Panel menuBar = new Panel { Name = "panel_menu", Dock = DockStyle.Top, Height = 34, BackColor = MenuColor };
+        private readonly Panel content = new Panel { Name = "panel_content", Dock = DockStyle.Fill, BackColor = Color.FromArgb(24, 29, 40), AutoScroll = true };
+        private readonly List<Panel> dropDowns = new List<Panel>();
+
+        public MainApp()
+        {
+            Name = "MainApp";
+            Text = Application.ProductName;
+            ClientSize = new Size(1100, 700);
+            BackColor = MenuColor;
+            Controls.Add(content);
+            Controls.Add(menuBar);
+            content.Click += (s, e) => CloseDropDowns(0);
+            ShowMenuBar(menuList["Main"]);
+        }
+
+        /// <summary>
+        /// Replaces the bar's buttons with one per entry.
+        /// </summary>
+        private void ShowMenuBar(string[] entries)
+        {
+            CloseDropDowns(0);
+            menuBar.Controls.Clear();
+            int x = 4;
+            foreach (string entry in entries)
+            {
+                Button button = Menus.CreateMenu(new Point(x, 2), entry);
+                button.Click += (s, e) => MenuBar_Click(button);
+                menuBar.Controls.Add(button);
+                x += button.Width + 2;
+            }
+        }
+
+        private void MenuBar_Click(Button button)
+        {
+            CloseDropDowns(0);
+            string[] options = MenuOptions(button.Text);
+            if (options == null)
+                MenuOption_Selected(button, new MenuOptionsArgs { SelectedMenu = button.Text });
+            else
+                OpenDropDown(new Point(button.Left, menuBar.Bottom), options, 0);
+        }
+
+        /// <summary>
+        /// The options of a menu: the project view's own menus first, then the shared list.
+        /// </summary>
+        private string[] MenuOptions(string menu)
+        {
+            string[] options = ProjectMenuOptions(menu);
+            if (options == null)
+                menuList.TryGetValue(menu, out options);
+            return options;
+        }
+
+        private void OpenDropDown(Point location, string[] options, int level)
+        {
+            int width = (int)options.Max(o => Menus.get_button_width(o).Width * 1.2) + 10;
+            Panel dropDown = new Panel { Name = "panel_dropdown" + level, Location = location, BackColor = MenuColor, Size = new Size(width, options.Length * 32 + 4) };
+            for (int i = 0; i < options.Length; i++)
+            {
+                Button button = Menus.CreateMenu(new Point(2, 2 + i * 32), options[i], new Size(width - 4, 30));
+                button.TextAlign = ContentAlignment.MiddleLeft;
+                button.Click += (s, e) => DropDown_Click(button, level);
+                dropDown.Controls.Add(button);
+            }
+            dropDowns.Add(dropDown);
+            Controls.Add(dropDown);
+            dropDown.BringToFront();
+        }
+
+        private void DropDown_Click(Button button, int level)
+        {
+            CloseDropDowns(level + 1);
+            string[] options = MenuOptions(button.Text);
+            if (options != null)
+            {
+                Panel parent = (Panel)button.Parent;
+                OpenDropDown(new Point(parent.Right, parent.Top + button.Top), options, level + 1);
+                return;
+            }
+            CloseDropDowns(0);
+            MenuOption_Selected(button, new MenuOptionsArgs { SelectedMenu = button.Text });
+        }
+
+        private void CloseDropDowns(int fromLevel)
+        {
+            while (dropDowns.Count > fromLevel)
+            {
+                Panel last = dropDowns[dropDowns.Count - 1];
+                dropDowns.Remove(last);
+                Controls.Remove(last);
+                last.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Runs the picked menu entry.
+        /// </summary>
+        private void MenuOption_Selected(object sender, MenuOptionsArgs e)
+        {
+            if (ProjectMenuOption(e.SelectedMenu))
+                return;
+            switch (e.SelectedMenu)
+            {
+                case "About":
+                    MessageBox.PopupMessage.Show("About", Application.ProductName + Environment.NewLine + "Version " + Application.ProductVersion,
+                        MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
+                    break;
+                case "Close":
+                    if (!CloseProject())
+                        Close();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Shows a project's view and its menu bar in place of the open one.
+        /// </summary>
+        private void OpenProject(Control view, string[] menu)
+        {
+            CloseProject();
+            view.Dock = DockStyle.Fill;
+            content.Controls.Add(view);
+            ShowMenuBar(menu);
+        }
+
+        /// <summary>
+        /// Closes the open project; false when none is open.
+        /// </summary>
+        private bool CloseProject()
+        {
+            if (content.Controls.Count == 0)
+                return false;
+            foreach (Control view in content.Controls.Cast<Control>().ToList())
+                view.Dispose();
+            content.Controls.Clear();
+            ShowMenuBar(menuList["Main"]);
+            return true;
+        }
+
+        /// <summary>
+        /// The open project view's menu options, or null when it has none of that name.
+        /// </summary>
+        private string[] ProjectMenuOptions(string menu) => null;
+
+        /// <summary>
+        /// Lets the open project view run an entry; false when it does not take it.
+        /// </summary>
+        private bool ProjectMenuOption(string option) => false;
+    }
+}

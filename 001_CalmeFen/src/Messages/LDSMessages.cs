@@ -1,0 +1,21 @@
+namespace CalmeFen.Messages
+{
+    /// <summary>
+    /// The texts the tool shows in its message dialogs.
+    /// </summary>
+    public static class LDSMessages
+    {
+        public const string LDSU_LOAD_I2C_DEVICE_INFO_FAIL = "The I2C device information of this LDSU could not be read.";
+        public const string LDSU_APPLICATION_NOT_ENOUGH_SPACE = "Not enough space is left in the application data for this setting.";
+        public const string LDSU_BOTH_CHAN_SETTING_CHANGE = "The settings of both channels will be changed. Continue?";
+        public const string LDSU_CHAN1_SAME_SETTING_AS_CHAN2 = "Channel 2 already has this application. Use the same settings for channel 1?";
+        public const string LDSU_CHAN2_SAME_SETTING_AS_CHAN1 = "Channel 1 already has this application. Use the same settings for channel 2?";
+        public const string LDSU_CHAN1_SETTING_CHANGE = "The setting of channel 1 will be changed. Continue?";
+        public const string LDSU_CHAN2_SETTING_CHANGE = "The setting of channel 2 will be changed. Continue?";
+        public const string LDSU_CHANGE_TUNABLE_WHITLE_DIMMER_SETTING = "Tunable White + Dimmer uses both outputs; changing it clears both. Continue?";
+        public const string LDSU_TUNABLE_WHITE_DIMMER_ALREADY_SETUP = "Tunable White + Dimmer is already set up on both outputs. Change its settings?";
+        public const string WIND_SPEED_HOT_WIRE_TEMPERATURE_CHANGE_CH1 = "Hot wire wind speed with temperature uses both inputs; the setting of input 2 was cleared.";
+        public const string WIND_SPEED_HOT_WIRE_TEMPERATURE_CHANGE_CH2 = "Hot wire wind speed with temperature uses both inputs; the setting of input 1 was cleared.";
+        public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
+    }
+}
