@@ -1,6 +1,8 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests (the README's test command).
+# Builds everything (the program, its tests and the stand-ins' pty library) and runs all tests.
 set -euo pipefail
 cd "$(dirname "$0")"
+gcc -shared -fPIC -O2 -o stubs/libptymodem.so stubs/ptymodem.c -ldl
 dotnet build tests/CalmeFen.Tests/CalmeFen.Tests.csproj -nologo -v q
-xvfb-run -a timeout -k 10 600 mono --debug ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe tests/CalmeFen.Tests/bin/Debug/net48/CalmeFen.Tests.dll
+LD_PRELOAD="$PWD/stubs/libptymodem.so" xvfb-run -a timeout -k 10 600 mono --debug \
+  ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe tests/CalmeFen.Tests/bin/Debug/net48/CalmeFen.Tests.dll

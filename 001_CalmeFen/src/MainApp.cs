@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CalmeFen.LDSBusProject;
+using CalmeFen.LDSUCommand;
 using CalmeFen.MenuHandler;
+using LDSBuslib.EEPROM;
+using LDSBuslib.Interface;
 
 namespace CalmeFen
 {
@@ -20,6 +24,11 @@ namespace CalmeFen
         private readonly Panel menuBar = new Panel { Name = "panel_menu", Dock = DockStyle.Top, Height = 34, BackColor = MenuColor };
         private readonly Panel content = new Panel { Name = "panel_content", Dock = DockStyle.Fill, BackColor = Color.FromArgb(24, 29, 40), AutoScroll = true };
         private readonly List<Panel> dropDowns = new List<Panel>();
+
+        private string port = "";
+        private PowerOptions_e power = PowerOptions_e.PortPower;
+        private BusProjectView busView;
+        private EEPROMStruct selectedImage;
 
         public MainApp()
         {
@@ -125,6 +134,20 @@ namespace CalmeFen
                     MessageBox.PopupMessage.Show("About", Application.ProductName + Environment.NewLine + "Version " + Application.ProductVersion,
                         MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
                     break;
+                case "Settings":
+                    using (PortSettingsForm settings = new PortSettingsForm(port, power))
+                    {
+                        settings.PortSelected += Settings_PortSelected;
+                        settings.ShowDialog(this);
+                    }
+                    break;
+                case "LDSBus Project":
+                    busView = new BusProjectView { Port = port };
+                    busView.Bus.PowerOption = power;
+                    busView.CommandEventHandler += RunCommand;
+                    busView.SelectedDeviceChanged += (s, args) => selectedImage = args.eeprom;
+                    OpenProject(busView, Menus.BusProjectMenu);
+                    break;
                 case "Close":
                     if (!CloseProject())
                         Close();
@@ -153,6 +176,7 @@ namespace CalmeFen
             foreach (Control view in content.Controls.Cast<Control>().ToList())
                 view.Dispose();
             content.Controls.Clear();
+            busView = null;
             ShowMenuBar(menuList["Main"]);
             return true;
         }
@@ -160,11 +184,39 @@ namespace CalmeFen
         /// <summary>
         /// The open project view's menu options, or null when it has none of that name.
         /// </summary>
-        private string[] ProjectMenuOptions(string menu) => null;
+        private string[] ProjectMenuOptions(string menu) => busView?.MenuOptions(menu);
 
         /// <summary>
         /// Lets the open project view run an entry; false when it does not take it.
         /// </summary>
-        private bool ProjectMenuOption(string option) => false;
+        private bool ProjectMenuOption(string option) => busView != null && busView.RunOption(option);
+
+        /// <summary>
+        /// The port picked in Settings; an open bus project closes its port and opens the new
+        /// one at its next scan.
+        /// </summary>
+        private void Settings_PortSelected(object sender, ToolEventArgs e)
+        {
+            port = e.SelectedPort;
+            power = ((PortSettingsForm)sender).PowerOption;
+            if (busView != null)
+            {
+                busView.Bus.Exit();
+                busView.Port = port;
+                busView.Bus.PowerOption = power;
+            }
+        }
+
+        /// <summary>
+        /// Runs a per-device command of the open project on its bus, with the picked device's
+        /// memory image.
+        /// </summary>
+        private void RunCommand(object sender, CommandEventArgs e)
+        {
+            LDSBusInterface bus = busView.Bus;
+            switch (e.Command)
+            {
+            }
+        }
     }
 }

@@ -16,6 +16,9 @@ namespace CalmeFen.Messages
         public const string LDSU_TUNABLE_WHITE_DIMMER_ALREADY_SETUP = "Tunable White + Dimmer is already set up on both outputs. Change its settings?";
         public const string WIND_SPEED_HOT_WIRE_TEMPERATURE_CHANGE_CH1 = "Hot wire wind speed with temperature uses both inputs; the setting of input 2 was cleared.";
         public const string WIND_SPEED_HOT_WIRE_TEMPERATURE_CHANGE_CH2 = "Hot wire wind speed with temperature uses both inputs; the setting of input 1 was cleared.";
+        public const string LDSBUS_PORT_OPEN_FAIL = "The port could not be opened. Pick the bus adapter's port in Settings.";
+        public const string LDSBUS_NO_DEVICE_FOUND = "No device answered on the bus.";
+        public const string LDSBUS_DEVICE_NOT_RESPONDING = "The device is not responding; it is shown offline.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 namespace LDSBuslib.EEPROM
@@ -37,5 +38,14 @@ namespace LDSBuslib.EEPROM
         /// </summary>
         [FieldOffset(78)]
         public ushort CRC16;
+
+        /// <summary>
+        /// Byte by byte (Descriptor.Equals(BackupDescriptor)): Mono's default struct compare sees
+        /// only the first element of a fixed buffer.
+        /// </summary>
+        public override bool Equals(object obj) =>
+            obj is Descriptor other && Misc.Converter.ObjectToByteArray(this).SequenceEqual(Misc.Converter.ObjectToByteArray(other));
+
+        public override int GetHashCode() => CRC16;
     }
 }

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalmeFen.LDSUCommand;
+using LDSBuslib.EEPROM;
+using LDSBuslib.Interface;
+using LDSBuslib.LDSObjectList;
+using LDSBuslib.Misc;
+using LDSBuslib.Protocol;
+
+namespace CalmeFen.LDSBusProject
+{
+    /// <summary>
+    /// The LDSBus project's view: the devices found on the bus, filtered by their state, and the
+    /// picked device's identity and I2C parts. Its LDSBus menu scans the bus; its Commands menu
+    /// raises CommandEventHandler for the picked device.
+    /// </summary>
+    public class BusProjectView : UserControl, CommandHandler
+    {
+        public static readonly string[] LDSBusMenu = { "Scan" };
+        /// <summary>
+        /// The per-device commands, each joined by the job that runs it.
+        /// </summary>
+        public static readonly string[] CommandMenu = { };
+
+        public event EventHandler<CommandEventArgs> CommandEventHandler;
+        public event EventHandler<SelectedDeviceDataArgs> SelectedDeviceChanged;
+
+        public readonly LDSBusInterface Bus = new LDSBusInterface();
+        public string Port;
+        public readonly SortedDictionary<byte, EEPROMStruct> Devices = new SortedDictionary<byte, EEPROMStruct>();
+        public readonly Dictionary<byte, DeviceListState_e> States = new Dictionary<byte, DeviceListState_e>();
+
+        private readonly ComboBox comboBox_filter = new ComboBox { Name = "comboBox_filter", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ListView listView_devices = new ListView { Name = "listView_devices", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
+        private readonly Label label_identity = new Label { Name = "label_identity", Dock = DockStyle.Top, Height = 130, Padding = new Padding(8) };
+        private readonly Panel panel_i2c = new Panel { Name = "panel_i2c", Dock = DockStyle.Fill, AutoScroll = true };
+
+        public BusProjectView()
+        {
+            Name = "BusProjectView";
+            ForeColor = Color.White;
+            Font = new Font("Consolas", 10f);
+
+            Panel left = new Panel { Dock = DockStyle.Left, Width = 540 };
+            foreach (DeviceListState_e state in Enum.GetValues(typeof(DeviceListState_e)))
+                if (state != DeviceListState_e.notfound)
+                    comboBox_filter.Items.Add(state);
+            comboBox_filter.SelectedItem = DeviceListState_e.all;
+            comboBox_filter.SelectedIndexChanged += (s, e) => RefreshList();
+            listView_devices.Columns.Add("ID", 40);
+            listView_devices.Columns.Add("Product name", 200);
+            listView_devices.Columns.Add("Type", 220);
+            listView_devices.Columns.Add("State", 70);
+            listView_devices.SelectedIndexChanged += ListView_devices_SelectedIndexChanged;
+            left.Controls.Add(listView_devices);
+            left.Controls.Add(comboBox_filter);
+
+            Panel right = new Panel { Dock = DockStyle.Fill };
+            right.Controls.Add(panel_i2c);
+            right.Controls.Add(label_identity);
+            Controls.Add(right);
+            Controls.Add(left);
+        }
+
+        public string[] MenuOptions(string menu)
+        {
+            return menu == "LDSBus" ? LDSBusMenu : menu == "Commands" && CommandMenu.Length > 0 ? CommandMenu : null;
+        }
+
+        /// <summary>
+        /// Runs an entry of the view's menus; false when the entry is not one of them.
+        /// </summary>
+        public bool RunOption(string option)
+        {
+            if (option == "Scan")
+            {
+                Scan();
+                return true;
+            }
+            if (!CommandMenu.Contains(option))
+                return false;
+            if (listView_devices.SelectedItems.Count == 1)
+                CommandEventHandler?.Invoke(this, new CommandEventArgs { Command = option, SelectedDevice = (byte)listView_devices.SelectedItems[0].Tag });
+            return true;
+        }
+
+        /// <summary>
+        /// Opens the port if needed and selects each id in turn, reading the memory of each device
+        /// that answers. A device of the project that no longer answers shows offline; one that
+        /// was not in the project before shows new.
+        /// </summary>
+        public bool Scan()
+        {
+            if (!Bus.IsOpen)
+            {
+                if (string.IsNullOrEmpty(Port) || !Bus.Open(Port))
+                {
+                    Popup(Messages.LDSMessages.LDSBUS_PORT_OPEN_FAIL);
+                    return false;
+                }
+                Bus.Run();
+            }
+            bool known = Devices.Count > 0;
+            Cursor = Cursors.WaitCursor;
+            List<byte> found = new List<byte>();
+            for (int id = 1; id <= 247; id++)
+            {
+                try
+                {
+                    Devices[(byte)id] = Master.ReadEEPROM(Bus, (byte)id);
+                    States[(byte)id] = known && !States.ContainsKey((byte)id) ? DeviceListState_e.new_dev : DeviceListState_e.online;
+                    found.Add((byte)id);
+                }
+                catch (IOException)
+                {
+                    if (Devices.ContainsKey((byte)id))
+                        States[(byte)id] = DeviceListState_e.offline;
+                }
+            }
+            Cursor = Cursors.Default;
+            RefreshList();
+            if (found.Count == 0)
+                Popup(Messages.LDSMessages.LDSBUS_NO_DEVICE_FOUND);
+            return found.Count > 0;
+        }
+
+        /// <summary>
+        /// Lists the devices whose state the filter shows.
+        /// </summary>
+        private void RefreshList()
+        {
+            DeviceListState_e filter = (DeviceListState_e)comboBox_filter.SelectedItem;
+            listView_devices.Items.Clear();
+            foreach (KeyValuePair<byte, EEPROMStruct> device in Devices)
+            {
+                if (filter != DeviceListState_e.all && States[device.Key] != filter)
+                    continue;
+                Extractor extractor = new Extractor(device.Value);
+                ushort type = extractor.GetObjectType();
+                listView_devices.Items.Add(new ListViewItem(new[]
+                {
+                    device.Key.ToString(),
+                    Converter.GetDFName(extractor.GetProductName()).TrimEnd('\0', ' '),
+                    "0x" + type.ToString("X4") + " " + Enum.GetName(typeof(ObjectList), type),
+                    States[device.Key].ToString()
+                }) { Tag = device.Key, Name = "device_" + device.Key });
+            }
+        }
+
+        private void ListView_devices_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (listView_devices.SelectedItems.Count == 1)
+                Device_Selected(this, new BusProjectEventArgs { SelectedDevice = (byte)listView_devices.SelectedItems[0].Tag, MouseClick = true });
+        }
+
+        /// <summary>
+        /// Reads the picked device's memory, unless it is offline, and shows it; a device that
+        /// does not answer is marked offline and its last image is shown.
+        /// </summary>
+        private void Device_Selected(object sender, BusProjectEventArgs e)
+        {
+            bool offline = States[e.SelectedDevice] == DeviceListState_e.offline;
+            if (!offline)
+            {
+                try
+                {
+                    Devices[e.SelectedDevice] = Master.ReadEEPROM(Bus, e.SelectedDevice);
+                }
+                catch (IOException)
+                {
+                    offline = true;
+                    States[e.SelectedDevice] = DeviceListState_e.offline;
+                    listView_devices.SelectedItems[0].SubItems[3].Text = DeviceListState_e.offline.ToString();
+                    Popup(Messages.LDSMessages.LDSBUS_DEVICE_NOT_RESPONDING);
+                }
+            }
+            ShowDevice(new DeviceViewArgs { SelectedDevice = e.SelectedDevice, offstatus = offline });
+            SelectedDeviceChanged?.Invoke(this, new SelectedDeviceDataArgs { SelectedDevice = e.SelectedDevice, eeprom = Devices[e.SelectedDevice] });
+        }
+
+        private void ShowDevice(DeviceViewArgs e)
+        {
+            EEPROMStruct image = Devices[e.SelectedDevice];
+            Extractor extractor = new Extractor(image);
+            ushort type = extractor.GetObjectType();
+            label_identity.Text =
+                "Product name : " + Converter.GetDFName(extractor.GetProductName()).TrimEnd('\0', ' ') + Environment.NewLine +
+                "Nickname     : " + Converter.GetDFName(extractor.GetName()).Split('\0')[0] + Environment.NewLine +
+                "ID           : " + extractor.GetDID() + Environment.NewLine +
+                "Type         : 0x" + type.ToString("X4") + " " + Enum.GetName(typeof(ObjectList), type) + Environment.NewLine +
+                "UUID         : " + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine +
+                "State        : " + (e.offstatus ? "offline" : "online");
+            I2CDevices.Show(FindForm(), panel_i2c, image);
+        }
+
+        private static void Popup(string message)
+        {
+            MessageBox.PopupMessage.Show("Error", message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Bus.Exit();
+            base.Dispose(disposing);
+        }
+    }
+}

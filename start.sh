@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Starts the device stand-in on /tmp/ldsbus (the devices of stubs/devices/) and the program,
+# under xvfb-run when there is no display. In the program, Settings > Port: /tmp/ldsbus.
+set -euo pipefail
+cd "$(dirname "$0")"
+gcc -shared -fPIC -O2 -o stubs/libptymodem.so stubs/ptymodem.c -ldl
+dotnet build 001_CalmeFen/CalmeFen.csproj -nologo -v q
+python3 stubs/ldsbus_devices.py /tmp/ldsbus stubs/devices/*.json &
+trap 'kill $!' EXIT
+run=(mono 001_CalmeFen/bin/Debug/net48/CalmeFen.exe)
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a "${run[@]}")
+LD_PRELOAD="$PWD/stubs/libptymodem.so" "${run[@]}"

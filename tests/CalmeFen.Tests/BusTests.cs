@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using CalmeFen.LDSBusProject;
+using CalmeFen.MenuHandler;
+using CalmeFen.MessageBox;
+using LDSBuslib.EEPROM;
+using LDSBuslib.Interface;
+using LDSBuslib.Misc;
+using LDSBuslib.Protocol;
+using Xunit;
+
+namespace CalmeFen.Tests
+{
+    public class BusTests
+    {
+        private static readonly string[] AllDevices = { "stubs/devices/iocontroller.json", "stubs/devices/ph.json", "stubs/devices/sensor4in1.json", "stubs/devices/bridge7in1.json" };
+
+        [Fact]
+        public void ProgramScansTheBusAndShowsThePickedDevicesI2CParts()
+        {
+            using (var standIn = new StandIn(AllDevices))
+            using (var app = new MainApp())
+            {
+                app.Show();
+                MainAppTests.Find(app, "File").PerformClick();
+                MainAppTests.Find(app, "New Project ►").PerformClick();
+                MainAppTests.Find(app, "LDSBus Project").PerformClick();
+                StandIn.WhenShown<PortSettingsForm>(f =>
+                {
+                    f.Controls["comboBox_port"].Text = standIn.Port;
+                    ((Button)f.Controls["button_Save"]).PerformClick();
+                });
+                MainAppTests.Find(app, "Settings").PerformClick();
+                MainAppTests.Find(app, "LDSBus").PerformClick();
+                MainAppTests.Find(app, "Scan").PerformClick();
+
+                var list = (ListView)app.Controls.Find("listView_devices", true)[0];
+                Assert.Equal(new[] { "1", "2", "3", "4" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal("LDSBus 4in1 Sensor", list.Items[2].SubItems[1].Text);
+                list.Items[2].Selected = true;
+
+                var tiles = app.Controls.Find("panel_i2c", true)[0].Controls.Cast<Control>().Select(c => c.Text).ToList();
+                Assert.Equal(3, tiles.Count);
+                Assert.Contains("PartNumber : HDC1080", tiles[0]);
+                Assert.Contains("Address : 0x29", tiles[1]);
+                Assert.Contains("Class ID : 0x0202", tiles[2]);
+                Assert.Contains("UUID         : 4C44530001000000000000000000A003", app.Controls.Find("label_identity", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void RescanShowsADeviceThatStoppedAnsweringOfflineAndANewOneNew()
+        {
+            using (var standIn = new StandIn(AllDevices))
+            using (var view = new BusProjectView { Port = standIn.Port })
+            {
+                Assert.True(view.Scan());
+                Assert.All(view.States.Values, s => Assert.Equal(DeviceListState_e.online, s));
+
+                EEPROMStruct ph = view.Devices[2];
+                ph.Config.DevID = 20;
+                Master.WriteEEPROM(view.Bus, 2, ph);
+                Assert.True(view.Scan());
+
+                Assert.Equal(DeviceListState_e.offline, view.States[2]);
+                Assert.Equal(DeviceListState_e.new_dev, view.States[20]);
+                Assert.Equal(DeviceListState_e.online, view.States[3]);
+                var filter = (ComboBox)view.Controls.Find("comboBox_filter", true)[0];
+                filter.SelectedItem = DeviceListState_e.offline;
+                var list = (ListView)view.Controls.Find("listView_devices", true)[0];
+                Assert.Equal(new[] { "2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
+        public void APortThatCannotBeOpenedOrABusWithNoDeviceSaysSo()
+        {
+            string shown = null;
+            using (var view = new BusProjectView { Port = "/nonexistent/port" })
+            {
+                StandIn.WhenShown<PopupMessage>(p => { shown = p.Controls["label_message"].Text; p.Close(); });
+                Assert.False(view.Scan());
+                Application.DoEvents();
+                Assert.Equal(Messages.LDSMessages.LDSBUS_PORT_OPEN_FAIL, shown);
+            }
+            string image = WriteImage(new byte[1024]);
+            using (var standIn = new StandIn(image))
+            using (var view = new BusProjectView { Port = standIn.Port })
+            {
+                StandIn.WhenShown<PopupMessage>(p => { shown = p.Controls["label_message"].Text; p.Close(); });
+                Assert.False(view.Scan());
+                Assert.Equal(Messages.LDSMessages.LDSBUS_NO_DEVICE_FOUND, shown);
+            }
+        }
+
+        [Fact]
+        public void ReadEEPROMReturnsTheDevicesImageAndWriteEEPROMChangesIt()
+        {
+            var bytes = new byte[1024];
+            new Random(7).NextBytes(bytes);
+            bytes[0] = 9;
+            using (var standIn = new StandIn(WriteImage(bytes)))
+            {
+                var bus = new LDSBusInterface();
+                Assert.True(bus.Open(standIn.Port));
+                try
+                {
+                    Assert.Equal(bytes, Converter.ObjectToByteArray(Master.ReadEEPROM(bus, 9)));
+
+                    bytes[700] ^= 0xFF;
+                    Master.WriteEEPROM(bus, 9, Converter.ByteArrayToStruct<EEPROMStruct>(bytes));
+                    Assert.Equal(bytes, Converter.ObjectToByteArray(Master.ReadEEPROM(bus, 9)));
+
+                    Assert.Throws<IOException>(() => Master.ReadEEPROM(bus, 10));
+                }
+                finally
+                {
+                    bus.Exit();
+                }
+            }
+        }
+
+        [Fact]
+        public void SendDataReturnsExactlyTheExpectedBytesOrNull()
+        {
+            var bytes = new byte[1024];
+            bytes[0] = 9;
+            bytes[1] = 0x42;
+            using (var standIn = new StandIn(WriteImage(bytes)))
+            {
+                var bus = new LDSBusInterface();
+                Assert.Null(bus.SendData(new byte[] { 9 }, 1, 20));
+                Assert.False(bus.SendData(new byte[] { 9 }));
+                Assert.True(bus.Open(standIn.Port));
+                try
+                {
+                    bus.SendBreak();
+                    Assert.Equal(new byte[] { 9 }, bus.SendData(new byte[] { 9 }, 1, 20));
+                    byte[] read = { 0x61, 0x50, 0, 8 };
+                    Assert.Equal(new byte[] { 0x61, 8, 9 }, bus.SendData(read, 3, 100));
+                    Assert.Null(bus.SendData(read, 13, 50));
+                    Assert.Empty(bus.SendData(new byte[] { 0x62, 0x50, 1, 0x43 }, 0, 5));
+                    System.Threading.Thread.Sleep(100);
+                    Assert.Equal(new byte[] { 0x60, 0x43 }, bus.SendData(new byte[] { 0x60, 0x50, 1 }, 2, 100));
+                }
+                finally
+                {
+                    bus.Exit();
+                }
+            }
+        }
+
+        [Fact]
+        public void ChecksumsMatchKnownValues()
+        {
+            byte[] check = Encoding.ASCII.GetBytes("123456789");
+            Assert.Equal(0x4B37, Checksum.Compute(check, 0, 9));
+            byte[] modbus = { 0xAA, 0x01, 0x03, 0x00, 0x00, 0x00, 0x07 };
+            Assert.Equal(0x0804, Checksum.modbus_compute_crc16(modbus, 1, 6));
+            Assert.Equal(0x01 ^ 0x03 ^ 0x07, Checksum.XORCheckSum(modbus, 1, 6));
+        }
+
+        [Fact]
+        public void ExtractorAndI2CDevicesShowReadTheImagesDescriptors()
+        {
+            var bytes = Enumerable.Repeat((byte)0xFF, 1024).ToArray();
+            bytes[0] = 7;
+            bytes[160] = 0x05; bytes[161] = 0x80;
+            for (int i = 0; i < 16; i++) bytes[112 + i] = (byte)i;
+            Encoding.ASCII.GetBytes("Probe\0").CopyTo(bytes, 64);
+            Descriptor(bytes, 0, "Texas Instruments", "HDC1080", 0x40, 1000, 0x0101);
+            Descriptor(bytes, 2, "Microchip", "MCP4461", 0x2C, 0, 0x0202);
+            var image = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
+
+            var extractor = new Extractor(image);
+            Assert.Equal(7, extractor.GetDID());
+            Assert.Equal(0x8005, extractor.GetObjectType());
+            Assert.Equal("000102030405060708090A0B0C0D0E0F", Converter.GetDFUUID(extractor.GetUUID()));
+            Assert.StartsWith("Probe\0", Converter.GetDFName(extractor.GetName()));
+
+            Assert.False(image.Config.Equals(image.BackupConfig));
+            bytes[896] = 7;
+            var copy = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
+            Assert.True(copy.Config.Equals(copy.BackupConfig));
+            bytes[930] = 0;
+            copy = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
+            Assert.False(copy.Config.Equals(copy.BackupConfig));
+
+            using (var form = new Form())
+            {
+                var panel = new Panel();
+                form.Controls.Add(panel);
+                form.Show();
+                I2CDevices.Show(form, panel, image);
+                var tiles = panel.Controls.Cast<Control>().ToList();
+                Assert.Equal(2, tiles.Count);
+                Assert.Equal("Manufacturer : Texas Instruments\nPartNumber : HDC1080\nAddress : 0x40\nCapability : 3\nReport Rate : 1000 ms\nClass ID : 0x0101".Replace("\n", Environment.NewLine), tiles[0].Text);
+                Assert.Contains("Address : 0x2C", tiles[1].Text);
+                Assert.True(tiles[1].Left > tiles[0].Right);
+            }
+        }
+
+        private static void Descriptor(byte[] bytes, int slot, string maker, string part, byte address, uint rate, ushort type)
+        {
+            int at = 192 + slot * 64;
+            Array.Clear(bytes, at, 64);
+            Encoding.ASCII.GetBytes(maker).CopyTo(bytes, at);
+            Encoding.ASCII.GetBytes(part).CopyTo(bytes, at + 24);
+            bytes[at + 48] = address;
+            bytes[at + 49] = 3;
+            BitConverter.GetBytes(rate).CopyTo(bytes, at + 50);
+            BitConverter.GetBytes(type).CopyTo(bytes, at + 56);
+        }
+
+        internal static string WriteImage(byte[] bytes)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lds");
+            File.WriteAllBytes(path, bytes);
+            return path;
+        }
+    }
+}

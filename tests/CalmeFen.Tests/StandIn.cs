@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace CalmeFen.Tests
+{
+    /// <summary>
+    /// Runs the device stand-in (stubs/ldsbus_devices.py) on a pty of its own for one test.
+    /// </summary>
+    internal sealed class StandIn : IDisposable
+    {
+        internal static readonly string Root = FindRoot();
+        public readonly string Port = Path.Combine(Path.GetTempPath(), "ldsbus-test-" + Guid.NewGuid().ToString("N"));
+        private readonly Process process;
+
+        public StandIn(params string[] files)
+        {
+            var start = new ProcessStartInfo("python3", "stubs/ldsbus_devices.py " + Port + " " + string.Join(" ", files))
+            {
+                WorkingDirectory = Root,
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            start.EnvironmentVariables.Remove("LD_PRELOAD");
+            process = Process.Start(start);
+            process.StandardOutput.ReadLine();
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+                process.Kill();
+            process.WaitForExit();
+            File.Delete(Port);
+        }
+
+        private static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs")))
+                dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        /// <summary>
+        /// Acts on the next modal form of type T once it is up (a modal dialog blocks the test
+        /// otherwise).
+        /// </summary>
+        internal static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                Application.Idle -= idle;
+                act(form);
+            };
+            Application.Idle += idle;
+        }
+    }
+}
