@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using CalmeFen.LDSBusProject;
 using CalmeFen.LDSUCommand;
 using CalmeFen.MenuHandler;
+using CalmeFen.Messages;
+using CalmeFen.Support;
 using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
 
@@ -216,6 +218,22 @@ namespace CalmeFen
             LDSBusInterface bus = busView.Bus;
             switch (e.Command)
             {
+                case "Report":
+                    using (ReportTextForm ask = new ReportTextForm())
+                    {
+                        if (ask.ShowDialog(this) != DialogResult.OK)
+                            break;
+                        try
+                        {
+                            string zip = ask.Report.Length > 0 ? BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice, ask.Report) : BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice);
+                            MessageBox.PopupMessage.Show("Information", string.Format(LDSMessages.LDSU_REPORT_SAVED, zip), MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.PopupMessage.Show("Error", ex.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+                        }
+                    }
+                    break;
             }
         }
     }

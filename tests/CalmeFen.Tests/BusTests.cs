@@ -24,20 +24,7 @@ namespace CalmeFen.Tests
             using (var standIn = new StandIn(AllDevices))
             using (var app = new MainApp())
             {
-                app.Show();
-                MainAppTests.Find(app, "File").PerformClick();
-                MainAppTests.Find(app, "New Project ►").PerformClick();
-                MainAppTests.Find(app, "LDSBus Project").PerformClick();
-                StandIn.WhenShown<PortSettingsForm>(f =>
-                {
-                    f.Controls["comboBox_port"].Text = standIn.Port;
-                    ((Button)f.Controls["button_Save"]).PerformClick();
-                });
-                MainAppTests.Find(app, "Settings").PerformClick();
-                MainAppTests.Find(app, "LDSBus").PerformClick();
-                MainAppTests.Find(app, "Scan").PerformClick();
-
-                var list = (ListView)app.Controls.Find("listView_devices", true)[0];
+                var list = OpenBusProject(app, standIn.Port);
                 Assert.Equal(new[] { "1", "2", "3", "4" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal("LDSBus 4in1 Sensor", list.Items[2].SubItems[1].Text);
                 list.Items[2].Selected = true;
@@ -213,6 +200,26 @@ namespace CalmeFen.Tests
             bytes[at + 49] = 3;
             BitConverter.GetBytes(rate).CopyTo(bytes, at + 50);
             BitConverter.GetBytes(type).CopyTo(bytes, at + 56);
+        }
+
+        /// <summary>
+        /// File > New Project ► > LDSBus Project, Settings: the port, LDSBus > Scan.
+        /// </summary>
+        internal static ListView OpenBusProject(MainApp app, string port)
+        {
+            app.Show();
+            MainAppTests.Find(app, "File").PerformClick();
+            MainAppTests.Find(app, "New Project ►").PerformClick();
+            MainAppTests.Find(app, "LDSBus Project").PerformClick();
+            StandIn.WhenShown<PortSettingsForm>(f =>
+            {
+                f.Controls["comboBox_port"].Text = port;
+                ((Button)f.Controls["button_Save"]).PerformClick();
+            });
+            MainAppTests.Find(app, "Settings").PerformClick();
+            MainAppTests.Find(app, "LDSBus").PerformClick();
+            MainAppTests.Find(app, "Scan").PerformClick();
+            return (ListView)app.Controls.Find("listView_devices", true)[0];
         }
 
         internal static string WriteImage(byte[] bytes)

@@ -24,7 +24,7 @@ namespace CalmeFen.LDSBusProject
         /// <summary>
         /// The per-device commands, each joined by the job that runs it.
         /// </summary>
-        public static readonly string[] CommandMenu = { };
+        public static readonly string[] CommandMenu = { "Report" };
 
         public event EventHandler<CommandEventArgs> CommandEventHandler;
         public event EventHandler<SelectedDeviceDataArgs> SelectedDeviceChanged;

@@ -19,6 +19,7 @@ namespace CalmeFen.Messages
         public const string LDSBUS_PORT_OPEN_FAIL = "The port could not be opened. Pick the bus adapter's port in Settings.";
         public const string LDSBUS_NO_DEVICE_FOUND = "No device answered on the bus.";
         public const string LDSBUS_DEVICE_NOT_RESPONDING = "The device is not responding; it is shown offline.";
+        public const string LDSU_REPORT_SAVED = "The report package is saved as {0}.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -44,7 +44,7 @@ namespace CalmeFen.Support
         /// Reads the device memory before touching disk, so a bus read failure leaves no temp files
         /// behind.
         /// </summary>
-        public static void ReportDevice(LDSBusInterface lds_interface, byte deviceID)
+        public static string ReportDevice(LDSBusInterface lds_interface, byte deviceID)
         {
             LDSBuslib.EEPROM.EEPROMStruct eepromStruct = LDSBuslib.Protocol.Master.ReadEEPROM(lds_interface, deviceID);
             Extractor extractor = new Extractor(eepromStruct);
@@ -56,9 +56,9 @@ namespace CalmeFen.Support
             var folderpath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString());
             
             Directory.CreateDirectory(folderpath);
-            // Form.ActiveForm is null when no form of this tool has focus, and the Width access
-            // then throws.
-            Form mainWindow = Form.ActiveForm;
+            // Form.ActiveForm is null when no form of this tool has focus; the main window, the
+            // first form opened, stands in then.
+            Form mainWindow = Form.ActiveForm ?? System.Windows.Forms.Application.OpenForms[0];
             using (Bitmap bmp = new Bitmap(mainWindow.Width, mainWindow.Height))
             {
                 
@@ -74,12 +74,13 @@ namespace CalmeFen.Support
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
+            return zipPath;
         }
 
         /// <summary>
         /// Same package as the overload above, plus the user's report text and a project file.
         /// </summary>
-        public static void ReportDevice(LDSBusInterface lds_interface, byte deviceID, string report)
+        public static string ReportDevice(LDSBusInterface lds_interface, byte deviceID, string report)
         {
             LDSBuslib.EEPROM.EEPROMStruct eepromStruct = LDSBuslib.Protocol.Master.ReadEEPROM(lds_interface, deviceID);
             Extractor extractor = new Extractor(eepromStruct);
@@ -89,7 +90,7 @@ namespace CalmeFen.Support
             var folderpath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString());
             
             Directory.CreateDirectory(folderpath);
-            Form mainWindow = Form.ActiveForm;
+            Form mainWindow = Form.ActiveForm ?? System.Windows.Forms.Application.OpenForms[0];
             using (Bitmap bmp = new Bitmap(mainWindow.Width, mainWindow.Height))
             {
                 
@@ -133,6 +134,7 @@ namespace CalmeFen.Support
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
+            return zipPath;
         }
     }
 }
