@@ -5,10 +5,11 @@ Opens a pseudo-terminal, links its slave end to PORT (the path the program opens
 port) and answers the bus frames of ../shared/PROTOCOL.md as the devices in the data files would:
 reads return their stored bytes, writes change them while it runs, and Modbus frames to a bridge
 adapter are answered from the sensor's register table. A pty carries no break, so a lone one-byte
-write equal to a device's id selects that device.
+write (the id the master sends after its break) selects the device with that id, or none.
 
-Usage: python3 stubs/ldsbus_devices.py PORT FILE...
+Usage: python3 stubs/ldsbus_devices.py [--noise N] PORT FILE...
   FILE is a device's JSON data file (see stubs/devices/) or a raw 1024-byte memory image (.lds).
+  --noise N flips a bit of the N-th firmware piece as it comes in, as line noise would.
 """
 import json
 import os
@@ -151,16 +152,19 @@ class Device:
 
 
 class Bus:
-    def __init__(self, devices):
+    def __init__(self, devices, noise=0):
         self.devices = devices
         self.selected = None
         self.pending = b""
+        self.noise = noise
+        self.pieces = 0
 
     def receive(self, chunk):
         """Answers for the bytes that came in, frame by frame."""
-        if not self.pending and len(chunk) == 1 and self.find(chunk[0]):
+        if not self.pending and len(chunk) == 1:
+            # After a break: the device with that id answers, the others keep still.
             self.selected = self.find(chunk[0])
-            return chunk
+            return chunk if self.selected else b""
         self.pending += chunk
         out = b""
         while self.pending:
@@ -189,14 +193,21 @@ class Bus:
             return 6 + buf[3] if len(buf) >= 4 else 4
         if cmd == 39:  # SETDIO: 27 state, no answer
             return 2
+        if cmd == 7:  # UNLOCK: 07 length(4)
+            return 5
+        if cmd == 4:  # LOAD: 04 offset(4) n data(n) crc(2)
+            return 8 + buf[5] if len(buf) >= 6 else 6
+        if cmd == 8:  # LOCK: 08 crc(2)
+            return 3
         return None
 
-    @staticmethod
-    def handle(dev, frame):
+    def handle(self, dev, frame):
         cmd = frame[0]
         if cmd == 39:
             dev.registers.setdefault(0, {})[39] = frame[1]
             return b""
+        if cmd in (7, 4, 8):
+            return bytes([cmd, 0 if self.firmware(dev, frame) else 1])
         addr, reg = frame[1], frame[2]
         if not dev.has(addr):
             return b""
@@ -214,12 +225,39 @@ class Bus:
         dev.write(addr, reg, payload)
         return bytes([0x63, len(payload)]) + struct.pack("<H", crc16(payload))
 
+    def firmware(self, dev, frame):
+        """Takes a firmware image in order, piece by piece; false refuses the frame."""
+        if frame[0] == 7:
+            dev.loading = (struct.unpack("<I", frame[1:5])[0], bytearray())
+            return True
+        if not hasattr(dev, "loading"):
+            return False
+        length, image = dev.loading
+        if frame[0] == 4:
+            offset, data = struct.unpack("<I", frame[1:5])[0], bytearray(frame[6:-2])
+            self.pieces += 1
+            if self.pieces == self.noise:
+                data[0] ^= 0x01
+            if offset != len(image) or offset + len(data) > length or crc16(data) != struct.unpack("<H", frame[-2:])[0]:
+                return False
+            image += data
+            return True
+        if len(image) != length or crc16(image) != struct.unpack("<H", frame[1:3])[0]:
+            return False
+        dev.firmware = bytes(image)
+        del dev.loading
+        return True
+
 
 def main():
-    if len(sys.argv) < 3:
+    args = sys.argv[1:]
+    noise = 0
+    if args[:1] == ["--noise"]:
+        noise, args = int(args[1]), args[2:]
+    if len(args) < 2:
         sys.exit(__doc__)
-    port = sys.argv[1]
-    bus = Bus([Device(p) for p in sys.argv[2:]])
+    port = args[0]
+    bus = Bus([Device(p) for p in args[1:]], noise)
     master, slave = pty.openpty()
     tty.setraw(slave)
     if os.path.lexists(port):

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using CalmeFen.LDSBusProject;
 using CalmeFen.LDSUCommand;
+using CalmeFen.LDSUProject;
 using CalmeFen.MenuHandler;
 using CalmeFen.Messages;
 using CalmeFen.Support;
@@ -29,7 +32,7 @@ namespace CalmeFen
 
         private string port = "";
         private PowerOptions_e power = PowerOptions_e.PortPower;
-        private BusProjectView busView;
+        private ProjectView project;
         private EEPROMStruct selectedImage;
 
         public MainApp()
@@ -143,12 +146,29 @@ namespace CalmeFen
                         settings.ShowDialog(this);
                     }
                     break;
+                case "LDSU Project":
+                    OpenProject(new LDSUProjectView());
+                    break;
                 case "LDSBus Project":
-                    busView = new BusProjectView { Port = port };
-                    busView.Bus.PowerOption = power;
-                    busView.CommandEventHandler += RunCommand;
-                    busView.SelectedDeviceChanged += (s, args) => selectedImage = args.eeprom;
-                    OpenProject(busView, Menus.BusProjectMenu);
+                    OpenProject(new BusProjectView());
+                    break;
+                case "Open Project":
+                    using (OpenFileDialog pick = new OpenFileDialog { Filter = ProjectFilter })
+                        if (pick.ShowDialog(this) == DialogResult.OK)
+                            OpenProjectFile(pick.FileName);
+                    break;
+                case "Save":
+                    if (project != null && project.FilePath != null)
+                        project.Save(project.FilePath);
+                    else
+                        MenuOption_Selected(sender, new MenuOptionsArgs { SelectedMenu = "Save As" });
+                    break;
+                case "Save As":
+                    if (project == null)
+                        break;
+                    using (SaveFileDialog pick = new SaveFileDialog { Filter = project is LDSUProjectView ? "LDSU project|*.ldsuproj" : "LDSBus project|*.ldsbusproj" })
+                        if (pick.ShowDialog(this) == DialogResult.OK)
+                            SaveProject(pick.FileName);
                     break;
                 case "Close":
                     if (!CloseProject())
@@ -157,15 +177,58 @@ namespace CalmeFen
             }
         }
 
+        private const string ProjectFilter = "Projects|*.ldsuproj;*.ldsbusproj|All files|*.*";
+
         /// <summary>
         /// Shows a project's view and its menu bar in place of the open one.
         /// </summary>
-        private void OpenProject(Control view, string[] menu)
+        private void OpenProject(ProjectView view)
         {
             CloseProject();
+            project = view;
+            project.Port = port;
+            project.Bus.PowerOption = power;
+            project.CommandEventHandler += RunCommand;
+            if (project is BusProjectView bus)
+                bus.SelectedDeviceChanged += (s, args) => selectedImage = args.eeprom;
             view.Dock = DockStyle.Fill;
             content.Controls.Add(view);
-            ShowMenuBar(menu);
+            ShowMenuBar(view.MenuBar);
+        }
+
+        /// <summary>
+        /// Opens an LDSU or LDSBus project file; a file that is not one says so.
+        /// </summary>
+        public void OpenProjectFile(string path)
+        {
+            try
+            {
+                XmlElement root = ProjectFile.Load(path);
+                if (root.Name == "ldsuproj")
+                {
+                    EEPROMStruct image = ProjectFile.ReadLDSU(root);
+                    LDSUProjectView view = new LDSUProjectView();
+                    OpenProject(view);
+                    view.Open(image);
+                }
+                else
+                {
+                    BusProjectView view = new BusProjectView();
+                    OpenProject(view);
+                    view.Open(root);
+                }
+                project.FilePath = path;
+            }
+            catch (Exception e) when (e is InvalidDataException || e is IOException || e is UnauthorizedAccessException)
+            {
+                MessageBox.PopupMessage.Show("Error", e.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+            }
+        }
+
+        public void SaveProject(string path)
+        {
+            project.Save(path);
+            project.FilePath = path;
         }
 
         /// <summary>
@@ -178,7 +241,7 @@ namespace CalmeFen
             foreach (Control view in content.Controls.Cast<Control>().ToList())
                 view.Dispose();
             content.Controls.Clear();
-            busView = null;
+            project = null;
             ShowMenuBar(menuList["Main"]);
             return true;
         }
@@ -186,12 +249,12 @@ namespace CalmeFen
         /// <summary>
         /// The open project view's menu options, or null when it has none of that name.
         /// </summary>
-        private string[] ProjectMenuOptions(string menu) => busView?.MenuOptions(menu);
+        private string[] ProjectMenuOptions(string menu) => project?.MenuOptions(menu);
 
         /// <summary>
         /// Lets the open project view run an entry; false when it does not take it.
         /// </summary>
-        private bool ProjectMenuOption(string option) => busView != null && busView.RunOption(option);
+        private bool ProjectMenuOption(string option) => project != null && project.RunOption(option);
 
         /// <summary>
         /// The port picked in Settings; an open bus project closes its port and opens the new
@@ -201,11 +264,11 @@ namespace CalmeFen
         {
             port = e.SelectedPort;
             power = ((PortSettingsForm)sender).PowerOption;
-            if (busView != null)
+            if (project != null)
             {
-                busView.Bus.Exit();
-                busView.Port = port;
-                busView.Bus.PowerOption = power;
+                project.Bus.Exit();
+                project.Port = port;
+                project.Bus.PowerOption = power;
             }
         }
 
@@ -215,7 +278,7 @@ namespace CalmeFen
         /// </summary>
         private void RunCommand(object sender, CommandEventArgs e)
         {
-            LDSBusInterface bus = busView.Bus;
+            LDSBusInterface bus = project.Bus;
             switch (e.Command)
             {
                 case "Report":

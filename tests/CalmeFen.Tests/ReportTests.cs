@@ -3,8 +3,8 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using CalmeFen.LDSBusProject;
+using CalmeFen.LDSUProject;
 using CalmeFen.MessageBox;
 using CalmeFen.Support;
 using LDSBuslib.Interface;
@@ -46,10 +46,10 @@ namespace CalmeFen.Tests
                     var view = (BusProjectView)app.Controls.Find("BusProjectView", true)[0];
                     Assert.Equal(Converter.ObjectToByteArray(Master.ReadEEPROM(view.Bus, 2)), image);
                     Assert.Equal("Reads 14 in pH 7 buffer", System.Text.Encoding.UTF8.GetString(Read(archive, "report.txt")));
-                    var project = new XmlDocument();
-                    project.Load(new MemoryStream(Read(archive, PhUUID + ".ldsuproj")));
-                    Assert.Equal(image, Convert.FromBase64String(project.SelectSingleNode("/ldsuproj/e2b").InnerText));
-                    Assert.Equal("Tank 1 pH", project.SelectSingleNode("/ldsuproj/nickName").InnerText);
+                    string project = Path.GetTempFileName();
+                    File.WriteAllBytes(project, Read(archive, PhUUID + ".ldsuproj"));
+                    app.OpenProjectFile(project);
+                    Assert.Equal(image, Converter.ObjectToByteArray(((LDSUProjectView)app.Controls.Find("LDSUProjectView", true)[0]).Image));
                 }
             }
         }

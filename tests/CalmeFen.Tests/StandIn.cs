@@ -15,9 +15,18 @@ namespace CalmeFen.Tests
         public readonly string Port = Path.Combine(Path.GetTempPath(), "ldsbus-test-" + Guid.NewGuid().ToString("N"));
         private readonly Process process;
 
-        public StandIn(params string[] files)
+        public StandIn(params string[] files) : this("", files)
         {
-            var start = new ProcessStartInfo("python3", "stubs/ldsbus_devices.py " + Port + " " + string.Join(" ", files))
+        }
+
+        /// <summary>
+        /// The stand-in with a bit of line noise in the given firmware piece.
+        /// </summary>
+        public static StandIn WithNoise(int piece, params string[] files) => new StandIn("--noise " + piece + " ", files);
+
+        private StandIn(string options, string[] files)
+        {
+            var start = new ProcessStartInfo("python3", "stubs/ldsbus_devices.py " + options + Port + " " + string.Join(" ", files))
             {
                 WorkingDirectory = Root,
                 UseShellExecute = false,

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CalmeFen.LDSUCommand;
+using System.Xml;
+using CalmeFen.LDSUProject;
+using CalmeFen.MenuHandler;
 using LDSBuslib.EEPROM;
-using LDSBuslib.Interface;
 using LDSBuslib.LDSObjectList;
 using LDSBuslib.Misc;
 using LDSBuslib.Protocol;
@@ -18,33 +18,22 @@ namespace CalmeFen.LDSBusProject
     /// picked device's identity and I2C parts. Its LDSBus menu scans the bus; its Commands menu
     /// raises CommandEventHandler for the picked device.
     /// </summary>
-    public class BusProjectView : UserControl, CommandHandler
+    public class BusProjectView : ProjectView
     {
         public static readonly string[] LDSBusMenu = { "Scan" };
-        /// <summary>
-        /// The per-device commands, each joined by the job that runs it.
-        /// </summary>
-        public static readonly string[] CommandMenu = { "Report" };
 
-        public event EventHandler<CommandEventArgs> CommandEventHandler;
         public event EventHandler<SelectedDeviceDataArgs> SelectedDeviceChanged;
 
-        public readonly LDSBusInterface Bus = new LDSBusInterface();
-        public string Port;
         public readonly SortedDictionary<byte, EEPROMStruct> Devices = new SortedDictionary<byte, EEPROMStruct>();
         public readonly Dictionary<byte, DeviceListState_e> States = new Dictionary<byte, DeviceListState_e>();
 
         private readonly ComboBox comboBox_filter = new ComboBox { Name = "comboBox_filter", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ListView listView_devices = new ListView { Name = "listView_devices", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
-        private readonly Label label_identity = new Label { Name = "label_identity", Dock = DockStyle.Top, Height = 130, Padding = new Padding(8) };
-        private readonly Panel panel_i2c = new Panel { Name = "panel_i2c", Dock = DockStyle.Fill, AutoScroll = true };
+        private readonly DeviceView device = new DeviceView();
 
         public BusProjectView()
         {
             Name = "BusProjectView";
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
-
             Panel left = new Panel { Dock = DockStyle.Left, Width = 540 };
             foreach (DeviceListState_e state in Enum.GetValues(typeof(DeviceListState_e)))
                 if (state != DeviceListState_e.notfound)
@@ -58,23 +47,18 @@ namespace CalmeFen.LDSBusProject
             listView_devices.SelectedIndexChanged += ListView_devices_SelectedIndexChanged;
             left.Controls.Add(listView_devices);
             left.Controls.Add(comboBox_filter);
-
-            Panel right = new Panel { Dock = DockStyle.Fill };
-            right.Controls.Add(panel_i2c);
-            right.Controls.Add(label_identity);
-            Controls.Add(right);
+            Controls.Add(device);
             Controls.Add(left);
         }
 
-        public string[] MenuOptions(string menu)
+        public override string[] MenuBar => Menus.BusProjectMenu;
+
+        public override string[] MenuOptions(string menu)
         {
-            return menu == "LDSBus" ? LDSBusMenu : menu == "Commands" && CommandMenu.Length > 0 ? CommandMenu : null;
+            return menu == "LDSBus" ? LDSBusMenu : menu == "Commands" ? CommandMenu : null;
         }
 
-        /// <summary>
-        /// Runs an entry of the view's menus; false when the entry is not one of them.
-        /// </summary>
-        public bool RunOption(string option)
+        public override bool RunOption(string option)
         {
             if (option == "Scan")
             {
@@ -84,7 +68,7 @@ namespace CalmeFen.LDSBusProject
             if (!CommandMenu.Contains(option))
                 return false;
             if (listView_devices.SelectedItems.Count == 1)
-                CommandEventHandler?.Invoke(this, new CommandEventArgs { Command = option, SelectedDevice = (byte)listView_devices.SelectedItems[0].Tag });
+                RaiseCommand(option, (byte)listView_devices.SelectedItems[0].Tag);
             return true;
         }
 
@@ -95,15 +79,8 @@ namespace CalmeFen.LDSBusProject
         /// </summary>
         public bool Scan()
         {
-            if (!Bus.IsOpen)
-            {
-                if (string.IsNullOrEmpty(Port) || !Bus.Open(Port))
-                {
-                    Popup(Messages.LDSMessages.LDSBUS_PORT_OPEN_FAIL);
-                    return false;
-                }
-                Bus.Run();
-            }
+            if (!OpenBus())
+                return false;
             bool known = Devices.Count > 0;
             Cursor = Cursors.WaitCursor;
             List<byte> found = new List<byte>();
@@ -128,6 +105,34 @@ namespace CalmeFen.LDSBusProject
             return found.Count > 0;
         }
 
+        public override void Save(string path)
+        {
+            using (XmlWriter writer = ProjectFile.Create(path))
+            {
+                writer.WriteStartElement("ldsbusproj");
+                writer.WriteElementString("port", Port);
+                foreach (EEPROMStruct image in Devices.Values)
+                    ProjectFile.WriteLDSU(writer, image);
+                writer.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Lists the devices of a saved LDSBus project, offline until the bus is scanned.
+        /// </summary>
+        public void Open(XmlElement project)
+        {
+            Port = project.SelectSingleNode("port")?.InnerText;
+            foreach (XmlNode ldsuproj in project.SelectNodes("ldsuproj"))
+            {
+                EEPROMStruct image = ProjectFile.ReadLDSU(ldsuproj);
+                byte id = new Extractor(image).GetDID();
+                Devices[id] = image;
+                States[id] = DeviceListState_e.offline;
+            }
+            RefreshList();
+        }
+
         /// <summary>
         /// Lists the devices whose state the filter shows.
         /// </summary>
@@ -144,7 +149,7 @@ namespace CalmeFen.LDSBusProject
                 listView_devices.Items.Add(new ListViewItem(new[]
                 {
                     device.Key.ToString(),
-                    Converter.GetDFName(extractor.GetProductName()).TrimEnd('\0', ' '),
+                    Converter.GetDFName(extractor.GetProductName()).Split('\0')[0],
                     "0x" + type.ToString("X4") + " " + Enum.GetName(typeof(ObjectList), type),
                     States[device.Key].ToString()
                 }) { Tag = device.Key, Name = "device_" + device.Key });
@@ -184,29 +189,7 @@ namespace CalmeFen.LDSBusProject
 
         private void ShowDevice(DeviceViewArgs e)
         {
-            EEPROMStruct image = Devices[e.SelectedDevice];
-            Extractor extractor = new Extractor(image);
-            ushort type = extractor.GetObjectType();
-            label_identity.Text =
-                "Product name : " + Converter.GetDFName(extractor.GetProductName()).TrimEnd('\0', ' ') + Environment.NewLine +
-                "Nickname     : " + Converter.GetDFName(extractor.GetName()).Split('\0')[0] + Environment.NewLine +
-                "ID           : " + extractor.GetDID() + Environment.NewLine +
-                "Type         : 0x" + type.ToString("X4") + " " + Enum.GetName(typeof(ObjectList), type) + Environment.NewLine +
-                "UUID         : " + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine +
-                "State        : " + (e.offstatus ? "offline" : "online");
-            I2CDevices.Show(FindForm(), panel_i2c, image);
-        }
-
-        private static void Popup(string message)
-        {
-            MessageBox.PopupMessage.Show("Error", message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                Bus.Exit();
-            base.Dispose(disposing);
+            device.ShowDevice(Devices[e.SelectedDevice], e.offstatus);
         }
     }
 }

@@ -20,6 +20,11 @@ namespace CalmeFen.Messages
         public const string LDSBUS_NO_DEVICE_FOUND = "No device answered on the bus.";
         public const string LDSBUS_DEVICE_NOT_RESPONDING = "The device is not responding; it is shown offline.";
         public const string LDSU_REPORT_SAVED = "The report package is saved as {0}.";
+        public const string PROJECT_FILE_INVALID = "The file is not an LDSU or LDSBus project.";
+        public const string LDSU_NO_IMAGE = "The project holds no memory image yet. Read it from the device first.";
+        public const string LDSU_WRITE_DONE = "The memory image is written to the device.";
+        public const string FIRMWARE_UPDATE_PASS = "The firmware update succeeded.";
+        public const string FIRMWARE_UPDATE_FAIL = "The firmware update failed.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -24,10 +24,21 @@ namespace LDSBuslib.Protocol
     public enum Commands
     {
         RESET = 1,
+        /// <summary>
+        /// [04 offset(4, LE) n d0..d(n-1) crcL crcH], CRC = Checksum.Compute(d), a firmware piece
+        /// at offset (in order) → [04 status], 0 = stored, 1 = refused (CRC or offset wrong).
+        /// </summary>
         LOAD = 4,
         RANDOM,
         IDENTIFY,
+        /// <summary>
+        /// [07 length(4, LE)], the firmware's length → [07 status], 0 = ready to load.
+        /// </summary>
         UNLOCK,
+        /// <summary>
+        /// [08 crcL crcH], the CRC (Checksum.Compute) of the whole firmware → [08 status], 0 = the
+        /// firmware is complete and runs, 1 = refused.
+        /// </summary>
         LOCK,
         GETUUID = 32,
         INFO,
