@@ -77,22 +77,30 @@ def build_image(d):
     return image
 
 
+def load(path):
+    """The devices of a data file: a raw image (.lds), or one device or a list of them (JSON)."""
+    if path.endswith(".lds"):
+        with open(path, "rb") as f:
+            return [Device(bytearray(f.read(IMAGE_SIZE)), {})]
+    with open(path) as f:
+        d = json.load(f)
+    return [Device(build_image(x), x) for x in (d if isinstance(d, list) else [d])]
+
+
 class Device:
-    def __init__(self, path):
+    def __init__(self, image, d):
         self.registers = {}
         self.modbus = None
-        if path.endswith(".lds"):
-            with open(path, "rb") as f:
-                self.image = bytearray(f.read(IMAGE_SIZE))
-            return
-        with open(path) as f:
-            d = json.load(f)
-        self.image = build_image(d)
+        self.image = image
         for addr, regs in d.get("registers", {}).items():
             space = self.registers.setdefault(num(addr), {})
             for reg, values in regs.items():
                 for i, v in enumerate(values if isinstance(values, list) else [values]):
                     space[num(reg) + i] = num(v)
+        # Analog channels (GETAIO) read the device's own registers 0xA0 + 2 * channel (low byte
+        # first), which a write changes as a probe moved to another solution would.
+        for ch, v in enumerate(d.get("analog", [])):
+            self.registers.setdefault(0, {}).update({0xA0 + 2 * ch: num(v) & 0xFF, 0xA1 + 2 * ch: num(v) >> 8})
         if "modbus" in d:
             self.modbus = {"slave": num(d["modbus"]["slave"]),
                            "registers": {num(k): num(v) for k, v in d["modbus"]["registers"].items()}}
@@ -191,7 +199,7 @@ class Bus:
             return 4
         if cmd == 0x63:
             return 6 + buf[3] if len(buf) >= 4 else 4
-        if cmd == 39:  # SETDIO: 27 state, no answer
+        if cmd in (38, 39):  # GETAIO: 26 channel; SETDIO: 27 state, no answer
             return 2
         if cmd == 7:  # UNLOCK: 07 length(4)
             return 5
@@ -206,6 +214,10 @@ class Bus:
         if cmd == 39:
             dev.registers.setdefault(0, {})[39] = frame[1]
             return b""
+        if cmd == 38:
+            space = dev.registers.get(0, {})
+            reg = 0xA0 + 2 * frame[1]
+            return bytes([38, frame[1], space[reg], space[reg + 1]]) if reg in space else b""
         if cmd in (7, 4, 8):
             return bytes([cmd, 0 if self.firmware(dev, frame) else 1])
         addr, reg = frame[1], frame[2]
@@ -257,7 +269,7 @@ def main():
     if len(args) < 2:
         sys.exit(__doc__)
     port = args[0]
-    bus = Bus([Device(p) for p in args[1:]], noise)
+    bus = Bus([dev for p in args[1:] for dev in load(p)], noise)
     master, slave = pty.openpty()
     tty.setraw(slave)
     if os.path.lexists(port):

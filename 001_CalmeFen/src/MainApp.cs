@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using CalmeFen.Calibration;
 using CalmeFen.LDSBusProject;
 using CalmeFen.LDSUCommand;
 using CalmeFen.LDSUProject;
@@ -273,6 +274,38 @@ namespace CalmeFen
         }
 
         /// <summary>
+        /// Calibrates the device by its type and writes the new record to it, then shows the
+        /// record; a type with no calibration, or an abandoned one, leaves the device as it is.
+        /// </summary>
+        private void Calibrate(LDSBusInterface bus, byte id)
+        {
+            EEPROMStruct image = project.DeviceImage(id);
+            int opened = CalibrationForm.Opened;
+            EEPROMStruct calibrated = LDSUCalibration.Calibrate(bus, image);
+            byte[] record = LDSBuslib.Misc.Converter.ObjectToByteArray(calibrated.Calibration);
+            if (record.SequenceEqual(LDSBuslib.Misc.Converter.ObjectToByteArray(image.Calibration)))
+            {
+                MessageBox.PopupMessage.Show("Information", CalibrationForm.Opened == opened ? LDSMessages.CALIBRATION_NONE : LDSMessages.CALIBRATION_UNCHANGED,
+                    MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Warning);
+                return;
+            }
+            try
+            {
+                LDSBuslib.Protocol.Master.WriteEEPROM(bus, id, calibrated);
+                project.UpdateDevice(id, calibrated);
+                MessageBox.PopupMessage.Show("Information", LDSMessages.CALIBRATION_WRITTEN + Environment.NewLine +
+                    "Version 0x" + calibrated.Calibration.Version.ToString("X2") + ", date " + DateTimeOffset.FromUnixTimeSeconds(calibrated.Calibration.CalDate).UtcDateTime.ToString("yyyy-MM-dd HH:mm") +
+                    ", checksum 0x" + record[calibrated.Calibration.DataLen + 7].ToString("X2") + Environment.NewLine +
+                    BitConverter.ToString(record, 0, calibrated.Calibration.DataLen + 8),
+                    MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
+            }
+            catch (IOException ex)
+            {
+                MessageBox.PopupMessage.Show("Error", ex.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+            }
+        }
+
+        /// <summary>
         /// Runs a per-device command of the open project on its bus, with the picked device's
         /// memory image.
         /// </summary>
@@ -281,6 +314,9 @@ namespace CalmeFen
             LDSBusInterface bus = project.Bus;
             switch (e.Command)
             {
+                case "Calibrate":
+                    Calibrate(bus, e.SelectedDevice);
+                    break;
                 case "Report":
                     using (ReportTextForm ask = new ReportTextForm())
                     {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using CalmeFen.LDSUCommand;
+using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
 
 namespace CalmeFen
@@ -15,7 +16,7 @@ namespace CalmeFen
         /// <summary>
         /// The per-device commands, each joined by the job that runs it.
         /// </summary>
-        public static readonly string[] CommandMenu = { "Report" };
+        public static readonly string[] CommandMenu = { "Calibrate", "Report" };
 
         public event EventHandler<CommandEventArgs> CommandEventHandler;
 
@@ -48,6 +49,16 @@ namespace CalmeFen
         /// Writes the project's file.
         /// </summary>
         public abstract void Save(string path);
+
+        /// <summary>
+        /// The memory image the project holds for the device.
+        /// </summary>
+        public abstract EEPROMStruct DeviceImage(byte id);
+
+        /// <summary>
+        /// Keeps the image a command wrote to the device and shows it.
+        /// </summary>
+        public abstract void UpdateDevice(byte id, EEPROMStruct image);
 
         protected void RaiseCommand(string command, byte device)
         {

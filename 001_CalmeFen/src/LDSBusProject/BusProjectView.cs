@@ -117,6 +117,14 @@ namespace CalmeFen.LDSBusProject
             }
         }
 
+        public override EEPROMStruct DeviceImage(byte id) => Devices[id];
+
+        public override void UpdateDevice(byte id, EEPROMStruct image)
+        {
+            Devices[id] = image;
+            device.ShowDevice(image, States[id] == DeviceListState_e.offline);
+        }
+
         /// <summary>
         /// Lists the devices of a saved LDSBus project, offline until the bus is scanned.
         /// </summary>

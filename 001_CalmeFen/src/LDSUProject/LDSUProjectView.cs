@@ -82,6 +82,10 @@ namespace CalmeFen.LDSUProject
             device.ShowDevice(image, false);
         }
 
+        public override EEPROMStruct DeviceImage(byte id) => Image;
+
+        public override void UpdateDevice(byte id, EEPROMStruct image) => Open(image);
+
         public override void Save(string path)
         {
             if (!HasImage)

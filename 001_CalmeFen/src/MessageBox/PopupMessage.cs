@@ -23,7 +23,7 @@ namespace CalmeFen.MessageBox
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;
             BackColor = Color.FromArgb(33, 37, 43);
             ForeColor = Color.White;
-            ClientSize = new Size(420, 170);
+            ClientSize = new Size(420, 230);
             Font = new Font("Consolas", 10f);
 
             Controls.Add(new Label
@@ -34,15 +34,15 @@ namespace CalmeFen.MessageBox
                 Location = new Point(12, 10),
                 Size = new Size(396, 22)
             });
-            Controls.Add(new Label { Name = "label_message", Text = message, Location = new Point(12, 38), Size = new Size(396, 84) });
+            Controls.Add(new Label { Name = "label_message", Text = message, Location = new Point(12, 38), Size = new Size(396, 144) });
 
-            Button ok = MenuHandler.Menus.CreateMenu(new Point(buttons == MessageBoxButtons.OkAbort ? 180 : 290, 128), "Ok", new Size(120, 30));
+            Button ok = MenuHandler.Menus.CreateMenu(new Point(buttons == MessageBoxButtons.OkAbort ? 180 : 290, 188), "Ok", new Size(120, 30));
             ok.Click += (s, e) => { result = MessageBoxResult.Ok; Close(); };
             Controls.Add(ok);
             AcceptButton = ok;
             if (buttons == MessageBoxButtons.OkAbort)
             {
-                Button abort = MenuHandler.Menus.CreateMenu(new Point(290, 128), "Abort", new Size(120, 30));
+                Button abort = MenuHandler.Menus.CreateMenu(new Point(290, 188), "Abort", new Size(120, 30));
                 abort.Click += (s, e) => { result = MessageBoxResult.Abort; Close(); };
                 Controls.Add(abort);
                 CancelButton = abort;

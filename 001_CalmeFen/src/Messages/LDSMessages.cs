@@ -25,6 +25,10 @@ namespace CalmeFen.Messages
         public const string LDSU_WRITE_DONE = "The memory image is written to the device.";
         public const string FIRMWARE_UPDATE_PASS = "The firmware update succeeded.";
         public const string FIRMWARE_UPDATE_FAIL = "The firmware update failed.";
+        public const string CALIBRATION_FIELD_NOT_A_NUMBER = "The field {0} must hold a number.";
+        public const string CALIBRATION_NONE = "This device type has no calibration.";
+        public const string CALIBRATION_UNCHANGED = "The calibration was abandoned; the device is unchanged.";
+        public const string CALIBRATION_WRITTEN = "The new calibration record is written to the device:";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -46,6 +46,10 @@ namespace LDSBuslib.Protocol
         ECHO,
         CONFIGAIO,
         CONFIGDIO,
+        /// <summary>
+        /// [26 channel] → [26 channel lo hi], the raw 16-bit reading of the probe's analog
+        /// channel (0 = the probe's measurement).
+        /// </summary>
         GETAIO,
         SETDIO,
         GETDIO,
