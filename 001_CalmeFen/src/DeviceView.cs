@@ -11,7 +11,7 @@ namespace CalmeFen
     /// </summary>
     public class DeviceView : Panel
     {
-        private readonly Label label_identity = new Label { Name = "label_identity", Dock = DockStyle.Top, Height = 130, Padding = new Padding(8) };
+        private readonly Label label_identity = new Label { Name = "label_identity", Dock = DockStyle.Top, Height = 170, Padding = new Padding(8) };
         private readonly Panel panel_i2c = new Panel { Name = "panel_i2c", Dock = DockStyle.Fill, AutoScroll = true };
 
         public DeviceView()
@@ -31,7 +31,8 @@ namespace CalmeFen
                 "ID           : " + extractor.GetDID() + Environment.NewLine +
                 "Type         : 0x" + type.ToString("X4") + " " + Enum.GetName(typeof(ObjectList), type) + Environment.NewLine +
                 "UUID         : " + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine +
-                "State        : " + (offline ? "offline" : "online");
+                "State        : " + (offline ? "offline" : "online") + Environment.NewLine +
+                "Calibration  : " + Calibration.CalibrationRecord.Describe(image.Calibration);
             I2CDevices.Show(FindForm(), panel_i2c, image);
         }
     }

@@ -293,10 +293,7 @@ namespace CalmeFen
             {
                 LDSBuslib.Protocol.Master.WriteEEPROM(bus, id, calibrated);
                 project.UpdateDevice(id, calibrated);
-                MessageBox.PopupMessage.Show("Information", LDSMessages.CALIBRATION_WRITTEN + Environment.NewLine +
-                    "Version 0x" + calibrated.Calibration.Version.ToString("X2") + ", date " + DateTimeOffset.FromUnixTimeSeconds(calibrated.Calibration.CalDate).UtcDateTime.ToString("yyyy-MM-dd HH:mm") +
-                    ", checksum 0x" + record[calibrated.Calibration.DataLen + 7].ToString("X2") + Environment.NewLine +
-                    BitConverter.ToString(record, 0, calibrated.Calibration.DataLen + 8),
+                MessageBox.PopupMessage.Show("Information", LDSMessages.CALIBRATION_WRITTEN + Environment.NewLine + CalibrationRecord.Describe(calibrated.Calibration),
                     MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
             }
             catch (IOException ex)

@@ -114,6 +114,9 @@ namespace CalmeFen.Tests
                 MainAppTests.Find(app, "Calibrate").PerformClick();
 
                 Assert.StartsWith(Messages.LDSMessages.CALIBRATION_WRITTEN, shown);
+                list.Items[0].Selected = false;
+                list.Items[0].Selected = true;
+                Assert.Contains("Calibration  : version 0x20", app.Controls.Find("label_identity", true)[0].Text);
                 byte[] record = Converter.ObjectToByteArray(Master.ReadEEPROM(view.Bus, 2).Calibration);
                 Assert.Equal(0x20, record[0]);
                 Assert.Equal(0x0A, record[6]);

@@ -7,6 +7,19 @@ namespace CalmeFen.Calibration
     public static class CalibrationRecord
     {
         /// <summary>
+        /// The record's version, date, data and checksum as text; "none" for an erased record.
+        /// </summary>
+        public static string Describe(CalibrationInfo calibration)
+        {
+            byte[] record = Converter.ObjectToByteArray(calibration);
+            if (calibration.Version == 0xFF || calibration.DataLen > 120)
+                return "none";
+            return "version 0x" + calibration.Version.ToString("X2") + ", " + System.DateTimeOffset.FromUnixTimeSeconds(calibration.CalDate).UtcDateTime.ToString("yyyy-MM-dd HH:mm") +
+                ", checksum 0x" + record[calibration.DataLen + 7].ToString("X2") + System.Environment.NewLine +
+                "  data " + System.BitConverter.ToString(record, 7, calibration.DataLen);
+        }
+
+        /// <summary>
         /// The record's header and data with its XOR checksum over DataLen + 7 bytes at
         /// 7 + DataLen, the rest of the 128 bytes 0xFF.
         /// </summary>
