@@ -92,6 +92,8 @@ class Device:
         self.registers = {}
         self.modbus = None
         self.image = image
+        # Registers that keep their value whatever is written (a stuck relay, a dead part).
+        self.stuck = {(num(a), num(r)) for a, r in d.get("stuck", [])}
         for addr, regs in d.get("registers", {}).items():
             space = self.registers.setdefault(num(addr), {})
             for reg, values in regs.items():
@@ -103,6 +105,7 @@ class Device:
             self.registers.setdefault(0, {}).update({0xA0 + 2 * ch: num(v) & 0xFF, 0xA1 + 2 * ch: num(v) >> 8})
         if "modbus" in d:
             self.modbus = {"slave": num(d["modbus"]["slave"]),
+                           "address": num(d["modbus"].get("addressRegister", -1)),
                            "registers": {num(k): num(v) for k, v in d["modbus"]["registers"].items()}}
             self.registers.setdefault(0, {}).update({0x91: 0, 0x92: 0})
             self.answer = b""
@@ -135,7 +138,14 @@ class Device:
             self.answer = self.rtu(data[1:])[:data[0]]
         else:
             for i, b in enumerate(data):
-                self.registers[addr][reg + i] = b
+                if (addr, reg + i) not in self.stuck:
+                    self.registers[addr][reg + i] = b
+
+    def store(self, register, value):
+        """A register write; the sensor's address register moves the sensor to that address."""
+        self.modbus["registers"][register] = value
+        if register == self.modbus["address"]:
+            self.modbus["slave"] = value
 
     def rtu(self, frame):
         """The sensor's Modbus RTU answer to a request frame; none for a bad CRC or address."""
@@ -150,11 +160,11 @@ class Device:
             values = b"".join(struct.pack(">H", regs.get(start + i, 0)) for i in range(qty))
             return with_crc(bytes([slave, fc, len(values)]) + values)
         if fc == 6:
-            regs[start] = qty
+            self.store(start, qty)
             return bytes(frame)
         if fc == 0x10:
             for i in range(qty):
-                regs[start + i] = struct.unpack(">H", frame[7 + 2 * i:9 + 2 * i])[0]
+                self.store(start + i, struct.unpack(">H", frame[7 + 2 * i:9 + 2 * i])[0])
             return with_crc(frame[:6])
         return with_crc(bytes([slave, fc | 0x80, 1]))
 
@@ -201,6 +211,8 @@ class Bus:
             return 6 + buf[3] if len(buf) >= 4 else 4
         if cmd in (38, 39):  # GETAIO: 26 channel; SETDIO: 27 state, no answer
             return 2
+        if cmd == 40:  # GETDIO: 28 port
+            return 2
         if cmd == 7:  # UNLOCK: 07 length(4)
             return 5
         if cmd == 4:  # LOAD: 04 offset(4) n data(n) crc(2)
@@ -214,6 +226,8 @@ class Bus:
         if cmd == 39:
             dev.registers.setdefault(0, {})[39] = frame[1]
             return b""
+        if cmd == 40:
+            return bytes([40, frame[1], dev.registers.get(0, {}).get(39, 0)])
         if cmd == 38:
             space = dev.registers.get(0, {})
             reg = 0xA0 + 2 * frame[1]

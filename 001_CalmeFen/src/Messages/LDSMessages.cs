@@ -29,6 +29,9 @@ namespace CalmeFen.Messages
         public const string CALIBRATION_NONE = "This device type has no calibration.";
         public const string CALIBRATION_UNCHANGED = "The calibration was abandoned; the device is unchanged.";
         public const string CALIBRATION_WRITTEN = "The new calibration record is written to the device:";
+        public const string HONDE_CALIBRATION_FAIL = "The sensor behind the bridge adapter did not take the calibration.";
+        public const string MODBUS_ADDRESS_INVALID = "The Modbus address must be a number from 1 to 247.";
+        public const string TEST_ONE_TYPE = "Several devices are tested together only when they are of one type.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -14,8 +14,8 @@ namespace CalmeFen.TestUtilis
             try
             {
                 // The low three bits start set, and each colour clears its bit. Red clears bit 1
-                // (7 & 5 = 5), green clears bit 0 (7 & 6 = 6), and blue leaves all three set. Red
-                // and green together give 4.
+                // (7 & 5 = 5), green clears bit 0 (7 & 6 = 6), and blue clears bit 2 (7 & 3 = 3).
+                // Red and green together give 4.
                 byte ioState = 7; //B0000111
                 if (red)
                 {
@@ -27,7 +27,7 @@ namespace CalmeFen.TestUtilis
                 }
                 if (blue)
                 {
-                    ioState &= 7; //B00000111
+                    ioState &= 3; //B00000011
                 }
                 if (on)
                 {

@@ -51,7 +51,13 @@ namespace LDSBuslib.Protocol
         /// channel (0 = the probe's measurement).
         /// </summary>
         GETAIO,
+        /// <summary>
+        /// [27 state], the digital outputs (bit 0 green, 1 red, 2 blue, 4 on); no answer.
+        /// </summary>
         SETDIO,
+        /// <summary>
+        /// [28 port] → [28 port state], the digital outputs of port 0 as they stand.
+        /// </summary>
         GETDIO,
         GETPCA,
         SETPWMON,

@@ -190,20 +190,20 @@ namespace CalmeFen.TestUtilis.AQS
                                 // Outputs are matched by id, not by position. Ids not listed here
                                 // are dropped, and an id that appears more than once keeps only
                                 // its last value.
-                                case Bme680Driver.bsec_physical_sensor_t.BSEC_OUTPUT_IAQ:
+                                case (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_IAQ:
                                     report.IAQ = bsec_outputs[opt_num].signal;
                                     report.Accuracy = bsec_outputs[opt_num].accuracy;
                                     break;
-                                case Bme680Driver.bsec_physical_sensor_t.BSEC_OUTPUT_CO2_EQUIVALENT:
+                                case (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_CO2_EQUIVALENT:
                                     report.CO2 = bsec_outputs[opt_num].signal;
                                     break;
-                                case Bme680Driver.bsec_physical_sensor_t.BSEC_OUTPUT_COMPENSATED_TEMPERATURE:
+                                case (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_SENSOR_HEAT_COMPENSATED_TEMPERATURE:
                                     report.Compensated_Temperature = bsec_outputs[opt_num].signal;
                                     break;
-                                case Bme680Driver.bsec_physical_sensor_t.BSEC_OUTPUT_COMPENSATED_HUMIDITY:
+                                case (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_SENSOR_HEAT_COMPENSATED_HUMIDITY:
                                     report.Compensated_Humidity = bsec_outputs[opt_num].signal;
                                     break;
-                                case Bme680Driver.bsec_physical_sensor_t.BSEC_OUTPUT_BREATH_VOC_EQUIVALENT:
+                                case (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_BREATH_VOC_EQUIVALENT:
                                     report.bVOC = bsec_outputs[opt_num].signal;
                                     break;
                                 default:
