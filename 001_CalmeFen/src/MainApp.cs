@@ -12,6 +12,7 @@ using CalmeFen.LDSUProject;
 using CalmeFen.MenuHandler;
 using CalmeFen.Messages;
 using CalmeFen.Support;
+using CalmeFen.TestUtilis;
 using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
 
@@ -274,6 +275,33 @@ namespace CalmeFen
         }
 
         /// <summary>
+        /// Tests the picked device by its type, or several picked devices of one type together;
+        /// a report that comes back is shown in the report window.
+        /// </summary>
+        private void Test(LDSBusInterface bus)
+        {
+            byte[] picked = project.SelectedDevices();
+            if (picked.Length == 0)
+                return;
+            SortedDictionary<byte, EEPROMStruct> images = new SortedDictionary<byte, EEPROMStruct>(picked.ToDictionary(id => id, id => project.DeviceImage(id)));
+            if (images.Values.Select(i => new Extractor(i).GetObjectType()).Distinct().Count() > 1)
+            {
+                MessageBox.PopupMessage.Show("Error", LDSMessages.TEST_ONE_TYPE, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+                return;
+            }
+            try
+            {
+                string report = images.Count == 1 ? Utility.LDSTest(images.Values.First(), bus) : Utility.LDSTest(images, bus);
+                if (report != null)
+                    DeviceReportForm.Show("Test", report);
+            }
+            catch (IOException ex)
+            {
+                MessageBox.PopupMessage.Show("Error", ex.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+            }
+        }
+
+        /// <summary>
         /// Calibrates the device by its type and writes the new record to it, then shows the
         /// record; a type with no calibration, or an abandoned one, leaves the device as it is.
         /// </summary>
@@ -314,14 +342,33 @@ namespace CalmeFen
                 case "Calibrate":
                     Calibrate(bus, e.SelectedDevice);
                     break;
+                case "Test":
+                    Test(bus);
+                    break;
+                case "Bridge adapter calibration":
+                    Utility.BridgeAdaptorCailibration(project.DeviceImage(e.SelectedDevice), bus);
+                    break;
+                case "Update register":
+                    using (TextPromptForm ask = new TextPromptForm("Update register", "New Modbus address of the sensor (1 to 247)", false))
+                    {
+                        if (ask.ShowDialog(this) != DialogResult.OK)
+                            break;
+                        if (!byte.TryParse(ask.Answer, out byte address) || address < 1 || address > 247)
+                        {
+                            MessageBox.PopupMessage.Show("Error", LDSMessages.MODBUS_ADDRESS_INVALID, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+                            break;
+                        }
+                        Utility.BridgeAdaptorUpdateRegister(project.DeviceImage(e.SelectedDevice), bus, address);
+                    }
+                    break;
                 case "Report":
-                    using (ReportTextForm ask = new ReportTextForm())
+                    using (TextPromptForm ask = new TextPromptForm("Report", "What is wrong with the device? (may be left empty)", true))
                     {
                         if (ask.ShowDialog(this) != DialogResult.OK)
                             break;
                         try
                         {
-                            string zip = ask.Report.Length > 0 ? BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice, ask.Report) : BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice);
+                            string zip = ask.Answer.Length > 0 ? BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice, ask.Answer) : BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice);
                             MessageBox.PopupMessage.Show("Information", string.Format(LDSMessages.LDSU_REPORT_SAVED, zip), MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
                         }
                         catch (Exception ex)

@@ -16,7 +16,7 @@ namespace CalmeFen
         /// <summary>
         /// The per-device commands, each joined by the job that runs it.
         /// </summary>
-        public static readonly string[] CommandMenu = { "Calibrate", "Report" };
+        public static readonly string[] CommandMenu = { "Test", "Calibrate", "Bridge adapter calibration", "Update register", "Report" };
 
         public event EventHandler<CommandEventArgs> CommandEventHandler;
 
@@ -54,6 +54,11 @@ namespace CalmeFen
         /// The memory image the project holds for the device.
         /// </summary>
         public abstract EEPROMStruct DeviceImage(byte id);
+
+        /// <summary>
+        /// The devices picked for a command.
+        /// </summary>
+        public abstract byte[] SelectedDevices();
 
         /// <summary>
         /// Keeps the image a command wrote to the device and shows it.

@@ -28,10 +28,10 @@ namespace CalmeFen.Tests
             {
                 var list = BusTests.OpenBusProject(app, standIn.Port);
                 list.Items[0].Selected = true;
-                StandIn.WhenShown<ReportTextForm>(f =>
+                StandIn.WhenShown<MenuHandler.TextPromptForm>(f =>
                 {
-                    f.Controls["textBox_report"].Text = "Reads 14 in pH 7 buffer";
-                    ((Button)f.Controls["button_Send"]).PerformClick();
+                    f.Controls["textBox_answer"].Text = "Reads 14 in pH 7 buffer";
+                    ((Button)f.Controls["button_Ok"]).PerformClick();
                     StandIn.WhenShown<PopupMessage>(p => { shown = p.Controls["label_message"].Text; p.Close(); });
                 });
                 MainAppTests.Find(app, "Commands").PerformClick();

@@ -12,6 +12,12 @@ namespace CalmeFen.Tests
     internal sealed class StandIn : IDisposable
     {
         internal static readonly string Root = FindRoot();
+
+        static StandIn()
+        {
+            // The program reads bridgeadapter/ from its working folder, the tests' output.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        }
         public readonly string Port = Path.Combine(Path.GetTempPath(), "ldsbus-test-" + Guid.NewGuid().ToString("N"));
         private readonly Process process;
 

@@ -28,7 +28,7 @@ namespace CalmeFen.LDSBusProject
         public readonly Dictionary<byte, DeviceListState_e> States = new Dictionary<byte, DeviceListState_e>();
 
         private readonly ComboBox comboBox_filter = new ComboBox { Name = "comboBox_filter", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly ListView listView_devices = new ListView { Name = "listView_devices", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
+        private readonly ListView listView_devices = new ListView { Name = "listView_devices", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = true, HideSelection = false };
         private readonly DeviceView device = new DeviceView();
 
         public BusProjectView()
@@ -118,6 +118,8 @@ namespace CalmeFen.LDSBusProject
         }
 
         public override EEPROMStruct DeviceImage(byte id) => Devices[id];
+
+        public override byte[] SelectedDevices() => listView_devices.SelectedItems.Cast<ListViewItem>().Select(i => (byte)i.Tag).ToArray();
 
         public override void UpdateDevice(byte id, EEPROMStruct image)
         {

@@ -84,6 +84,8 @@ namespace CalmeFen.LDSUProject
 
         public override EEPROMStruct DeviceImage(byte id) => Image;
 
+        public override byte[] SelectedDevices() => new[] { DeviceID };
+
         public override void UpdateDevice(byte id, EEPROMStruct image) => Open(image);
 
         public override void Save(string path)

@@ -32,6 +32,11 @@ namespace CalmeFen.Messages
         public const string HONDE_CALIBRATION_FAIL = "The sensor behind the bridge adapter did not take the calibration.";
         public const string MODBUS_ADDRESS_INVALID = "The Modbus address must be a number from 1 to 247.";
         public const string TEST_ONE_TYPE = "Several devices are tested together only when they are of one type.";
+        public const string CTP40_DURATION_INVALID = "A tap duration must be a number of ms from 10 to 2550.";
+        public const string CTP40_BRIGHTNESS_INVALID = "A brightness must be a number from 0 to 100.";
+        public const string CTP40_COLOUR_INVALID = "A colour saturation must be a number from 0 to 255.";
+        public const string CTP40_UUID_INVALID = "A UUID must be 32 hexadecimal digits.";
+        public const string CTP40_TEMPLATE_INVALID = "The sensor template file could not be read.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }
