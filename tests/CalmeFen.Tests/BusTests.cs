@@ -14,7 +14,7 @@ using Xunit;
 
 namespace CalmeFen.Tests
 {
-    public class BusTests
+    public class BusTests : FormTest
     {
         private static readonly string[] AllDevices = { "stubs/devices/iocontroller.json", "stubs/devices/ph.json", "stubs/devices/sensor4in1.json", "stubs/devices/bridge7in1.json" };
 

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace CalmeFen.Tests
 {
-    public class CalibrationTests
+    public class CalibrationTests : FormTest
     {
         /// <summary>
         /// Answers the next calibration dialog: sets its fields, moves the probe to a new raw

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace CalmeFen.Tests
 {
-    public class LDSUProjectTests
+    public class LDSUProjectTests : FormTest
     {
         private const string IOControllerUUID = "4C44530001000000000000000000A001";
 

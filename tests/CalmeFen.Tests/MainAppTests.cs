@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CalmeFen.Tests
 {
-    public class MainAppTests
+    public class MainAppTests : FormTest
     {
         internal static Button Find(Control root, string label) =>
             (Button)root.Controls.Find("button_" + label, true).Single(c => c.Visible);

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace CalmeFen.Tests
 {
-    public class ReportTests
+    public class ReportTests : FormTest
     {
         private const string PhUUID = "4C44530001000000000000000000A002";
 

@@ -72,9 +72,32 @@ namespace CalmeFen.Tests
                 if (form == null)
                     return;
                 Application.Idle -= idle;
+                Pending.Remove(idle);
                 act(form);
             };
+            Pending.Add(idle);
             Application.Idle += idle;
         }
+
+        private static readonly System.Collections.Generic.List<EventHandler> Pending = new System.Collections.Generic.List<EventHandler>();
+
+        /// <summary>
+        /// Drops the answers a finished test left waiting, so they cannot answer the next test's
+        /// dialogs.
+        /// </summary>
+        internal static void ForgetPending()
+        {
+            foreach (EventHandler idle in Pending)
+                Application.Idle -= idle;
+            Pending.Clear();
+        }
+    }
+
+    /// <summary>
+    /// Each test class: after each test, its unanswered dialog answers are dropped.
+    /// </summary>
+    public abstract class FormTest : IDisposable
+    {
+        public void Dispose() => StandIn.ForgetPending();
     }
 }

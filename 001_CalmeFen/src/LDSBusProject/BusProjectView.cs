@@ -67,7 +67,7 @@ namespace CalmeFen.LDSBusProject
             }
             if (!CommandMenu.Contains(option))
                 return false;
-            if (listView_devices.SelectedItems.Count == 1)
+            if (listView_devices.SelectedItems.Count > 0)
                 RaiseCommand(option, (byte)listView_devices.SelectedItems[0].Tag);
             return true;
         }

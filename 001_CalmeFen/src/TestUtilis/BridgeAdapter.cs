@@ -16,7 +16,7 @@ namespace CalmeFen.TestUtilis
         /// <summary>
         /// How long the sensor gets to answer before the adapter's buffer is read.
         /// </summary>
-        private const int ANSWER_WAIT = 50;
+        private const int ANSWER_WAIT = 30;
 
         /// <summary>
         /// The data bytes of count registers from start (function 3 or 4), or null when the

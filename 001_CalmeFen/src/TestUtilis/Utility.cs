@@ -129,6 +129,33 @@ namespace CalmeFen.TestUtilis
                 case (ushort)ObjectList.MbInput_2in1_Soil_Conductivity:
                     new Honde2in1SoilSensor(eStruct, ldsinterface);
                     break;
+
+                // The types below are tested as the several-devices overload tests them.
+                case (ushort)ObjectList.LDS4CHSSRRelay:
+                    new LDS4CHSSRRelay(eStruct, ldsinterface);
+                    break;
+                case (ushort)ObjectList.MbInput_NH3_Gas:
+                    new AmmoniaSensor(eStruct, ldsinterface);
+                    break;
+                case (ushort)ObjectList.MbInput_H2S_Gas:
+                case (ushort)ObjectList.MbInput_CH4_Gas:
+                case (ushort)ObjectList.MbInput_CO_Gas:
+                case (ushort)ObjectList.MbInput_CO2:
+                case (ushort)ObjectList.MbInput_O2_Gas:
+                    new ModBusCommonSensor(eStruct, ldsinterface);
+                    break;
+                case (ushort)ObjectList.Modbus_CTP40_Calibration:
+                case (ushort)ObjectList.Modbus_CTP40_PA:
+                case (ushort)ObjectList.Modbus_CTP40_Temperature:
+                case (ushort)ObjectList.Modbus_CTP40:
+                    new CTP40(eStruct, ldsinterface);
+                    break;
+                default:
+                    if ((ObjType >= (ushort)ObjectList.SDI12Master) && (ObjType <= (ushort)ObjectList.SDI12ModbusMax))
+                    {
+                        new SDIInterface(eStruct, ldsinterface);
+                    }
+                    break;
             }
             return Result;
         }
