@@ -302,6 +302,37 @@ namespace CalmeFen
         }
 
         /// <summary>
+        /// Opens an IO controller's application form with the application image read from it
+        /// (the 128-byte block at its calibration record), and writes the image Update builds
+        /// back to it.
+        /// </summary>
+        private void OpenApplication(LDSBusInterface bus, byte id)
+        {
+            try
+            {
+                EEPROMStruct image = LDSBuslib.Protocol.Master.ReadEEPROM(bus, id);
+                if (new Extractor(image).GetObjectType() != (ushort)LDSBuslib.LDSObjectList.ObjectList.TestConnection)
+                {
+                    MessageBox.PopupMessage.Show("Error", LDSMessages.APPLICATION_NOT_IO_CONTROLLER, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+                    return;
+                }
+                using (ApplicationType.IOControllerApplicationForm form = new ApplicationType.IOControllerApplicationForm(LDSBuslib.Misc.Converter.ObjectToByteArray(image.Calibration), bus, id))
+                {
+                    if (form.ShowDialog(this) != DialogResult.OK)
+                        return;
+                    image.Calibration = LDSBuslib.Misc.Converter.ByteArrayToStruct<CalibrationInfo>(form.ApplicationData);
+                }
+                LDSBuslib.Protocol.Master.WriteEEPROM(bus, id, image);
+                project.UpdateDevice(id, image);
+                MessageBox.PopupMessage.Show("Information", LDSMessages.APPLICATION_WRITTEN, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
+            }
+            catch (IOException ex)
+            {
+                MessageBox.PopupMessage.Show("Error", ex.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+            }
+        }
+
+        /// <summary>
         /// Calibrates the device by its type and writes the new record to it, then shows the
         /// record; a type with no calibration, or an abandoned one, leaves the device as it is.
         /// </summary>
@@ -344,6 +375,9 @@ namespace CalmeFen
                     break;
                 case "Test":
                     Test(bus);
+                    break;
+                case "Application":
+                    OpenApplication(bus, e.SelectedDevice);
                     break;
                 case "Bridge adapter calibration":
                     Utility.BridgeAdaptorCailibration(project.DeviceImage(e.SelectedDevice), bus);

@@ -16,7 +16,7 @@ namespace CalmeFen
         /// <summary>
         /// The per-device commands, each joined by the job that runs it.
         /// </summary>
-        public static readonly string[] CommandMenu = { "Test", "Calibrate", "Bridge adapter calibration", "Update register", "Report" };
+        public static readonly string[] CommandMenu = { "Test", "Calibrate", "Application", "Bridge adapter calibration", "Update register", "Report" };
 
         public event EventHandler<CommandEventArgs> CommandEventHandler;
 

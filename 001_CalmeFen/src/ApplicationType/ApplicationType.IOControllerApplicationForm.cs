@@ -1,7 +1,5 @@
-using CalmeFen.FileSerialization;
 using CalmeFen.Messages;
 using CalmeFen.MessageBox;
-using ManagedLib.Appllications;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

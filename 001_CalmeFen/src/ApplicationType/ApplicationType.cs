@@ -1,6 +1,6 @@
 namespace CalmeFen.ApplicationType
 {
- public class ApplicationType
+ public partial class ApplicationType
  {
   /// <summary>
   /// Size of the fixed header that starts every layout: appid (2 bytes) + ver (1) + len (1). Each

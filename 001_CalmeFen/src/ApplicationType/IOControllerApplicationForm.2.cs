@@ -1,11 +1,8 @@
 using CalmeFen.ApplicationType;
-using CalmeFen.BusController;
-using CalmeFen.ClassStructure;
-using CalmeFen.ComboCheckboxes;
-using CalmeFen.MISADEXBusProject;
+using CalmeFen.LDSBusProject;
 using CalmeFen.MessageBox;
 using CalmeFen.Messages;
-using MISADEXProto;
+using LDSBuslib.Protocol;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -58,7 +55,7 @@ namespace CalmeFen.ApplicationType
                 }catch(Exception)
                 {
                     //popup message
-                    PopupMessage.Show("Error",MISADEXMessages.LOAD_IOCONTROLLER_LIST_JSON_FAIL, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+                    PopupMessage.Show("Error",LDSMessages.LOAD_IOCONTROLLER_LIST_JSON_FAIL, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 
                     //set up the combobox with default items
                     comboBox_Ain1.Items.AddRange(analog_input);
@@ -106,7 +103,7 @@ namespace CalmeFen.ApplicationType
                 catch (Exception)
                 {
                     //popup message
-                    PopupMessage.Show("Error", MISADEXMessages.LOAD_IOCONTROLLER_LIST_JSON_FAIL, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+                    PopupMessage.Show("Error", LDSMessages.LOAD_IOCONTROLLER_LIST_JSON_FAIL, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                     m_applicationfirmwareitems = null;
                 }
             }

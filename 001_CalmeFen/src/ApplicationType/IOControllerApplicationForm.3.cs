@@ -1,6 +1,6 @@
 using CalmeFen.ApplicationType;
-using MISADEXBuslib.Misc;
-using MISADEXBuslib.Protocol;
+using LDSBuslib.Misc;
+using LDSBuslib.Protocol;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

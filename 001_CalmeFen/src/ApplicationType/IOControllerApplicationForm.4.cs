@@ -797,11 +797,11 @@ namespace CalmeFen.ApplicationType
                                                 this.m_wind_speed_hw_chan0 = windSpeedHWForm2.m_wind_speed_hw;
                                                 // With the temperature option on, the sensor also
                                                 // takes AIN2, and AIN2's flag is set false. This
-                                                // branch writes temp 1 and chan 2.
+                                                // branch writes temp 2 and chan 1.
                                                 if (windSpeedHWForm2.tempsettingstatus)
                                                 {
-                                                    m_wind_speed_hw_chan0.temp = 1;
-                                                    m_wind_speed_hw_chan0.chan = 2;
+                                                    m_wind_speed_hw_chan0.temp = 2;
+                                                    m_wind_speed_hw_chan0.chan = 1;
                                                     this._noise = true;
                                                     this.comboBox_Ain2.Text = "Hot Wire Wind Speed";
                                                     this._noise = false;
@@ -903,8 +903,8 @@ namespace CalmeFen.ApplicationType
                                         // sensor it held before. comboBox_Ain2 is updated quietly.
                                         if (windSpeedHWForm3.tempsettingstatus)
                                         {
-                                            m_wind_speed_hw_chan0.temp = 1;
-                                            m_wind_speed_hw_chan0.chan = 2;
+                                            m_wind_speed_hw_chan0.temp = 2;
+                                            m_wind_speed_hw_chan0.chan = 1;
                                             this._noise = true;
                                             this.comboBox_Ain2.Text = "Hot Wire Wind Speed";
                                             this._noise = false;
@@ -990,10 +990,9 @@ namespace CalmeFen.ApplicationType
                         }
                         break;
                     case "Air Temperature":
-                        // This test looks at AIN2 holding a flagged Generic AIN, not an Air
-                        // Temperature. When it matches, AIN1 is added unflagged, with no byte
-                        // check.
-                        if (m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN2"] == "Generic AIN" && m_sensor_status["AIN2"])
+                        // AIN2 holding a flagged Air Temperature shares its record: AIN1 is added
+                        // unflagged, with no byte check.
+                        if (m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN2"] == "Air Temperature" && m_sensor_status["AIN2"])
                         {
                             this.m_wind_speed_temp_chan0.chan = 1;
                             if (m_sensor_array.ContainsKey("AIN1"))

@@ -1,4 +1,3 @@
-using LDS_Bus_Digital_Resistive_Servo;
 using CalmeFen.Messages;
 using Newtonsoft.Json;
 using System;
@@ -6,7 +5,6 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.Windows.Forms;
 using CalmeFen.MessageBox;
-using static CalmeFen.DataClass;
 using System.Security.Cryptography;
 
 namespace CalmeFen.ApplicationType
@@ -634,13 +632,13 @@ namespace CalmeFen.ApplicationType
                                             {
                                                 m_wind_speed_hw_chan1 = windSpeedHWForm.m_wind_speed_hw;
                                                 // With temperature enabled, the entry is stored with
-                                                // temp 2 and chan 1. AIN1 is then claimed as Hot
+                                                // temp 1 and chan 2. AIN1 is then claimed as Hot
                                                 // Wire Wind Speed and flagged false, while AIN2
                                                 // holds the settings (flag true).
                                                 if (windSpeedHWForm.tempsettingstatus)
                                                 {
-                                                    m_wind_speed_hw_chan1.temp = 2;
-                                                    m_wind_speed_hw_chan1.chan = 1;
+                                                    m_wind_speed_hw_chan1.temp = 1;
+                                                    m_wind_speed_hw_chan1.chan = 2;
                                                     _noise = true;
                                                     comboBox_Ain1.Text = "Hot Wire Wind Speed";
                                                     _noise = false;
@@ -770,8 +768,8 @@ namespace CalmeFen.ApplicationType
                                         // AIN2.
                                         if (windSpeedHWForm2.tempsettingstatus)
                                         {
-                                            m_wind_speed_hw_chan1.temp = 2;
-                                            m_wind_speed_hw_chan1.chan = 1;
+                                            m_wind_speed_hw_chan1.temp = 1;
+                                            m_wind_speed_hw_chan1.chan = 2;
                                             _noise = true;
                                             comboBox_Ain1.Text = "Hot Wire Wind Speed";
                                             _noise = false;
@@ -862,8 +860,8 @@ namespace CalmeFen.ApplicationType
                                     // a Hot Wire entry flagged false.
                                     if (windSpeedHWForm3.tempsettingstatus)
                                     {
-                                        m_wind_speed_hw_chan1.temp = 2;
-                                        m_wind_speed_hw_chan1.chan = 1;
+                                        m_wind_speed_hw_chan1.temp = 1;
+                                        m_wind_speed_hw_chan1.chan = 2;
                                         _noise = true;
                                         comboBox_Ain1.Text = "Hot Wire Wind Speed";
                                         _noise = false;
@@ -946,9 +944,9 @@ namespace CalmeFen.ApplicationType
                     }
                 case "Air Temperature":
                     {
-                        // AIN1's Generic AIN settings (flag true) let AIN2 be stored as Air
+                        // AIN1's Air Temperature settings (flag true) let AIN2 be stored as Air
                         // Temperature flagged false, without a memory check.
-                        if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array["AIN1"] == "Generic AIN" && m_sensor_status["AIN1"])
+                        if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array["AIN1"] == "Air Temperature" && m_sensor_status["AIN1"])
                         {
                             m_wind_speed_temp_chan1.chan = 2;
                             if (m_sensor_status.ContainsKey("AIN2"))

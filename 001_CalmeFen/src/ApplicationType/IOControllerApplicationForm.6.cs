@@ -63,7 +63,7 @@ namespace CalmeFen.ApplicationType
 				value = CheckNumofBytesLeft();
 				if (value < 0)
 				{
-					PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+					PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 					if (m_sensor_array.ContainsKey("DIN2"))
 					{
 						_noise = true;
@@ -164,7 +164,7 @@ namespace CalmeFen.ApplicationType
 					}
 					else
 					{
-						PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
 							_noise = true;
@@ -195,7 +195,7 @@ namespace CalmeFen.ApplicationType
 						// Copying DIN1's anemometer settings costs no extra space, so it is
 						// offered before the byte threshold is checked. Declining falls through to
 						// a fresh configuration that needs 10 bytes.
-						if (PopupMessage.Show("Confirmation", MISADEXMessages.LDSU_CHAN2_SAME_SETTING_AS_CHAN1, PopupMessage.MessageBoxButtons.OkAbort, PopupMessage.MessageBoxIcons.Confirmation) == PopupMessage.MessageBoxResult.Ok)
+						if (PopupMessage.Show("Confirmation", LDSMessages.LDSU_CHAN2_SAME_SETTING_AS_CHAN1, PopupMessage.MessageBoxButtons.OkAbort, PopupMessage.MessageBoxIcons.Confirmation) == PopupMessage.MessageBoxResult.Ok)
 						{
 							// This assigns the DIN1 object to DIN2. If Wind_Speed_Cup is a
 							// reference type, both fields share one instance, and setting chan to
@@ -266,7 +266,7 @@ namespace CalmeFen.ApplicationType
 						}
 						else
 						{
-							PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+							PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 							if (m_sensor_array.ContainsKey("DIN2"))
 							{
 								_noise = true;
@@ -327,7 +327,7 @@ namespace CalmeFen.ApplicationType
 					}
 					else
 					{
-						PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
 							_noise = true;
@@ -352,7 +352,7 @@ namespace CalmeFen.ApplicationType
 				case "Rain Gauge":
 					if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array["DIN1"] == "Rain Gauge")
 					{
-						if (PopupMessage.Show("Confirmation", MISADEXMessages.LDSU_CHAN2_SAME_SETTING_AS_CHAN1, PopupMessage.MessageBoxButtons.OkAbort, PopupMessage.MessageBoxIcons.Confirmation) == PopupMessage.MessageBoxResult.Ok)
+						if (PopupMessage.Show("Confirmation", LDSMessages.LDSU_CHAN2_SAME_SETTING_AS_CHAN1, PopupMessage.MessageBoxButtons.OkAbort, PopupMessage.MessageBoxIcons.Confirmation) == PopupMessage.MessageBoxResult.Ok)
 						{
 							m_rain_bucket_chan1 = m_rain_bucket_chan0;
 							m_rain_bucket_chan1.chan = 2;
@@ -412,7 +412,7 @@ namespace CalmeFen.ApplicationType
 						}
 						else
 						{
-							PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+							PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 							if (m_sensor_array.ContainsKey("DIN2"))
 							{
 								_noise = true;
@@ -473,7 +473,7 @@ namespace CalmeFen.ApplicationType
 					}
 					else
 					{
-						PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
 							_noise = true;
@@ -538,7 +538,7 @@ namespace CalmeFen.ApplicationType
 					}
 					else
 					{
-						PopupMessage.Show("Error", MISADEXMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
+						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
 							_noise = true;

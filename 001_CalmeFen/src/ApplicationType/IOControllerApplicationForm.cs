@@ -358,8 +358,9 @@ namespace CalmeFen.ApplicationType
                             // Set the channel
                             m_wind_speed_hw_chan0 = l_wind_speed_hw;
                             // When the record is on channel 1 and temp is 2, AIN2 is claimed as
-                            // well and marked active. This happens before AIN1 is handled, and the
-                            // order does not change the result because the two keys are separate.
+                            // well, sharing AIN1's record (flag false). This happens before AIN1 is
+                            // handled, and the order does not change the result because the two
+                            // keys are separate.
                             if (l_wind_speed_hw.temp == 2)
                             {
                                 // Add it to the writing list
@@ -368,8 +369,8 @@ namespace CalmeFen.ApplicationType
                                 else m_sensor_array.Add("AIN2", "Hot Wire Wind Speed");
                                 // Add to sensor activity
                                 if (m_sensor_status.ContainsKey("AIN2"))
-                                    m_sensor_status["AIN2"] = true;
-                                else m_sensor_status.Add("AIN2", true);
+                                    m_sensor_status["AIN2"] = false;
+                                else m_sensor_status.Add("AIN2", false);
                                 // Disable events for each combobox
                                 _noise = true;
                                 // Select the combobox for display
@@ -398,7 +399,7 @@ namespace CalmeFen.ApplicationType
                             // Set the channel to it
                             m_wind_speed_hw_chan1 = l_wind_speed_hw;
                             // This mirrors the channel 1 branch. When the record is on channel 2
-                            // and temp is 1, AIN1 is claimed too.
+                            // and temp is 1, AIN1 is claimed too, sharing the record (flag false).
                             if(l_wind_speed_hw.temp == 1)
                             {
                                 // Add it to the writing list
@@ -407,8 +408,8 @@ namespace CalmeFen.ApplicationType
                                 else m_sensor_array.Add("AIN1", "Hot Wire Wind Speed");
                                 // Add to sensor activity
                                 if (m_sensor_status.ContainsKey("AIN1"))
-                                    m_sensor_status["AIN1"] = true;
-                                else m_sensor_status.Add("AIN1", true);
+                                    m_sensor_status["AIN1"] = false;
+                                else m_sensor_status.Add("AIN1", false);
                                 // Disable events for each combobox
                                 _noise = true;
                                 // Select the combobox for display
@@ -1501,14 +1502,14 @@ namespace CalmeFen.ApplicationType
 
                         // Fill sensor data structure with bytes
                         Generic l_generic = Converter.ByteArrayToStruct<Generic>(aData);
-                        // Only the shortened buffer comes back. Nothing on the form reflects this
-                        // record.
+                        // The record is the UI's Generic DOUT LOOP.
+                        DecodeOutput(l_generic, "Generic DOUT LOOP", ref m_generic_dout_loop0, ref m_generic_dout_loop1);
                         return nb;
                     }
                 #endregion
 
-                // Controlled relay record of 5 bytes. Like the relay pulse, it is decoded and then
-                // only skipped over.
+                // Controlled relay record of 5 bytes, the UI's Generic DOUT TIMER; like the relay
+                // pulse (Generic DOUT LOOP), it is decoded into the DOUT channels.
                 case 32770:
                     #region IO Board Controlled Relay
                     {
@@ -1525,8 +1526,8 @@ namespace CalmeFen.ApplicationType
 
                         // Fill sensor data structure with bytes
                         Generic l_generic = Converter.ByteArrayToStruct<Generic>(aData);
-
-                        // Only the shortened buffer comes back, and the form is unchanged.
+                        // The record is the UI's Generic DOUT TIMER.
+                        DecodeOutput(l_generic, "Generic DOUT TIMER", ref m_generic_dout_timer0, ref m_generic_dout_timer1);
                         return nb;
                     }
                     #endregion

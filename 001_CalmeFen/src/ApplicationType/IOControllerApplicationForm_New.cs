@@ -1,7 +1,5 @@
 using CalmeFen.Messages;
 using CalmeFen.MessageBox;
-using LDSBuslib.Busline;
-using LDSBuslib.Device.IOController;
 using LDSBuslib.Misc;
 using System;
 using System.Collections.Generic;
@@ -28,6 +26,7 @@ namespace CalmeFen.ApplicationType
                 && m_sensor_status["AOUT2"] == !m_sensor_status["AOUT1"])
             {
                 m_sensor_status["AOUT1"] = true;
+                m_sensor_status["AOUT2"] = false;
             }
 
             // Tunable White + Dimmer occupies both channels as one setting. Moving channel 2 off

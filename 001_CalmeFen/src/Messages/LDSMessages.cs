@@ -37,6 +37,11 @@ namespace CalmeFen.Messages
         public const string CTP40_COLOUR_INVALID = "A colour saturation must be a number from 0 to 255.";
         public const string CTP40_UUID_INVALID = "A UUID must be 32 hexadecimal digits.";
         public const string CTP40_TEMPLATE_INVALID = "The sensor template file could not be read.";
+        public const string APPLICATION_SETTING_INVALID = "{0}: {3} value(s) from {1} to {2}, separated by commas.";
+        public const string APPLICATION_CHANNELS_UNSET = "These channels have no application: {0}. Update anyway?";
+        public const string APPLICATION_FIRMWARE_CONFLICT = "The chosen applications need different controller firmware.";
+        public const string APPLICATION_NOT_IO_CONTROLLER = "Applications are set on an IO controller only.";
+        public const string APPLICATION_WRITTEN = "The application image is written to the IO controller.";
         public const string LOAD_IOCONTROLLER_LIST_JSON_FAIL = "The IO controller application list could not be loaded; the built-in list is used.";
     }
 }

@@ -89,6 +89,14 @@ namespace LDSBuslib.Misc
         }
 
         /// <summary>
+        /// True when the bit of the byte is set.
+        /// </summary>
+        public static bool Get(this byte value, int bit)
+        {
+            return (value & (1 << bit)) != 0;
+        }
+
+        /// <summary>
         /// Sets or clears one bit of the byte.
         /// </summary>
         public static void Set(ref byte value, int bit, bool on)
