@@ -38,14 +38,7 @@ namespace CalmeFen
         {
             this.bus = bus;
             this.devID = devID;
-            Name = "FirmwareUpdateForm";
-            Text = "Firmware Update";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, "FirmwareUpdateForm", "Firmware Update");
             ClientSize = new Size(480, 150);
             Controls.Add(new Label { Text = "Firmware file for device " + devID, Location = new Point(12, 12), AutoSize = true });
             Controls.Add(textBox_file);

@@ -42,14 +42,7 @@ namespace CalmeFen.ApplicationType
         {
             record = Converter.ObjectToByteArray(current);
             this.settings = settings;
-            Name = GetType().Name;
-            Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, GetType().Name, title);
             for (int i = 0; i < settings.Length; i++)
             {
                 Setting s = settings[i];

@@ -40,14 +40,7 @@ namespace CalmeFen.Calibration
             this.bus = bus;
             this.id = id;
             Opened++;
-            Name = GetType().Name;
-            Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, GetType().Name, title);
             ClientSize = new Size(520, 300);
             Controls.Add(new Label { Text = title, Location = new Point(12, 12), AutoSize = true });
             Controls.Add(label_raw);

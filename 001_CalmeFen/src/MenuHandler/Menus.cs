@@ -108,6 +108,21 @@ namespace CalmeFen.MenuHandler
             return newButton;
         }
 
+        /// <summary>
+        /// The tool's dialog look: a fixed dark dialog centred on its owner, in Consolas.
+        /// </summary>
+        public static void StyleDialog(Form form, string name, string title)
+        {
+            form.Name = name;
+            form.Text = title;
+            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.StartPosition = FormStartPosition.CenterParent;
+            form.MinimizeBox = form.MaximizeBox = form.ShowInTaskbar = false;
+            form.BackColor = Color.FromArgb(33, 37, 43);
+            form.ForeColor = Color.White;
+            form.Font = new System.Drawing.Font("Consolas", 10f);
+        }
+
     }
     public class ToolEventArgs : System.EventArgs
     {

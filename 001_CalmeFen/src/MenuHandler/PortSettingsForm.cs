@@ -21,14 +21,7 @@ namespace CalmeFen.MenuHandler
 
         public PortSettingsForm(string port, PowerOptions_e power)
         {
-            Name = "PortSettingsForm";
-            Text = "Settings";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, "PortSettingsForm", "Settings");
             ClientSize = new Size(400, 140);
 
             comboBox_port.Items.AddRange(SerialPort.GetPortNames());

@@ -14,14 +14,7 @@ namespace CalmeFen.MenuHandler
 
         public TextPromptForm(string title, string prompt, bool multiline)
         {
-            Name = "TextPromptForm";
-            Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, "TextPromptForm", title);
             if (multiline)
             {
                 textBox_answer.Multiline = true;

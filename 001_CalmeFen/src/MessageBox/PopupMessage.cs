@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using CalmeFen.MenuHandler;
 
 namespace CalmeFen.MessageBox
 {
@@ -16,13 +17,7 @@ namespace CalmeFen.MessageBox
 
         private PopupMessage(string title, string message, MessageBoxButtons buttons, MessageBoxIcons icon)
         {
-            Text = title;
-            Name = "PopupMessage";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
+            Menus.StyleDialog(this, "PopupMessage", title);
             ClientSize = new Size(420, 230);
             Font = new Font("Consolas", 10f);
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using CalmeFen.MenuHandler;
 using CalmeFen.TestUtilis.AQS;
 using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
@@ -16,30 +14,15 @@ namespace CalmeFen.TestUtilis
     /// The air-quality sensors' window: every 3 s each device's BME680 is measured through BSEC
     /// (IOT_Bme680.TriggerMeasurement) and its results shown under its product name and UUID.
     /// </summary>
-    public class AQSSensorForm : Form
+    public class AQSSensorForm : DeviceReportForm
     {
-        private readonly TextBox textBox_results = new TextBox { Name = "textBox_results", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Location = new Point(12, 12), Size = new Size(576, 380), BackColor = Color.FromArgb(24, 29, 40), ForeColor = Color.White };
         private readonly Timer timer = new Timer { Interval = 3000 };
         private readonly List<(string header, IOT_Bme680 sensor, string text)> sensors = new List<(string, IOT_Bme680, string)>();
 
-        public string Results => textBox_results.Text;
+        public string Results => Report;
 
-        public AQSSensorForm(IEnumerable<EEPROMStruct> images, LDSBusInterface bus)
+        public AQSSensorForm(IEnumerable<EEPROMStruct> images, LDSBusInterface bus) : base("Air quality", "")
         {
-            Name = "AQSSensorForm";
-            Text = "Air quality";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
-            ClientSize = new Size(600, 444);
-            Controls.Add(textBox_results);
-            Button close = Menus.CreateMenu(new Point(468, 402), "Close", new Size(120, 30));
-            close.Click += (s, e) => Close();
-            Controls.Add(close);
-
             foreach (EEPROMStruct image in images)
             {
                 Extractor extractor = new Extractor(image);
@@ -64,7 +47,7 @@ namespace CalmeFen.TestUtilis
                 if (r.Pressure != 0)
                     sensors[i] = (sensors[i].header, sensors[i].sensor, Format(r));
             }
-            textBox_results.Text = string.Join(Environment.NewLine, sensors.Select(x => x.header + x.text));
+            SetReport(string.Join(Environment.NewLine, sensors.Select(x => x.header + x.text)));
         }
 
         private static string Format(BME680DisplayResults r)
@@ -72,8 +55,7 @@ namespace CalmeFen.TestUtilis
             return string.Format(CultureInfo.InvariantCulture,
                 "Temperature : {0:0.00} °C (compensated {1:0.00} °C)\r\nHumidity : {2:0.00} % (compensated {3:0.00} %)\r\nPressure : {4:0.00} hPa\r\n" +
                 "Gas resistance : {5:0} Ω\r\nIAQ : {6:0.0} (accuracy {7})\r\nCO2 : {8:0} ppm\r\nbVOC : {9:0.00} ppm\r\n",
-                r.Temperature, r.Compensated_Temperature, r.Humidity, r.Compensated_Humidity, r.Pressure, r.GasResistance, r.IAQ, r.Accuracy, r.CO2, r.bVOC)
-                .Replace("\r\n", Environment.NewLine);
+                r.Temperature, r.Compensated_Temperature, r.Humidity, r.Compensated_Humidity, r.Pressure, r.GasResistance, r.IAQ, r.Accuracy, r.CO2, r.bVOC);
         }
     }
 

@@ -16,16 +16,9 @@ namespace CalmeFen.TestUtilis
 
         public DeviceReportForm(string title, string report)
         {
-            Name = "DeviceReportForm";
-            Text = title;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, "DeviceReportForm", title);
             ClientSize = new Size(600, 444);
-            textBox_report.Text = report.Replace("\r\n", "\n").Replace("\n", System.Environment.NewLine);
+            SetReport(report);
             Controls.Add(textBox_report);
             Button log = Menus.CreateMenu(new Point(342, 402), "Log", new Size(120, 30));
             log.Click += (s, e) =>
@@ -38,6 +31,11 @@ namespace CalmeFen.TestUtilis
             close.Click += (s, e) => Close();
             Controls.Add(log);
             Controls.Add(close);
+        }
+
+        protected void SetReport(string report)
+        {
+            textBox_report.Text = report.Replace("\r\n", "\n").Replace("\n", System.Environment.NewLine);
         }
 
         /// <summary>

@@ -96,14 +96,7 @@ namespace CalmeFen.TestUtilis
 
         public HondeCalibrationForm(string[] offsets)
         {
-            Name = "HondeCalibrationForm";
-            Text = "Bridge adapter calibration";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-            BackColor = Color.FromArgb(33, 37, 43);
-            ForeColor = Color.White;
-            Font = new Font("Consolas", 10f);
+            Menus.StyleDialog(this, "HondeCalibrationForm", "Bridge adapter calibration");
             ClientSize = new Size(480, 60 + 32 * offsets.Length + 40);
             fields = new TextBox[offsets.Length];
             for (int i = 0; i < offsets.Length; i++)
