@@ -390,10 +390,12 @@ namespace CalmeFen.TestUtilis
         /// </summary>
         private void PollStatus()
         {
-            byte[] status;
+            byte[] status, colours = null;
             try
             {
                 status = Select() ? Read(0xB0, 19) : null;
+                if (status != null)
+                    colours = Read(0x70, 10);
             }
             catch (ObjectDisposedException)
             {
@@ -401,14 +403,25 @@ namespace CalmeFen.TestUtilis
             }
             if (status == null || IsDisposed)
                 return;
-            BeginInvoke((MethodInvoker)(() => ShowStatus(status)));
+            BeginInvoke((MethodInvoker)(() => ShowStatus(status, colours)));
         }
 
         /// <summary>
-        /// status[i] is register 0xB0 + i.
+        /// status[i] is register 0xB0 + i, colours[i] register 0x70 + i.
         /// </summary>
-        private void ShowStatus(byte[] status)
+        private void ShowStatus(byte[] status, byte[] colours)
         {
+            Label[] on = { label_button1_coloron, label_button2_coloron, label_button3_coloron, label_button4_coloron, label_button5_coloron };
+            Label[] off = { label_button1_coloroff, label_button2_coloroff, label_button3_coloroff, label_button4_coloroff, label_button5_coloroff };
+            Label[] onBrightness = { label_button1_On_brightness, label_button2_On_brightness, label_button3_On_brightness, label_button4_On_brightness, label_button5_On_brightness };
+            Label[] offBrightness = { label_button1_Off_brightness, label_button2_Off_brightness, label_button3_Off_brightness, label_button4_Off_brightness, label_button5_Off_brightness };
+            for (int b = 0; colours != null && b < 5; b++)
+            {
+                on[b].Text = Colour(colours[2 * b]);
+                off[b].Text = Colour(colours[2 * b + 1]);
+                onBrightness[b].Text = BUTTON_MAX_BRIGHTNESS_LEVEL + " %";
+                offBrightness[b].Text = BUTTON_DIM_BRIGHTNESS_LEVEL + " %";
+            }
             Label[] state = { label_button1_state, label_button2_state, label_button3_state, label_button4_state, label_button5_state };
             Label[] gestures = { label_button1_gestures, label_button2_gestures, label_button3_gestures, label_button4_gestures, label_button5_gestures };
             Label[] uds = { label_uds_b1_status, label_uds_b2_status, label_uds_b3_status, label_uds_b4_status, label_uds_b5_status };
@@ -428,6 +441,8 @@ namespace CalmeFen.TestUtilis
             if (checkBox_UDS.Checked)
                 label_uds_proximity.Text = "Proximity : " + (status[18] != 0 ? "near" : "clear");
         }
+
+        private string Colour(byte index) => index < comboBox_1_on_color.Items.Count ? comboBox_1_on_color.Items[index].ToString() : "0x" + index.ToString("X2");
         #endregion
 
         #region bus

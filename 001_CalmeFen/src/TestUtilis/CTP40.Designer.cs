@@ -241,13 +241,13 @@ namespace CalmeFen.TestUtilis
             this.panel_workSpace.Size = new System.Drawing.Size(940, 550);
             // textBox_termination
             this.textBox_termination.Name = "textBox_termination";
-            this.textBox_termination.Location = new System.Drawing.Point(90, 52);
-            this.textBox_termination.Size = new System.Drawing.Size(80, 24);
+            this.textBox_termination.Location = new System.Drawing.Point(105, 52);
+            this.textBox_termination.Size = new System.Drawing.Size(70, 24);
             this.textBox_termination.ReadOnly = true;
             // label1
             this.label1.Name = "label1";
             this.label1.Location = new System.Drawing.Point(10, 55);
-            this.label1.Size = new System.Drawing.Size(80, 20);
+            this.label1.Size = new System.Drawing.Size(95, 20);
             this.label1.Text = "Termination";
             // textBox_DevID
             this.textBox_DevID.Name = "textBox_DevID";
@@ -692,7 +692,7 @@ namespace CalmeFen.TestUtilis
             this.tableLayoutPanel1.RowCount = 6;
             // label22
             this.label22.Name = "label22";
-            this.label22.Text = "Colour on / off";
+            this.label22.Text = "Colour on / off, brightness on / off";
             this.label22.Size = new System.Drawing.Size(105, 28);
             // label_button5_gestures
             this.label_button5_gestures.Name = "label_button5_gestures";
@@ -1236,6 +1236,8 @@ namespace CalmeFen.TestUtilis
             this.tableLayoutPanel1.Controls.Add(this.label_button1_coloron, 4, 1);
             this.tabPage4.Controls.Add(this.tableLayoutPanel1);
             this.tableLayoutPanel1.Controls.Add(this.label22, 4, 0);
+            this.tableLayoutPanel1.SetColumnSpan(this.label22, 4);
+            this.label22.Size = new System.Drawing.Size(420, 28);
             this.tableLayoutPanel1.Controls.Add(this.label_button5_gestures, 3, 5);
             this.tableLayoutPanel1.Controls.Add(this.label_button4_gestures, 3, 4);
             this.tableLayoutPanel1.Controls.Add(this.label_button3_gestures, 3, 3);
