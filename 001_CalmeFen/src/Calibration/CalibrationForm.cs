@@ -93,9 +93,7 @@ namespace CalmeFen.Calibration
             try
             {
                 Master.Select(bus, id);
-                byte[] answer = bus.SendData(new byte[] { (byte)Commands.GETAIO, 0 }, 4, 100);
-                if (answer != null && answer[0] == (byte)Commands.GETAIO)
-                    Raw = (ushort)(answer[2] | answer[3] << 8);
+                Raw = Master.ReadAnalog(bus, 0);
             }
             catch (IOException)
             {

@@ -360,16 +360,7 @@ namespace CalmeFen.TestUtilis
             m_metadata = _sensorObject.MetaData(Metadata_Length);
             if (!Select())
                 return;
-            byte[] meta = Converter.ObjectToByteArray(m_metadata);
-            byte[] frame = new byte[meta.Length + 6];
-            frame[0] = (byte)MessagIDMsterToSlave.LMTS_I2C_WRITEN;
-            frame[2] = 0x40;
-            frame[3] = (byte)meta.Length;
-            meta.CopyTo(frame, 4);
-            ushort crc = Checksum.Compute(meta, 0, meta.Length);
-            frame[meta.Length + 4] = (byte)crc;
-            frame[meta.Length + 5] = (byte)(crc >> 8);
-            bool written = _ldsbusInterface.SendData(frame, 4, 200) != null;
+            bool written = Master.WriteRegisters(_ldsbusInterface, PANEL, 0x40, Converter.ObjectToByteArray(m_metadata));
             if (written && uuid.Length > 0)
             {
                 byte[] image = Converter.ObjectToByteArray(m_eepromstruct);
@@ -459,18 +450,9 @@ namespace CalmeFen.TestUtilis
             }
         }
 
-        private byte[] Read(byte register, byte n)
-        {
-            byte[] answer = _ldsbusInterface.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ, PANEL, register, n }, (uint)n + 4, 200);
-            return answer == null ? null : answer.Skip(2).Take(n).ToArray();
-        }
+        private byte[] Read(byte register, byte n) => Master.ReadRegisters(_ldsbusInterface, PANEL, register, n);
 
-        private bool WriteReadBack(byte address, byte register, byte value)
-        {
-            _ldsbusInterface.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE, address, register, value }, 1, 100);
-            byte[] answer = _ldsbusInterface.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, address, register }, 2, 100);
-            return answer != null && answer[1] == value;
-        }
+        private bool WriteReadBack(byte address, byte register, byte value) => Master.WriteReadBack(_ldsbusInterface, address, register, value);
 
         private static void Refuse(string message)
         {

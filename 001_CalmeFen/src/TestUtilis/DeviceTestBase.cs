@@ -67,46 +67,13 @@ namespace CalmeFen.TestUtilis
             return Environment.NewLine + part + " : " + (pass ? "PASS" : "FAIL");
         }
 
-        /// <summary>
-        /// One register of an I2C part (LMTS_I2C_READ), or null when the part does not answer.
-        /// </summary>
-        protected int? ReadRegister(byte address, byte register)
-        {
-            byte[] answer = bus.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, address, register }, 2, 100);
-            return answer?[1];
-        }
+        protected int? ReadRegister(byte address, byte register) => Master.ReadRegister(bus, address, register);
 
-        /// <summary>
-        /// n registers of an I2C part (LMTS_I2C_WRITE_READ), or null when the part does not
-        /// answer or the CRC is wrong.
-        /// </summary>
-        protected byte[] ReadRegisters(byte address, byte register, byte n)
-        {
-            byte[] answer = bus.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ, address, register, n }, (uint)n + 4, 100);
-            if (answer == null || Checksum.Compute(answer, 2, n) != (answer[n + 2] | answer[n + 3] << 8))
-                return null;
-            byte[] data = new byte[n];
-            Array.Copy(answer, 2, data, 0, n);
-            return data;
-        }
+        protected byte[] ReadRegisters(byte address, byte register, byte n) => Master.ReadRegisters(bus, address, register, n);
 
-        /// <summary>
-        /// Writes one register of an I2C part and reads it back: true when it holds the value.
-        /// </summary>
-        protected bool WriteReadBack(byte address, byte register, byte value)
-        {
-            bus.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE, address, register, value }, 1, 100);
-            return ReadRegister(address, register) == value;
-        }
+        protected bool WriteReadBack(byte address, byte register, byte value) => Master.WriteReadBack(bus, address, register, value);
 
-        /// <summary>
-        /// The raw reading of an analog channel (GETAIO), or null when it does not answer.
-        /// </summary>
-        protected ushort? ReadAnalog(byte channel)
-        {
-            byte[] answer = bus.SendData(new byte[] { (byte)Commands.GETAIO, channel }, 4, 100);
-            return answer == null ? (ushort?)null : (ushort)(answer[2] | answer[3] << 8);
-        }
+        protected ushort? ReadAnalog(byte channel) => Master.ReadAnalog(bus, channel);
 
         /// <summary>
         /// True when the channel answers a reading off both rails of its 12-bit range.

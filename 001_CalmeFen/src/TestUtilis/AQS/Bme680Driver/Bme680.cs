@@ -212,19 +212,8 @@ namespace CalmeFen.TestUtilis.AQS.Bme680Driver
             return (byte)(duration + factor * 64);
         }
 
-        private byte[] Read(byte register, byte n)
-        {
-            byte[] answer = bus.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ, address, register, n }, (uint)n + 4, 200);
-            if (answer == null || Checksum.Compute(answer, 2, n) != (answer[n + 2] | answer[n + 3] << 8))
-                return null;
-            byte[] data = new byte[n];
-            Array.Copy(answer, 2, data, 0, n);
-            return data;
-        }
+        private byte[] Read(byte register, byte n) => Master.ReadRegisters(bus, address, register, n);
 
-        private void Write(int register, byte value)
-        {
-            bus.SendData(new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE, address, (byte)register, value }, 1, 100);
-        }
+        private void Write(int register, byte value) => Master.WriteRegister(bus, address, (byte)register, value);
     }
 }
