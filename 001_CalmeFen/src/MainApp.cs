@@ -283,7 +283,7 @@ namespace CalmeFen
             byte[] picked = project.SelectedDevices();
             if (picked.Length == 0)
                 return;
-            SortedDictionary<byte, EEPROMStruct> images = new SortedDictionary<byte, EEPROMStruct>(picked.ToDictionary(id => id, id => project.DeviceImage(id)));
+            SortedDictionary<byte, EEPROMStruct> images = new SortedDictionary<byte, EEPROMStruct>(picked.ToDictionary(id => id, id => CurrentImage(bus, id)));
             if (images.Values.Select(i => new Extractor(i).GetObjectType()).Distinct().Count() > 1)
             {
                 MessageBox.PopupMessage.Show("Error", LDSMessages.TEST_ONE_TYPE, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
@@ -298,6 +298,22 @@ namespace CalmeFen
             catch (IOException ex)
             {
                 MessageBox.PopupMessage.Show("Error", ex.Message, MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Error);
+            }
+        }
+
+        /// <summary>
+        /// The device's memory image as it stands on the device, or as the project last held it
+        /// when the device does not answer.
+        /// </summary>
+        private EEPROMStruct CurrentImage(LDSBusInterface bus, byte id)
+        {
+            try
+            {
+                return LDSBuslib.Protocol.Master.ReadEEPROM(bus, id);
+            }
+            catch (IOException)
+            {
+                return project.DeviceImage(id);
             }
         }
 

@@ -56,6 +56,11 @@ namespace CalmeFen.Tests
                 Assert.Equal(25, image[7]);
                 Assert.Equal(80, image[8]);
                 Assert.Equal(image[7], image[896 + 7]);
+
+                string reopened = null;
+                StandIn.WhenShown<CTP40>(f => { reopened = f.Controls.Find("textBox_touchdurationshort", true)[0].Text; f.Close(); });
+                Utility.LDSTest(Master.ReadEEPROM(bus, 27), bus);
+                Assert.Equal("250", reopened);
             }, "stubs/devices/tested.json");
         }
     }

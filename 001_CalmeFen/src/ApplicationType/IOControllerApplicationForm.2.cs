@@ -1,5 +1,4 @@
 using CalmeFen.ApplicationType;
-using CalmeFen.LDSBusProject;
 using CalmeFen.MessageBox;
 using CalmeFen.Messages;
 using LDSBuslib.Protocol;
