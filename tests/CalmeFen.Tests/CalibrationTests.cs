@@ -122,6 +122,7 @@ namespace CalmeFen.Tests
                 Assert.Equal(0x0A, record[6]);
                 Assert.Equal(2600, BitConverter.ToUInt16(record, 7));
                 Assert.Equal(22, BitConverter.ToUInt16(record, 15));
+                Assert.Equal(0x9D1F, BitConverter.ToUInt16(record, 9));
                 float gain = (4f - 7f) / 600f;
                 Assert.Equal(7 - gain * 2000, BitConverter.ToSingle(record, 11), 3);
                 Assert.Equal(Checksum.XORCheckSum(record, 0, 17), record[17]);

@@ -86,6 +86,8 @@ namespace CalmeFen.Calibration
                     cali.TEMP_LSB = (byte)((cali_temperature & 0xff));
                     // The 32-bit offset is split big-endian across four bytes. For example,
                     // 0x01020304 gives 01, 02, 03, 04.
+                    cali.GAIN_MSB = (byte)((phGain >> 8) & 0xff);
+                    cali.GAIN_LSB = (byte)(phGain & 0xff);
                     cali.OFFSET_MMSB = (byte)((phOffset >> 24) & 0xff);
                     cali.OFFSET_MLSB = (byte)((phOffset >> 16) & 0xff);
                     cali.OFFSET_LMSB = (byte)((phOffset >> 8) & 0xff);

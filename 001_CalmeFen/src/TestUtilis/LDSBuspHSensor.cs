@@ -30,7 +30,7 @@ namespace CalmeFen.TestUtilis
             lds_interface.SendBreak();
             byte[] buffer = lds_interface.SendData(id, 1, 20);
 
-            string thermo_report = "Product Name : LDSBus Thermocouple Sensor" + Environment.NewLine;
+            string thermo_report = "Product Name : LDSBus pH Sensor" + Environment.NewLine;
             thermo_report += "UUID :" + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine + Environment.NewLine;
             // A null reply means no answer, so the report keeps only the name and UUID plus a
             // not-responding line, with no PASS or FAIL entries.

@@ -49,11 +49,20 @@ namespace LDSBuslib.Misc
         }
 
         /// <summary>
-        /// The value in thousandths, as the firmware's 16-bit fixed-point gain.
+        /// The IEEE-754 half-precision bits of the value (the pH gain's 16-bit form), rounded to
+        /// nearest; too small gives zero, too large infinity.
         /// </summary>
         public static short FloatToShort(double value)
         {
-            return (short)Math.Round(value * 1000);
+            uint bits = FloatToUInt32(value);
+            int sign = (int)(bits >> 16) & 0x8000;
+            int exponent = (int)((bits >> 23) & 0xFF) - 127 + 15;
+            int mantissa = (int)(bits & 0x7FFFFF);
+            if (exponent <= 0)
+                return (short)sign;
+            if (exponent >= 31)
+                return (short)(sign | 0x7C00);
+            return (short)(sign | ((exponent << 10) + ((mantissa + 0x1000) >> 13)));
         }
 
         /// <summary>
