@@ -35,7 +35,6 @@ namespace CalmeFen
         private string port = "";
         private PowerOptions_e power = PowerOptions_e.PortPower;
         private ProjectView project;
-        private EEPROMStruct selectedImage;
 
         public MainApp()
         {
@@ -191,8 +190,6 @@ namespace CalmeFen
             project.Port = port;
             project.Bus.PowerOption = power;
             project.CommandEventHandler += RunCommand;
-            if (project is BusProjectView bus)
-                bus.SelectedDeviceChanged += (s, args) => selectedImage = args.eeprom;
             view.Dock = DockStyle.Fill;
             content.Controls.Add(view);
             ShowMenuBar(view.MenuBar);
