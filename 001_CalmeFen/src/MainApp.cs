@@ -375,11 +375,13 @@ namespace CalmeFen
         }
 
         /// <summary>
-        /// Runs a per-device command of the open project on its bus, with the picked device's
-        /// memory image.
+        /// Runs a per-device command of the open project on its bus, opened first, with the
+        /// picked device's memory image.
         /// </summary>
         private void RunCommand(object sender, CommandEventArgs e)
         {
+            if (!project.OpenBus())
+                return;
             LDSBusInterface bus = project.Bus;
             switch (e.Command)
             {
@@ -415,8 +417,10 @@ namespace CalmeFen
                             break;
                         try
                         {
-                            string zip = ask.Answer.Length > 0 ? BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice, ask.Answer) : BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice);
-                            MessageBox.PopupMessage.Show("Information", string.Format(LDSMessages.LDSU_REPORT_SAVED, zip), MessageBox.PopupMessage.MessageBoxButtons.Ok, MessageBox.PopupMessage.MessageBoxIcons.Confirmation);
+                            if (ask.Answer.Length > 0)
+                                BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice, ask.Answer);
+                            else
+                                BELMEMEXSupport.ReportDevice(bus, e.SelectedDevice);
                         }
                         catch (Exception ex)
                         {

@@ -73,7 +73,7 @@ namespace CalmeFen
         /// <summary>
         /// Opens the port unless it is open; a port that cannot be opened says so.
         /// </summary>
-        protected bool OpenBus()
+        public bool OpenBus()
         {
             if (Bus.IsOpen)
                 return true;

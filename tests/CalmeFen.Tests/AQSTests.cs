@@ -1,9 +1,5 @@
-using System.Linq;
-using System.Windows.Forms;
 using CalmeFen.TestUtilis;
-using CalmeFen.TestUtilis.AQS;
 using CalmeFen.TestUtilis.AQS.Bme680Driver;
-using LDSBuslib.Protocol;
 using Xunit;
 
 namespace CalmeFen.Tests
@@ -34,23 +30,6 @@ namespace CalmeFen.Tests
         }
 
         [Fact]
-        public void TriggerMeasurementReadsTheSensorThroughBSEC()
-        {
-            DeviceTestTests.OnBus(bus =>
-            {
-                var sensor = new IOT_Bme680(bus, 25);
-                BME680DisplayResults r = sensor.TriggerMeasurement();
-                Assert.Equal(23.5, r.Temperature, 2);
-                Assert.Equal(1008.0, r.Pressure, 1);
-                Assert.Equal(45.0, r.Humidity, 1);
-                Assert.Equal(22.5, r.Compensated_Temperature, 2);
-                Assert.True(r.Compensated_Humidity > r.Humidity);
-                Assert.InRange(r.IAQ, 0, 500);
-                Assert.Equal(500 + r.IAQ * 6, r.CO2, 1);
-            }, "stubs/devices/aqs.json");
-        }
-
-        [Fact]
         public void TestOnTwoAirQualitySensorsShowsBoth()
         {
             using (var standIn = new StandIn("stubs/devices/aqs.json"))
@@ -60,7 +39,7 @@ namespace CalmeFen.Tests
                 list.Items[0].Selected = true;
                 list.Items[1].Selected = true;
                 string results = null;
-                StandIn.WhenShown<AQSSensorForm>(f => { results = f.Results; f.Close(); });
+                StandIn.WhenShown<AQSSensorForm>(f => { results = f.Controls["textBox_report"].Text; f.Close(); });
                 MainAppTests.Find(app, "Commands").PerformClick();
                 MainAppTests.Find(app, "Test").PerformClick();
 

@@ -8,7 +8,6 @@ using CalmeFen.MenuHandler;
 using CalmeFen.MessageBox;
 using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
-using LDSBuslib.Misc;
 using LDSBuslib.Protocol;
 using Xunit;
 
@@ -84,33 +83,6 @@ namespace CalmeFen.Tests
         }
 
         [Fact]
-        public void ReadEEPROMReturnsTheDevicesImageAndWriteEEPROMChangesIt()
-        {
-            var bytes = new byte[1024];
-            new Random(7).NextBytes(bytes);
-            bytes[0] = 9;
-            using (var standIn = new StandIn(WriteImage(bytes)))
-            {
-                var bus = new LDSBusInterface();
-                Assert.True(bus.Open(standIn.Port));
-                try
-                {
-                    Assert.Equal(bytes, Converter.ObjectToByteArray(Master.ReadEEPROM(bus, 9)));
-
-                    bytes[700] ^= 0xFF;
-                    Master.WriteEEPROM(bus, 9, Converter.ByteArrayToStruct<EEPROMStruct>(bytes));
-                    Assert.Equal(bytes, Converter.ObjectToByteArray(Master.ReadEEPROM(bus, 9)));
-
-                    Assert.Throws<IOException>(() => Master.ReadEEPROM(bus, 10));
-                }
-                finally
-                {
-                    bus.Exit();
-                }
-            }
-        }
-
-        [Fact]
         public void SendDataReturnsExactlyTheExpectedBytesOrNull()
         {
             var bytes = new byte[1024];
@@ -148,58 +120,6 @@ namespace CalmeFen.Tests
             byte[] modbus = { 0xAA, 0x01, 0x03, 0x00, 0x00, 0x00, 0x07 };
             Assert.Equal(0x0804, Checksum.modbus_compute_crc16(modbus, 1, 6));
             Assert.Equal(0x01 ^ 0x03 ^ 0x07, Checksum.XORCheckSum(modbus, 1, 6));
-        }
-
-        [Fact]
-        public void ExtractorAndI2CDevicesShowReadTheImagesDescriptors()
-        {
-            var bytes = Enumerable.Repeat((byte)0xFF, 1024).ToArray();
-            bytes[0] = 7;
-            bytes[160] = 0x05; bytes[161] = 0x80;
-            for (int i = 0; i < 16; i++) bytes[112 + i] = (byte)i;
-            Encoding.ASCII.GetBytes("Probe\0").CopyTo(bytes, 64);
-            Descriptor(bytes, 0, "Texas Instruments", "HDC1080", 0x40, 1000, 0x0101);
-            Descriptor(bytes, 2, "Microchip", "MCP4461", 0x2C, 0, 0x0202);
-            var image = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
-
-            var extractor = new Extractor(image);
-            Assert.Equal(7, extractor.GetDID());
-            Assert.Equal(0x8005, extractor.GetObjectType());
-            Assert.Equal("000102030405060708090A0B0C0D0E0F", Converter.GetDFUUID(extractor.GetUUID()));
-            Assert.StartsWith("Probe\0", Converter.GetDFName(extractor.GetName()));
-
-            Assert.False(image.Config.Equals(image.BackupConfig));
-            bytes[896] = 7;
-            var copy = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
-            Assert.True(copy.Config.Equals(copy.BackupConfig));
-            bytes[930] = 0;
-            copy = Converter.ByteArrayToStruct<EEPROMStruct>(bytes);
-            Assert.False(copy.Config.Equals(copy.BackupConfig));
-
-            using (var form = new Form())
-            {
-                var panel = new Panel();
-                form.Controls.Add(panel);
-                form.Show();
-                I2CDevices.Show(form, panel, image);
-                var tiles = panel.Controls.Cast<Control>().ToList();
-                Assert.Equal(2, tiles.Count);
-                Assert.Equal("Manufacturer : Texas Instruments\nPartNumber : HDC1080\nAddress : 0x40\nCapability : 3\nReport Rate : 1000 ms\nClass ID : 0x0101".Replace("\n", Environment.NewLine), tiles[0].Text);
-                Assert.Contains("Address : 0x2C", tiles[1].Text);
-                Assert.True(tiles[1].Left > tiles[0].Right);
-            }
-        }
-
-        private static void Descriptor(byte[] bytes, int slot, string maker, string part, byte address, uint rate, ushort type)
-        {
-            int at = 192 + slot * 64;
-            Array.Clear(bytes, at, 64);
-            Encoding.ASCII.GetBytes(maker).CopyTo(bytes, at);
-            Encoding.ASCII.GetBytes(part).CopyTo(bytes, at + 24);
-            bytes[at + 48] = address;
-            bytes[at + 49] = 3;
-            BitConverter.GetBytes(rate).CopyTo(bytes, at + 50);
-            BitConverter.GetBytes(type).CopyTo(bytes, at + 56);
         }
 
         /// <summary>

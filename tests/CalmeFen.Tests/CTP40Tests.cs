@@ -40,7 +40,8 @@ namespace CalmeFen.Tests
                     save.PerformClick();
                     f.Controls.Find("textBox_touchdurationlong", true)[0].Text = "800";
                     save.PerformClick();
-                    WaitFor(() => !f.SavePending);
+                    var log = f.Controls.Find("richTextBox_logger", true)[0];
+                    WaitFor(() => log.Text.Contains("Settings saved to the panel."));
                     var label = f.Controls.Find("label_button1_state", true)[0];
                     WaitFor(() => label.Text != "-");
                     state = label.Text;

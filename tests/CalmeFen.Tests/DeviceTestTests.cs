@@ -107,7 +107,7 @@ namespace CalmeFen.Tests
                     Assert.Contains(line, report);
 
                 string ir = Utility.LDSTest(Master.ReadEEPROM(bus, 20), bus);
-                Assert.StartsWith("Product Name : Lounge IR", ir);
+                Assert.StartsWith("Product Name : LDSBus IR Blaster" + Environment.NewLine, ir);
                 Assert.Contains("IRBlaster : PASS", ir);
             }, "stubs/devices/sensor4in1.json", "stubs/devices/tested.json");
         }

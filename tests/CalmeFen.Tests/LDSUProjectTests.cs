@@ -96,7 +96,7 @@ namespace CalmeFen.Tests
         }
 
         [Fact]
-        public void ABusProjectSavesItsPortAndDevicesAndOpensThemOffline()
+        public void ABusProjectSavesItsPortAndDevicesAndOpensThemOfflineAndTestsOnItsPort()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ldsbusproj");
             using (var standIn = new StandIn("stubs/devices/ph.json", "stubs/devices/sensor4in1.json"))
@@ -109,6 +109,14 @@ namespace CalmeFen.Tests
                 Assert.Equal(standIn.Port, view.Port);
                 Assert.Equal(new byte[] { 2, 3 }, view.Devices.Keys);
                 Assert.All(view.States.Values, s => Assert.Equal(DeviceListState_e.offline, s));
+
+                ((ListView)app.Controls.Find("listView_devices", true)[0]).Items[0].Selected = true;
+                var reports = DeviceTestTests.Reports(() =>
+                {
+                    MainAppTests.Find(app, "Commands").PerformClick();
+                    MainAppTests.Find(app, "Test").PerformClick();
+                });
+                Assert.Contains("NVM: PASS", Assert.Single(reports));
             }
         }
 

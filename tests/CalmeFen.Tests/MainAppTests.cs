@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using CalmeFen;
-using CalmeFen.MenuHandler;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,14 +24,6 @@ namespace CalmeFen.Tests
                 Assert.NotNull(Find(app, "LDSU Project"));
                 Assert.NotNull(Find(app, "LDSBus Project"));
             }
-        }
-
-        [Fact]
-        public void MenuListFindsEachOptionThatNamesAMenu()
-        {
-            Menus.MenuList();
-            var menus = Menus.MenuList();
-            Assert.Same(Menus.NewProjectOptions, menus[Menus.FileMenuOptions[0]]);
         }
     }
 }

@@ -1483,8 +1483,8 @@ namespace CalmeFen.ApplicationType
                     }
                 #endregion
 
-                // Relay pulse record of 5 bytes. The bytes are decoded but not stored, so no
-                // field, slot or selector changes. Only the buffer is advanced.
+                // Relay pulse record of 5 bytes, stored and shown as the Generic DOUT LOOP record;
+                // the buffer is advanced past it.
                 case 32769:
                     #region IO Board Relay Pulse
                     {
@@ -1492,8 +1492,7 @@ namespace CalmeFen.ApplicationType
                         numRemoved = 5;
                         // Read the application data into new byte array with removed as its length
                         byte[] aData = new byte[numRemoved];
-                        // The 5-byte slice is still taken so the next record starts at the right
-                        // offset.
+                        // The 5-byte slice is the record decoded below.
                         Array.Copy(original, aData, numRemoved);
                         // Get the remaining application buffer
                         byte[] nb = new byte[original.Length - numRemoved];

@@ -60,7 +60,7 @@ namespace CalmeFen.Calibration
 
         protected void AddButton(string label, EventHandler click)
         {
-            Button button = Menus.CreateMenu(Point.Empty, label, new Size(100, 30));
+            Button button = Menus.CreateMenu(Point.Empty, label);
             button.Click += click;
             buttons.Controls.Add(button);
         }

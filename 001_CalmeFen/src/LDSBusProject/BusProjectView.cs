@@ -22,8 +22,6 @@ namespace CalmeFen.LDSBusProject
     {
         public static readonly string[] LDSBusMenu = { "Scan" };
 
-        public event EventHandler<SelectedDeviceDataArgs> SelectedDeviceChanged;
-
         public readonly SortedDictionary<byte, EEPROMStruct> Devices = new SortedDictionary<byte, EEPROMStruct>();
         public readonly Dictionary<byte, DeviceListState_e> States = new Dictionary<byte, DeviceListState_e>();
 
@@ -75,7 +73,8 @@ namespace CalmeFen.LDSBusProject
         /// <summary>
         /// Opens the port if needed and selects each id in turn, reading the memory of each device
         /// that answers. A device of the project that no longer answers shows offline; one that
-        /// was not in the project before shows new.
+        /// was not in the project before shows new. The picked devices stay picked, the details
+        /// shown afresh.
         /// </summary>
         public bool Scan()
         {
@@ -99,7 +98,11 @@ namespace CalmeFen.LDSBusProject
                 }
             }
             Cursor = Cursors.Default;
+            byte[] picked = SelectedDevices();
             RefreshList();
+            foreach (ListViewItem item in listView_devices.Items)
+                if (picked.Contains((byte)item.Tag))
+                    item.Selected = true;
             if (found.Count == 0)
                 Popup(Messages.LDSMessages.LDSBUS_NO_DEVICE_FOUND);
             return found.Count > 0;
@@ -194,7 +197,6 @@ namespace CalmeFen.LDSBusProject
                 }
             }
             ShowDevice(new DeviceViewArgs { SelectedDevice = e.SelectedDevice, offstatus = offline });
-            SelectedDeviceChanged?.Invoke(this, new SelectedDeviceDataArgs { SelectedDevice = e.SelectedDevice, eeprom = Devices[e.SelectedDevice] });
         }
 
         private void ShowDevice(DeviceViewArgs e)

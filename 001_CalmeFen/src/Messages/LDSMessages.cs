@@ -19,7 +19,6 @@ namespace CalmeFen.Messages
         public const string LDSBUS_PORT_OPEN_FAIL = "The port could not be opened. Pick the bus adapter's port in Settings.";
         public const string LDSBUS_NO_DEVICE_FOUND = "No device answered on the bus.";
         public const string LDSBUS_DEVICE_NOT_RESPONDING = "The device is not responding; it is shown offline.";
-        public const string LDSU_REPORT_SAVED = "The report package is saved as {0}.";
         public const string PROJECT_FILE_INVALID = "The file is not an LDSU or LDSBus project.";
         public const string LDSU_NO_IMAGE = "The project holds no memory image yet. Read it from the device first.";
         public const string LDSU_WRITE_DONE = "The memory image is written to the device.";

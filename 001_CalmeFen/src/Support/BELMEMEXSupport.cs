@@ -44,7 +44,7 @@ namespace CalmeFen.Support
         /// Reads the device memory before touching disk, so a bus read failure leaves no temp files
         /// behind.
         /// </summary>
-        public static string ReportDevice(LDSBusInterface lds_interface, byte deviceID)
+        public static void ReportDevice(LDSBusInterface lds_interface, byte deviceID)
         {
             LDSBuslib.EEPROM.EEPROMStruct eepromStruct = LDSBuslib.Protocol.Master.ReadEEPROM(lds_interface, deviceID);
             Extractor extractor = new Extractor(eepromStruct);
@@ -74,13 +74,12 @@ namespace CalmeFen.Support
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
-            return zipPath;
         }
 
         /// <summary>
         /// Same package as the overload above, plus the user's report text and a project file.
         /// </summary>
-        public static string ReportDevice(LDSBusInterface lds_interface, byte deviceID, string report)
+        public static void ReportDevice(LDSBusInterface lds_interface, byte deviceID, string report)
         {
             LDSBuslib.EEPROM.EEPROMStruct eepromStruct = LDSBuslib.Protocol.Master.ReadEEPROM(lds_interface, deviceID);
             Extractor extractor = new Extractor(eepromStruct);
@@ -134,7 +133,6 @@ namespace CalmeFen.Support
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
-            return zipPath;
         }
     }
 }

@@ -19,8 +19,6 @@ namespace CalmeFen.TestUtilis
         private readonly Timer timer = new Timer { Interval = 3000 };
         private readonly List<(string header, IOT_Bme680 sensor, string text)> sensors = new List<(string, IOT_Bme680, string)>();
 
-        public string Results => Report;
-
         public AQSSensorForm(IEnumerable<EEPROMStruct> images, LDSBusInterface bus) : base("Air quality", "")
         {
             foreach (EEPROMStruct image in images)

@@ -58,11 +58,6 @@ namespace CalmeFen.TestUtilis
             ShowDialog();
         }
 
-        /// <summary>
-        /// True while saved settings wait for the EEPROM timer to write them.
-        /// </summary>
-        public bool SavePending => eepromupdateflag;
-
         private void ReadIdentity()
         {
             bool answered = Select();
@@ -352,7 +347,7 @@ namespace CalmeFen.TestUtilis
             {
                 _sensorObject = LDSUSNS.SensorTemplate.Load(textBox_snsfile.Text);
             }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException)
+            catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException || ex is ArgumentException)
             {
                 Refuse(Messages.LDSMessages.CTP40_TEMPLATE_INVALID);
                 return;

@@ -38,7 +38,7 @@ namespace CalmeFen.TestUtilis
 
             byte[] DevID = lds_interface.SendData(IRBlaster_DevID, 1, 20);
 
-            string productName = Converter.GetDFName(exctractor.GetName());
+            string productName = Converter.GetDFName(exctractor.GetProductName());
             // Cuts the name at its first null; if the name has no null, IndexOf returns -1 and
             // Remove throws.
             productName = productName.Remove(productName.IndexOf('\0'));
