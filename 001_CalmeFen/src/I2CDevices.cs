@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using LDSBuslib.Slaves;
 using Microsoft.Win32;
@@ -62,7 +63,9 @@ namespace CalmeFen
                 int location_x = I2C_DEV_INFO_X;
                 int location_y = I2C_DEV_INFO_Y;
                 // Cleared only after the JSON parses, so a failed read leaves the previous tiles
-                // in place.
+                // in place. The old tiles are disposed, which also takes them off the panel.
+                foreach (Control tile in panel.Controls.Cast<Control>().ToArray())
+                    tile.Dispose();
                 panel.Controls.Clear();
 
                 for (int i = 0; i < ldsuI2CDeviceList.Devices.Count; i++)

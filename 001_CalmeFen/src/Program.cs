@@ -67,17 +67,26 @@ namespace CalmeFen
                     client.SendAsync(message,userState);
                     Console.WriteLine("Sending message... press c to cancel mail. Press any other key to exit.");
 
-                    // Blocks until a line of input arrives, which keeps the process alive while
-                    // the asynchronous send runs.
+                    // Blocks until a line of input arrives; with no console that is at once, so
+                    // the send's end is then awaited too. It is reported through this thread's
+                    // message queue, which is pumped meanwhile.
                     Console.ReadLine();
+                    while (!MailSent.WaitOne(100))
+                        Application.DoEvents();
                 }
             }
 
 
         }
 
+        /// <summary>
+        /// Set when the crash report's send ends, sent or failed.
+        /// </summary>
+        private static readonly System.Threading.ManualResetEvent MailSent = new System.Threading.ManualResetEvent(false);
+
         private static void SendCompletedCallback(object sender,System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            MailSent.Set();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CalmeFen.ApplicationType;
@@ -75,6 +76,37 @@ namespace CalmeFen.Tests
                 MainAppTests.Find(app, "Commands").PerformClick();
                 MainAppTests.Find(app, "Application").PerformClick();
                 Assert.Equal(new[] { "Water Level", "None", "Generic DOUT", "None" }, reopened);
+            }
+        }
+
+        [Fact]
+        public void WindVaneOnEitherInputAsksForTheWindVaneFirmware()
+        {
+            string firmware = Path.Combine("iocontroller", "firmware.json");
+            string shipped = File.ReadAllText(firmware);
+            File.WriteAllText(firmware, "{ \"CounterFirmwareFolderNameList\": { \"4098\": \"windvane\" } }");
+            try
+            {
+                foreach (string input in new[] { "comboBox_Ain1", "comboBox_Ain2" })
+                    using (var form = new IOControllerApplicationForm(Enumerable.Repeat((byte)0xFF, 128).ToArray(), null, 1))
+                    {
+                        bool asked = false;
+                        StandIn.WhenShown<IOControllerApplicationForm>(f =>
+                        {
+                            Settings<WindWaneSensorForm>("10");
+                            Choose(f, input, "Wind Vane");
+                            StandIn.WhenShown<PopupMessage>(unset => ((Button)unset.Controls["button_Ok"]).PerformClick());
+                            StandIn.WhenShown<FirmwareUpdateForm>(u => { asked = true; ((Button)u.Controls["button_Close"]).PerformClick(); });
+                            ((Button)f.Controls.Find("button_Update", true)[0]).PerformClick();
+                            f.Close();
+                        });
+                        form.ShowDialog();
+                        Assert.True(asked, input);
+                    }
+            }
+            finally
+            {
+                File.WriteAllText(firmware, shipped);
             }
         }
 

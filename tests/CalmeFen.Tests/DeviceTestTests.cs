@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using CalmeFen.TestUtilis;
 using LDSBuslib.EEPROM;
 using LDSBuslib.Interface;
+using LDSBuslib.Misc;
 using LDSBuslib.Protocol;
 using Xunit;
 
@@ -109,6 +111,14 @@ namespace CalmeFen.Tests
                 string ir = Utility.LDSTest(Master.ReadEEPROM(bus, 20), bus);
                 Assert.StartsWith("Product Name : LDSBus IR Blaster" + Environment.NewLine, ir);
                 Assert.Contains("IRBlaster : PASS", ir);
+
+                // A product name that fills its whole field, with no NUL after it.
+                byte[] image = Converter.ObjectToByteArray(Master.ReadEEPROM(bus, 20));
+                string name = "LDSBus IR Blaster, living room 2";
+                int at = Encoding.ASCII.GetString(image).IndexOf("LDSBus IR Blaster");
+                Encoding.ASCII.GetBytes(name).CopyTo(image, at);
+                Master.WriteEEPROM(bus, 20, Converter.ByteArrayToStruct<EEPROMStruct>(image));
+                Assert.StartsWith("Product Name : " + name + Environment.NewLine, Utility.LDSTest(Master.ReadEEPROM(bus, 20), bus));
             }, "stubs/devices/sensor4in1.json", "stubs/devices/tested.json");
         }
 
@@ -122,6 +132,7 @@ namespace CalmeFen.Tests
                 Assert.Contains("Device 3", report);
                 Assert.Contains("Device 28", report);
                 Assert.Equal(2, report.Split(new[] { "Digital POT  : PASS" }, StringSplitOptions.None).Length - 1);
+                Assert.Null(Utility.LDSTest(new SortedDictionary<byte, EEPROMStruct>(), bus));
             }, "stubs/devices/sensor4in1.json", "stubs/devices/tested.json");
         }
 

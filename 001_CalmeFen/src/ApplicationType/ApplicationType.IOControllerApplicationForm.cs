@@ -36,7 +36,7 @@ namespace CalmeFen.ApplicationType
                 m_sensor_status["DIN1"] = false;
             }
             int num = 0;
-            if (comboBox_Din1.SelectedItem.ToString() != "None")
+            if (comboBox_Din1.SelectedItem != null && comboBox_Din1.SelectedItem.ToString() != "None")
             {
                 // A negative count means the configuration is already over budget. The selection
                 // is undone before any map is touched, so the stored state stays as it was.

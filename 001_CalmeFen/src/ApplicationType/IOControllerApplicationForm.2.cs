@@ -35,9 +35,8 @@ namespace CalmeFen.ApplicationType
                 try
                 {
                     // A file that parses but leaves one of the arrays null makes AddRange throw.
-                    // That exception is caught below, and the built-in arrays are then added after
-                    // whatever comboboxes were already filled from the file. Those comboboxes end
-                    // up holding both sets of items.
+                    // That exception is caught below, where the comboboxes already filled from the
+                    // file are emptied before the built-in arrays are added.
                     var listitem = JsonConvert.DeserializeObject<IOControllerListItems>(File.ReadAllText(jsonlistfile));
 
                     //set up the combobox with items
@@ -57,6 +56,8 @@ namespace CalmeFen.ApplicationType
                     PopupMessage.Show("Error",LDSMessages.LOAD_IOCONTROLLER_LIST_JSON_FAIL, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 
                     //set up the combobox with default items
+                    foreach (ComboBox comboBox in new[] { comboBox_Ain1, comboBox_Ain2, comboBox_Din1, comboBox_Din2, comboBox_Aout1, comboBox_Aout2, comboBox_Dout1, comboBox_Dout2 })
+                        comboBox.Items.Clear();
                     comboBox_Ain1.Items.AddRange(analog_input);
                     comboBox_Ain2.Items.AddRange(analog_input);
                     comboBox_Din1.Items.AddRange(digital_input);
@@ -491,12 +492,9 @@ namespace CalmeFen.ApplicationType
                             }
                             else if(term.Value == "Wind Vane")
                             {
-                                // The "Wind Vane" branch adds the same ID as "Water Level".
-                                // Because of the Contains check, picking both on analog inputs
-                                // gives one entry.
-                                if ((m_sensor_status["AIN1"] == true) && (m_sensor_applicationid_array.Contains((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WATER_LEVEL) == false))
+                                if ((m_sensor_status["AIN1"] == true) && (m_sensor_applicationid_array.Contains((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WIND_VANE) == false))
                                 {
-                                    m_sensor_applicationid_array.Add((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WATER_LEVEL);
+                                    m_sensor_applicationid_array.Add((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WIND_VANE);
                                 }
                             }
                             else if( term.Value == "Hot Wire Wind Speed")
@@ -532,11 +530,9 @@ namespace CalmeFen.ApplicationType
                             }
                             else if (term.Value == "Wind Vane")
                             {
-                                // This is the same ID as the "Water Level" branch above, so the
-                                // duplicate check merges the two.
-                                if ((m_sensor_status["AIN2"] == true) && (m_sensor_applicationid_array.Contains((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WATER_LEVEL) == false))
+                                if ((m_sensor_status["AIN2"] == true) && (m_sensor_applicationid_array.Contains((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WIND_VANE) == false))
                                 {
-                                    m_sensor_applicationid_array.Add((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WATER_LEVEL);
+                                    m_sensor_applicationid_array.Add((UInt16)CProto.PRODUCT_APP_ID.APP_ID_WIND_VANE);
                                 }
                             }
                             else if (term.Value == "Hot Wire Wind Speed")

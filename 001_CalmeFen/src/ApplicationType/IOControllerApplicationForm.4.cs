@@ -36,7 +36,7 @@ namespace CalmeFen.ApplicationType
             }
 
             int num;
-            if (comboBox_Ain1.SelectedItem.ToString() != "None")
+            if (comboBox_Ain1.SelectedItem != null && comboBox_Ain1.SelectedItem.ToString() != "None")
             {
                 // The no-argument count is checked first, before any per-sensor rule. A negative
                 // result means the current configuration already exceeds the device's space, so

@@ -39,7 +39,7 @@ namespace CalmeFen.ApplicationType
             // Any real sensor choice is checked against the total first. A negative result means
             // the current assignment already overflows memory, and the choice is undone before any
             // state changes.
-            if (comboBox_Ain2.SelectedItem.ToString() != "None")
+            if (comboBox_Ain2.SelectedItem != null && comboBox_Ain2.SelectedItem.ToString() != "None")
             {
                 bytesLeft = CheckNumofBytesLeft();
                 if (bytesLeft < 0)

@@ -56,7 +56,7 @@ namespace CalmeFen.ApplicationType
 			}
 			// SelectedItem is dereferenced without a null check here, unlike the guard above and
 			// below, so this handler expects a selection to exist whenever it runs.
-			if (comboBox_Din2.SelectedItem.ToString() != "None")
+			if (comboBox_Din2.SelectedItem != null && comboBox_Din2.SelectedItem.ToString() != "None")
 			{
 				// The parameterless count is checked first. A negative result means the payload is
 				// already over budget, so nothing is changed and the box reverts.

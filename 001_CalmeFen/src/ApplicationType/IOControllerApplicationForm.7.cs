@@ -28,8 +28,9 @@ namespace CalmeFen.ApplicationType
             // Rule kept across both channels: when AOUT1 and AOUT2 hold the same function, exactly
             // one of their status flags is true. If AOUT1 moves to another single-channel function
             // while it holds the true flag, the flag passes to AOUT2 so the remaining channel
-            // keeps it.
-            if (comboBox_Aout1.SelectedItem != null && comboBox_Aout1.SelectedItem.ToString() != "Tunable White + Dimmer" && m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"] && m_sensor_status["AOUT1"] == !m_sensor_status["AOUT2"])
+            // keeps it. Tunable White + Dimmer is left out: its record stays with AOUT1, and leaving
+            // it clears both channels or is aborted below.
+            if (comboBox_Aout1.SelectedItem != null && comboBox_Aout1.SelectedItem.ToString() != "Tunable White + Dimmer" && m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"] && m_sensor_array["AOUT1"] != "Tunable White + Dimmer" && m_sensor_status["AOUT1"] == !m_sensor_status["AOUT2"])
             {
                 m_sensor_status["AOUT2"] = true;
                 m_sensor_status["AOUT1"] = false;
@@ -88,7 +89,7 @@ namespace CalmeFen.ApplicationType
             // dialog opens.
             int iBytesLeft = 0;
             //Verify that you have enough space
-            if (comboBox_Aout1.SelectedItem.ToString() != "None")
+            if (comboBox_Aout1.SelectedItem != null && comboBox_Aout1.SelectedItem.ToString() != "None")
             {
                 iBytesLeft = CheckNumofBytesLeft();
                 if (iBytesLeft < 0)

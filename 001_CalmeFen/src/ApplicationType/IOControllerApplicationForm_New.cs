@@ -76,7 +76,7 @@ namespace CalmeFen.ApplicationType
             // This first space check only covers non-"None" choices. A negative result means the
             // stored configuration already overflows, so the new choice is rejected before any
             // mode-specific logic runs.
-            if (comboBox_Aout2.SelectedItem.ToString() != "None")
+            if (comboBox_Aout2.SelectedItem != null && comboBox_Aout2.SelectedItem.ToString() != "None")
             {
                 bytes_left = CheckNumofBytesLeft();
 

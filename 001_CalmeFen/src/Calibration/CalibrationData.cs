@@ -19,8 +19,8 @@ namespace CalmeFen.Calibration
             String str;
             if (System.IO.File.Exists(file))
             {
-                var reader = new System.IO.StreamReader(file);
-                str = reader.ReadToEnd();
+                using (var reader = new System.IO.StreamReader(file))
+                    str = reader.ReadToEnd();
 
                 try
                 {
@@ -37,8 +37,8 @@ namespace CalmeFen.Calibration
             String str;
             if (System.IO.File.Exists(file))
             {
-                var reader = new System.IO.StreamReader(file);
-                str = reader.ReadToEnd();
+                using (var reader = new System.IO.StreamReader(file))
+                    str = reader.ReadToEnd();
 
                 try
                 {

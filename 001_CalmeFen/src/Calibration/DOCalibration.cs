@@ -23,9 +23,12 @@ namespace CalmeFen.Calibration
             // Each retry opens a new dialog; the loop ends on any exit other than retry.
             do
             {
-                DOCalibrationForm pcF = new DOCalibrationForm(ldsInterface, info, id);
-                pcF.DOEventHandler += new EventHandler<DOCalibrationEventArgs>(App_DOEventHandler);
-                pcF.ShowDialog();
+                exitType = CalibrationExitType.@none;
+                using (DOCalibrationForm pcF = new DOCalibrationForm(ldsInterface, info, id))
+                {
+                    pcF.DOEventHandler += new EventHandler<DOCalibrationEventArgs>(App_DOEventHandler);
+                    pcF.ShowDialog();
+                }
             } while (exitType == CalibrationExitType.retry);
 
             if (exitType == CalibrationExitType.flash)

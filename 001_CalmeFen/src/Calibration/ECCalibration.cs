@@ -50,14 +50,17 @@ namespace CalmeFen.Calibration
 
             do
             {          
+                exitType = CalibrationExitType.none;
                 // The first point always starts from defaults of 25 and 0.1, whatever an earlier
                 // run captured.
-                ECCalibrationForm form = new ECCalibrationForm(ldsInterface, calibration_info, second_point, 25d, 0.1, 
-                                                               model + " - First point calibration", id);
-                // The handler sets exitType; a dialog closed without raising the event leaves the
-                // last value, and the loop only repeats on retry.
-                form.ECEventHandler += App_ECEventHandler;
-                form.ShowDialog();
+                using (ECCalibrationForm form = new ECCalibrationForm(ldsInterface, calibration_info, second_point, 25d, 0.1, 
+                                                               model + " - First point calibration", id))
+                {
+                    // The handler sets exitType; a dialog closed without raising the event leaves
+                    // none, so the loop only repeats on retry.
+                    form.ECEventHandler += App_ECEventHandler;
+                    form.ShowDialog();
+                }
             }
             while (exitType == CalibrationExitType.retry);
 
@@ -67,12 +70,15 @@ namespace CalmeFen.Calibration
             {
                 do
                 {                                  
+                    exitType = CalibrationExitType.none;
                     // The second dialog is seeded with the temperature and probe type captured at
                     // the first point, so both points share them.
-                    ECCalibrationForm form = new ECCalibrationForm(ldsInterface, calibration_info, second_point,
-                                                                   ec_temperature, ec_probe_type, model + "- Second point calibration", id);
-                    form.ECEventHandler += App_ECEventHandler;
-                    form.ShowDialog();
+                    using (ECCalibrationForm form = new ECCalibrationForm(ldsInterface, calibration_info, second_point,
+                                                                   ec_temperature, ec_probe_type, model + "- Second point calibration", id))
+                    {
+                        form.ECEventHandler += App_ECEventHandler;
+                        form.ShowDialog();
+                    }
                 }
                 while (exitType == CalibrationExitType.retry);
 

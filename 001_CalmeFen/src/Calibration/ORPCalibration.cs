@@ -24,9 +24,12 @@ namespace CalmeFen.Calibration
             // Each retry opens a fresh form; the loop ends on any exit other than retry.
             do
             {
-                ORPCalibrationForm orpForm = new ORPCalibrationForm(ldsInterface, info, id);
-                orpForm.ORPEventHandler += new EventHandler<ORPCalibrationEventArgs>(App_ORPEventHandler);
-                orpForm.ShowDialog();
+                exitType = CalibrationExitType.none;
+                using (ORPCalibrationForm orpForm = new ORPCalibrationForm(ldsInterface, info, id))
+                {
+                    orpForm.ORPEventHandler += new EventHandler<ORPCalibrationEventArgs>(App_ORPEventHandler);
+                    orpForm.ShowDialog();
+                }
             }
             while (exitType == CalibrationExitType.retry);
             if (exitType == CalibrationExitType.flash)

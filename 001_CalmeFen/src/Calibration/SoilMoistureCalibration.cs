@@ -33,13 +33,15 @@ namespace CalmeFen.Calibration
 			exitType = CalibrationExitType.none;
 
 			// A fresh form is built on each pass; the loop ends on any exit other than retry,
-			// including closing without an event.
+			// including closing without an event, as each pass starts from none.
 			do
 			{
-				SoilMoistureSensorCalibrationForm form = new SoilMoistureSensorCalibrationForm(ldsInterface, _calibration, id);
-
-				form.MoistureEventHandler += App_MoistureEventHandler;
-				form.ShowDialog();
+				exitType = CalibrationExitType.none;
+				using (SoilMoistureSensorCalibrationForm form = new SoilMoistureSensorCalibrationForm(ldsInterface, _calibration, id))
+				{
+					form.MoistureEventHandler += App_MoistureEventHandler;
+					form.ShowDialog();
+				}
 			} while (exitType == CalibrationExitType.retry);
 
 			if (exitType == CalibrationExitType.flash)

@@ -56,9 +56,12 @@ namespace CalmeFen.Calibration
             // loop, and only "next" leads on to the second point.
             do
             {
-                pHCalibrationForm pH = new pHCalibrationForm(ldsInterface, cali, second_point, 25, id);
-                pH.phEventHandler += App_phEventHandler;
-                pH.ShowDialog();
+                exitType = CalibrationExitType.none;
+                using (pHCalibrationForm pH = new pHCalibrationForm(ldsInterface, cali, second_point, 25, id))
+                {
+                    pH.phEventHandler += App_phEventHandler;
+                    pH.ShowDialog();
+                }
             }
 
             while (exitType == CalibrationExitType.retry);
@@ -68,11 +71,13 @@ namespace CalmeFen.Calibration
                 /* User selects OK */
                 do
                 {
-                    pHCalibrationForm pH = new pHCalibrationForm( ldsInterface,cali , second_point,cali_temperature, id);
+                    exitType = CalibrationExitType.none;
+                    using (pHCalibrationForm pH = new pHCalibrationForm( ldsInterface,cali , second_point,cali_temperature, id))
+                    {
+                        pH.phEventHandler += App_phEventHandler;
 
-                    pH.phEventHandler += App_phEventHandler;
-
-                    pH.ShowDialog();
+                        pH.ShowDialog();
+                    }
                 }
 
                 while (exitType == CalibrationExitType.retry);

@@ -44,9 +44,10 @@ namespace CalmeFen.MenuHandler
             // The 1x1 bitmap only supplies a Graphics to measure with; nothing is drawn on it.
             using (var image = new Bitmap(1, 1))
             using (var graphics = Graphics.FromImage(image))
+            using (var font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0))
             {
 
-                SizeF size = graphics.MeasureString(s, new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0));
+                SizeF size = graphics.MeasureString(s, font);
                 // maxSize starts at zero, so any measurement with a positive width or height
                 // replaces it.
                 if (size.Width > maxSize.Width || size.Height > maxSize.Height)

@@ -52,7 +52,7 @@ namespace CalmeFen.Support
 
             long utc = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeSeconds();
             // The folder name is the device UUID plus Unix seconds, e.g. 1700000000. Two reports
-            // for the same device within one second reuse the folder.
+            // for the same device within one second reuse the folder and the zip's name.
             var folderpath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString());
             
             Directory.CreateDirectory(folderpath);
@@ -70,8 +70,10 @@ namespace CalmeFen.Support
             File.WriteAllBytes(Path.Combine(folderpath,"ef.lds"), file_content);
 
             // The zip is written beside the folder, not inside it, so it cannot include itself.
-            // CreateFromDirectory throws if a zip with this name already exists.
+            // CreateFromDirectory throws if a zip with this name already exists, so one left by a
+            // report in the same second is replaced.
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
+            File.Delete(zipPath);
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
         }
@@ -131,6 +133,7 @@ namespace CalmeFen.Support
             }
 
             string zipPath = Path.Combine(Path.GetTempPath(), Converter.GetDFUUID(extractor.GetUUID())+"_"+utc.ToString()+".zip");
+            File.Delete(zipPath);
             ZipFile.CreateFromDirectory(folderpath, zipPath);
             Email("Report :" + Converter.GetDFUUID(extractor.GetUUID()), zipPath);
         }

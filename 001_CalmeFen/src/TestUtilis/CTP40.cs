@@ -335,7 +335,7 @@ namespace CalmeFen.TestUtilis
 
                 // The hotkey value in WParam is converted to int so it can be matched against the
                 // key constants below.
-                switch (Convert.ToInt32(m.WParam))
+                switch (m.WParam.ToInt32())
                 {
                     // Shift binds tighter than bitwise OR, so this case is Keys.Space | (0x2000 <<
                     // 16). Keys.Space is 0x20, so the value is 0x20000020. Adding parentheses

@@ -39,9 +39,9 @@ namespace CalmeFen.TestUtilis
             byte[] DevID = lds_interface.SendData(IRBlaster_DevID, 1, 20);
 
             string productName = Converter.GetDFName(exctractor.GetProductName());
-            // Cuts the name at its first null; if the name has no null, IndexOf returns -1 and
-            // Remove throws.
-            productName = productName.Remove(productName.IndexOf('\0'));
+            // Cuts the name at its first null; a name that fills its whole field has none and
+            // stays whole.
+            productName = productName.Split('\0')[0];
 
             string Result = "Product Name : " + productName + Environment.NewLine;
             Result += "UUID :" + Converter.GetDFUUID(exctractor.GetUUID()) + Environment.NewLine + Environment.NewLine;

@@ -333,9 +333,9 @@ namespace CalmeFen.TestUtilis
             }
             else
             {
-                // Reached only when the dictionary is empty. First() then throws
-                // InvalidOperationException instead of returning null.
-                KeyValuePair<byte, EEPROMStruct> sensor = eStruct_m.First();
+                // Reached only when the dictionary is empty: FirstOrDefault() gives an empty image,
+                // of no type, so nothing runs and null is returned.
+                KeyValuePair<byte, EEPROMStruct> sensor = eStruct_m.FirstOrDefault();
                 if (new Extractor(sensor.Value).GetObjectType() == (ushort)ObjectList.LDSAQSSensor)
                 {
                     new MultipleAQSSensor(eStruct_m, ldsinterface);

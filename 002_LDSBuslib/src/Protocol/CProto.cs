@@ -11,6 +11,7 @@ namespace LDSBuslib.Protocol
         {
             APP_ID_GENERIC_AIN = 0x1000,
             APP_ID_WATER_LEVEL = 0x1001,
+            APP_ID_WIND_VANE = 0x1002,
             APP_ID_WIND_SPEED_HOT_WIRE = 0x1003,
             APP_ID_WIND_SPEED_TEMP = 0x1004,
             APP_ID_GENERIC_AOUT = 0x2000,

@@ -235,8 +235,8 @@ namespace CalmeFen.TestUtilis.AQS
 
         /// <summary>
         /// Copies both buffers to unmanaged memory, calls the library, then reads the work buffer
-        /// back at the size that was passed in. The caller's array is replaced, not filled in
-        /// place.
+        /// back at the size that was passed in and frees both blocks. The caller's array is
+        /// replaced, not filled in place.
         /// </summary>
         private static Bme680Driver.bsec_library_return_t bsec_set_configuration_test(byte[] serialized_settings, uint n_serialized_settings, ref byte[] work_buffer, uint n_work_buffer_size)
         {
@@ -245,12 +245,14 @@ namespace CalmeFen.TestUtilis.AQS
             Bme680Driver.bsec_library_return_t bsec_return;
             bsec_return = bsec_set_configuration(serialized_settings_Ptr, n_serialized_settings, work_buffer_Ptr, n_work_buffer_size);
             work_buffer = Marshal_IntPtr_to_byte(work_buffer_Ptr, n_work_buffer_size);
+            Marshal.FreeHGlobal(serialized_settings_Ptr);
+            Marshal.FreeHGlobal(work_buffer_Ptr);
             return bsec_return;
         }
 
         /// <summary>
-        /// The state buffer passed here is a copy. Only the work buffer is read back, using the
-        /// length the library reports.
+        /// The state buffer passed here is a copy. The serialized state is read back into it,
+        /// using the length the library reports.
         /// </summary>
         private static unsafe Bme680Driver.bsec_library_return_t bsec_get_state_test(byte state_set_id, ref byte[] serialized_state, uint n_serialized_state_max, ref byte[] work_buffer, uint n_work_buffer, out uint n_serialized_state)
         {
@@ -262,7 +264,9 @@ namespace CalmeFen.TestUtilis.AQS
 
             n_serialized_state = out_n_serialized_state;
 
-            work_buffer = Marshal_IntPtr_to_byte(work_buffer_Ptr, out_n_serialized_state);
+            serialized_state = Marshal_IntPtr_to_byte(serialized_state_Ptr, out_n_serialized_state);
+            Marshal.FreeHGlobal(serialized_state_Ptr);
+            Marshal.FreeHGlobal(work_buffer_Ptr);
             return bsec_return;
         }
 
@@ -386,6 +390,8 @@ namespace CalmeFen.TestUtilis.AQS
             Bme680Driver.bsec_library_return_t bsec_return;
             bsec_return = bsec_do_steps(inputs_list, n_inputs, output_list, &out_n_outputs);
             outputs = Marshal_IntPtr_to_bsec_output_t(output_list, out_n_outputs);
+            Marshal.FreeHGlobal(inputs_list);
+            Marshal.FreeHGlobal(output_list);
             n_outputs = out_n_outputs;
             return bsec_return;
         }
@@ -403,6 +409,8 @@ namespace CalmeFen.TestUtilis.AQS
             bsec_return = bsec_update_subscription(requested_virtual_sensors_list, n_requested_virtual_sensors, required_sensor_settings_list, &out_n_required_sensor_settings);
 
             required_sensor_settings = Marshal_IntPtr_to_bsec_sensor_configuration_t(required_sensor_settings_list, out_n_required_sensor_settings);
+            Marshal.FreeHGlobal(requested_virtual_sensors_list);
+            Marshal.FreeHGlobal(required_sensor_settings_list);
 
             n_required_sensor_settings = out_n_required_sensor_settings;
 

@@ -12,7 +12,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         {                       
             // Reads the mode byte first; if it already reports 1, nothing is written, so a device
             // already in that state gets no extra traffic.
-            byte[] command = new byte[] { 0x60, 0, 0x92 };
+            byte[] command = new byte[] { 0x60, 0, 0x91 };
             var receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null && receivebytes[1] == 1)
             {
@@ -42,7 +42,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         public static bool EnterPullMode(LDSBusInterface _ldsInterface)
         {
             // Mirror of ExitPullMode with the target value 0 instead of 1.
-            byte[] command = new byte[] { 0x60, 0, 0x92 };
+            byte[] command = new byte[] { 0x60, 0, 0x91 };
             var receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null && receivebytes[1] == 0)
             {
