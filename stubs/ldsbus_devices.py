@@ -3,7 +3,7 @@
 
 Opens a pseudo-terminal, links its slave end to PORT (the path the program opens as its serial
 port) and answers the bus frames (see the README, and the frames written beside `Commands` in
-002_LDSBuslib/src/Protocol/Commands.cs) as the devices in the data files would:
+LDSBuslib/src/Protocol/Commands.cs) as the devices in the data files would:
 reads return their stored bytes, writes change them while it runs, and Modbus frames to a bridge
 adapter are answered from the sensor's register table. A pty carries no break, so a lone one-byte
 write (the id the master sends after its break) selects the device with that id, or none.
