@@ -1,4 +1,3 @@
-using LDSBuslib.Protocol;
 namespace LDSBuslib.FWUpgrade
 {    
     /// <summary>

@@ -1,4 +1,3 @@
-using LDSBuslib.Protocol;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,6 +1,4 @@
-using LDSBuslib.Protocol;
 using System;
-using System.Xml.Serialization;
 namespace LDSBuslib.UDS
 {
     #region Helpers
