@@ -15,10 +15,10 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private void comboBox_Ain1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // _noise is set around every programmatic change to comboBox_Ain1 or comboBox_Ain2.
+            // _programmaticChange is set around every programmatic change to comboBox_Ain1 or comboBox_Ain2.
             // This return stops those changes from re-entering the handler and repeating the
             // checks and popups.
-            if (this._noise)
+            if (this._programmaticChange)
             {
                 return;
             }
@@ -46,19 +46,19 @@ namespace CalmeFen.ApplicationType
                 {
                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                     // The previous choice is restored from m_sensor_array. If AIN1 had no sensor,
-                    // the combo falls back to "None". _noise keeps the restore from triggering
+                    // the combo falls back to "None". _programmaticChange keeps the restore from triggering
                     // this handler again.
                     if (this.m_sensor_array.ContainsKey("AIN1"))
                     {
-                        this._noise = true;
+                        this._programmaticChange = true;
                         this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                        this._noise = false;
+                        this._programmaticChange = false;
                         return;
                     }
 
-                    this._noise = true;
+                    this._programmaticChange = true;
                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                    this._noise = false;
+                    this._programmaticChange = false;
                     return;
                 }
 
@@ -76,9 +76,9 @@ namespace CalmeFen.ApplicationType
                 // afterwards.
                 if (comboBox_Ain1.SelectedItem.ToString() != "Hot Wire Wind Speed" && this.m_sensor_array.ContainsKey("AIN1") && this.m_sensor_array.ContainsKey("AIN2") && this.m_sensor_array["AIN1"] == "Hot Wire Wind Speed" && this.m_sensor_array["AIN2"] == "Hot Wire Wind Speed" && (this.m_wind_speed_hw_chan0.temp != 0 || this.m_wind_speed_hw_chan1.temp != 0))
                 {
-                    this._noise = true;
+                    this._programmaticChange = true;
                     this.comboBox_Ain2.SelectedIndex = this.comboBox_Ain2.FindStringExact("None");
-                    this._noise = false;
+                    this._programmaticChange = false;
                     this.m_sensor_array.Remove("AIN2");
                     this.m_sensor_status.Remove("AIN2");
                     PopupMessage.Show("Information", LDSMessages.WIND_SPEED_HOT_WIRE_TEMPERATURE_CHANGE_CH1, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Warning);
@@ -153,9 +153,9 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_array.Remove("AIN2");
                                         }
                                     }
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain2.SelectedIndex = this.comboBox_Ain2.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                             }
                             else
@@ -240,15 +240,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("AIN1"))
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 else
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 // After the rollback, the two channels may share a type other than
                                 // hot wire with equal flags. AIN2's flag is then cleared so the
@@ -330,15 +330,15 @@ namespace CalmeFen.ApplicationType
                                         {
                                             if (m_sensor_array.ContainsKey("AIN1"))
                                             {
-                                                this._noise = true;
+                                                this._programmaticChange = true;
                                                 this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                                this._noise = false;
+                                                this._programmaticChange = false;
                                             }
                                             else
                                             {
-                                                this._noise = true;
+                                                this._programmaticChange = true;
                                                 this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                                this._noise = false;
+                                                this._programmaticChange = false;
                                             }
                                         }
                                         // This break leaves the switch after the dialog, whether
@@ -350,15 +350,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("AIN1"))
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 else
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                 {
@@ -402,15 +402,15 @@ namespace CalmeFen.ApplicationType
                                     {
                                         if (m_sensor_array.ContainsKey("AIN1"))
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                         else
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                     }
                                     // Leaves the switch so the space error below runs only when
@@ -421,15 +421,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN1"))
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             else
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -500,15 +500,15 @@ namespace CalmeFen.ApplicationType
                                         {
                                             if (m_sensor_array.ContainsKey("AIN1"))
                                             {
-                                                this._noise = true;
+                                                this._programmaticChange = true;
                                                 this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                                this._noise = false;
+                                                this._programmaticChange = false;
                                             }
                                             else
                                             {
-                                                this._noise = true;
+                                                this._programmaticChange = true;
                                                 this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                                this._noise = false;
+                                                this._programmaticChange = false;
                                             }
                                         }
                                         // Leaves the switch after the dialog. Only the
@@ -519,15 +519,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("AIN1"))
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 else
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                 {
@@ -570,15 +570,15 @@ namespace CalmeFen.ApplicationType
                                     {
                                         if (m_sensor_array.ContainsKey("AIN1"))
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                         else
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                     }
                                     // Leaves the switch so the error below is reached only when
@@ -589,15 +589,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN1"))
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             else
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -630,9 +630,9 @@ namespace CalmeFen.ApplicationType
                                     {
                                         m_sensor_status.Remove("AIN2");
                                     }
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain2.SelectedIndex = this.comboBox_Ain2.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                     num = this.CheckNumofBytesLeft();
                                     // At least 14 bytes are needed for a Hot Wire Wind Speed on
                                     // AIN1.
@@ -653,9 +653,9 @@ namespace CalmeFen.ApplicationType
                                                 {
                                                     m_wind_speed_hw_chan0.temp = 2;
                                                     m_wind_speed_hw_chan0.chan = 1;
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain2.Text = "Hot Wire Wind Speed";
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                     if (m_sensor_array.ContainsKey("AIN2"))
                                                     {
                                                         m_sensor_array["AIN2"] = "Hot Wire Wind Speed";
@@ -702,15 +702,15 @@ namespace CalmeFen.ApplicationType
                                             {
                                                 if (m_sensor_array.ContainsKey("AIN1"))
                                                 {
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                 }
                                                 else
                                                 {
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                 }
                                             }
                                             // Leaves the switch after the dialog. The error below
@@ -721,15 +721,15 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                     if (m_sensor_array.ContainsKey("AIN1"))
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     else
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                     {
@@ -743,15 +743,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("AIN1"))
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     else
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     // Returns without refreshing the label, since nothing was
                                     // changed.
@@ -802,9 +802,9 @@ namespace CalmeFen.ApplicationType
                                                 {
                                                     m_wind_speed_hw_chan0.temp = 2;
                                                     m_wind_speed_hw_chan0.chan = 1;
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain2.Text = "Hot Wire Wind Speed";
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                     if (m_sensor_array.ContainsKey("AIN2"))
                                                     {
                                                         m_sensor_array["AIN2"] = "Hot Wire Wind Speed";
@@ -848,15 +848,15 @@ namespace CalmeFen.ApplicationType
                                             {
                                                 if (m_sensor_array.ContainsKey("AIN1"))
                                                 {
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                 }
                                                 else
                                                 {
-                                                    this._noise = true;
+                                                    this._programmaticChange = true;
                                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                                    this._noise = false;
+                                                    this._programmaticChange = false;
                                                 }
                                             }
                                             // Leaves the switch. Only the num-too-small path
@@ -867,15 +867,15 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                     if (m_sensor_array.ContainsKey("AIN1"))
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     else
                                     {
-                                        this._noise = true;
+                                        this._programmaticChange = true;
                                         this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                        this._noise = false;
+                                        this._programmaticChange = false;
                                     }
                                     if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                     {
@@ -905,9 +905,9 @@ namespace CalmeFen.ApplicationType
                                         {
                                             m_wind_speed_hw_chan0.temp = 2;
                                             m_wind_speed_hw_chan0.chan = 1;
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain2.Text = "Hot Wire Wind Speed";
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                             if (m_sensor_array.ContainsKey("AIN2"))
                                             {
                                                 m_sensor_array["AIN2"] = "Hot Wire Wind Speed";
@@ -951,15 +951,15 @@ namespace CalmeFen.ApplicationType
                                     {
                                         if (m_sensor_array.ContainsKey("AIN1"))
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                         else
                                         {
-                                            this._noise = true;
+                                            this._programmaticChange = true;
                                             this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                            this._noise = false;
+                                            this._programmaticChange = false;
                                         }
                                     }
                                     // Leaves the switch. The error below runs only when num is
@@ -970,15 +970,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN1"))
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             else
                             {
-                                this._noise = true;
+                                this._programmaticChange = true;
                                 this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                this._noise = false;
+                                this._programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -1040,15 +1040,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("AIN1"))
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.Text = this.m_sensor_array["AIN1"];
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 else
                                 {
-                                    this._noise = true;
+                                    this._programmaticChange = true;
                                     this.comboBox_Ain1.SelectedIndex = this.comboBox_Ain1.FindStringExact("None");
-                                    this._noise = false;
+                                    this._programmaticChange = false;
                                 }
                                 if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == this.m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                 {

@@ -20,10 +20,10 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private void comboBox_Ain2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // _noise is set around every programmatic change to a combo box below. Without this
+            // _programmaticChange is set around every programmatic change to a combo box below. Without this
             // guard, each rollback or sync would re-enter this handler and run the checks and
             // popups again.
-            if (_noise)
+            if (_programmaticChange)
             {
                 return;
             }
@@ -49,15 +49,15 @@ namespace CalmeFen.ApplicationType
                     // had nothing assigned. The maps are left untouched.
                     if (m_sensor_array.ContainsKey("AIN2"))
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                        _noise = false;
+                        _programmaticChange = false;
                     }
                     else
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                        _noise = false;
+                        _programmaticChange = false;
                     }
                     // Returning here leaves both maps exactly as they were before the selection.
                     return;
@@ -77,9 +77,9 @@ namespace CalmeFen.ApplicationType
             // combo and in both maps.
             if (comboBox_Ain2.SelectedItem.ToString() != "Hot Wire Wind Speed" && m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == "Hot Wire Wind Speed" && m_sensor_array["AIN2"] == "Hot Wire Wind Speed" && (m_wind_speed_hw_chan0.temp != 0 || m_wind_speed_hw_chan1.temp != 0))
             {
-                _noise = true;
+                _programmaticChange = true;
                 comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("None");
-                _noise = false;
+                _programmaticChange = false;
                 m_sensor_array.Remove("AIN1");
                 m_sensor_status.Remove("AIN1");
                 // The warning is shown after AIN1 is already cleared, so the user is told of a
@@ -157,9 +157,9 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_array.Remove("AIN1");
                                         }
                                     }
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                             else
@@ -246,15 +246,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN2"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             // After rollback, if both channels still show the same non-hot-wire
                             // type with equal flags, AIN1 is flagged false. This keeps both
@@ -312,15 +312,15 @@ namespace CalmeFen.ApplicationType
                                         }
                                         else if (m_sensor_array.ContainsKey("AIN2"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -329,15 +329,15 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                     if (m_sensor_array.ContainsKey("AIN2"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                     {
@@ -401,15 +401,15 @@ namespace CalmeFen.ApplicationType
                                 }
                                 else if (m_sensor_array.ContainsKey("AIN2"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                         }
@@ -418,15 +418,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN2"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -473,15 +473,15 @@ namespace CalmeFen.ApplicationType
                                         }
                                         else if (m_sensor_array.ContainsKey("AIN2"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -490,15 +490,15 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                     if (m_sensor_array.ContainsKey("AIN2"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                     {
@@ -559,15 +559,15 @@ namespace CalmeFen.ApplicationType
                                 }
                                 else if (m_sensor_array.ContainsKey("AIN2"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                         }
@@ -576,15 +576,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN2"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -618,9 +618,9 @@ namespace CalmeFen.ApplicationType
                                     {
                                         m_sensor_status.Remove("AIN1");
                                     }
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                     // The parameterless total is used here because the per-channel
                                     // count taken earlier still included AIN1.
                                     bytesLeft = CheckNumofBytesLeft();
@@ -639,9 +639,9 @@ namespace CalmeFen.ApplicationType
                                                 {
                                                     m_wind_speed_hw_chan1.temp = 1;
                                                     m_wind_speed_hw_chan1.chan = 2;
-                                                    _noise = true;
+                                                    _programmaticChange = true;
                                                     comboBox_Ain1.Text = "Hot Wire Wind Speed";
-                                                    _noise = false;
+                                                    _programmaticChange = false;
                                                     if (m_sensor_array.ContainsKey("AIN1"))
                                                     {
                                                         m_sensor_array["AIN1"] = "Hot Wire Wind Speed";
@@ -685,15 +685,15 @@ namespace CalmeFen.ApplicationType
                                             }
                                             else if (m_sensor_array.ContainsKey("AIN2"))
                                             {
-                                                _noise = true;
+                                                _programmaticChange = true;
                                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                                _noise = false;
+                                                _programmaticChange = false;
                                             }
                                             else
                                             {
-                                                _noise = true;
+                                                _programmaticChange = true;
                                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                                _noise = false;
+                                                _programmaticChange = false;
                                             }
                                         }
                                     }
@@ -702,15 +702,15 @@ namespace CalmeFen.ApplicationType
                                         PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                         if (m_sensor_array.ContainsKey("AIN2"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                         {
@@ -722,16 +722,16 @@ namespace CalmeFen.ApplicationType
                                 }
                                 else if (m_sensor_array.ContainsKey("AIN2"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                     return;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                     return;
                                 }
                             }
@@ -770,9 +770,9 @@ namespace CalmeFen.ApplicationType
                                         {
                                             m_wind_speed_hw_chan1.temp = 1;
                                             m_wind_speed_hw_chan1.chan = 2;
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Ain1.Text = "Hot Wire Wind Speed";
-                                            _noise = false;
+                                            _programmaticChange = false;
                                             if (m_sensor_array.ContainsKey("AIN1"))
                                             {
                                                 m_sensor_array["AIN1"] = "Hot Wire Wind Speed";
@@ -814,15 +814,15 @@ namespace CalmeFen.ApplicationType
                                     }
                                     else if (m_sensor_array.ContainsKey("AIN2"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -831,15 +831,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("AIN2"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                                 {
@@ -862,9 +862,9 @@ namespace CalmeFen.ApplicationType
                                     {
                                         m_wind_speed_hw_chan1.temp = 1;
                                         m_wind_speed_hw_chan1.chan = 2;
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Ain1.Text = "Hot Wire Wind Speed";
-                                        _noise = false;
+                                        _programmaticChange = false;
                                         if (m_sensor_array.ContainsKey("AIN1"))
                                         {
                                             m_sensor_array["AIN1"] = "Hot Wire Wind Speed";
@@ -906,15 +906,15 @@ namespace CalmeFen.ApplicationType
                                 }
                                 else if (m_sensor_array.ContainsKey("AIN2"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                         }
@@ -923,15 +923,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN2"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {
@@ -991,15 +991,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AIN2"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.Text = m_sensor_array["AIN2"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AIN1") && m_sensor_array.ContainsKey("AIN2") && m_sensor_array["AIN1"] == m_sensor_array["AIN2"] && m_sensor_array["AIN1"] != "Hot Wire Wind Speed" && m_sensor_status["AIN1"] == m_sensor_status["AIN2"])
                             {

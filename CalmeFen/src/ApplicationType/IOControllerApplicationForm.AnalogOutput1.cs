@@ -19,9 +19,9 @@ namespace CalmeFen.ApplicationType
         private void comboBox_Aout1_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            // Programmatic changes to either combo box set _noise around the assignment, so the
+            // Programmatic changes to either combo box set _programmaticChange around the assignment, so the
             // handler returns here instead of treating the change as a user pick.
-            if (_noise)
+            if (_programmaticChange)
             {
                 return;
             }
@@ -52,15 +52,15 @@ namespace CalmeFen.ApplicationType
                         m_sensor_status.Remove("AOUT2");
                     if (m_sensor_array.ContainsKey("AOUT2"))
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout2.Text = m_sensor_array["AOUT2"];
-                        _noise = false;
+                        _programmaticChange = false;
                     }
                     else
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None");
-                        _noise = false;
+                        _programmaticChange = false;
                     }
                 }
                 else
@@ -70,16 +70,16 @@ namespace CalmeFen.ApplicationType
                     // maps stay unchanged.
                     if (m_sensor_array.ContainsKey("AOUT1"))
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                        _noise = false;
+                        _programmaticChange = false;
                         return;
                     }
                     else
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                        _noise = false;
+                        _programmaticChange = false;
                         return;
                     }
                 }
@@ -99,16 +99,16 @@ namespace CalmeFen.ApplicationType
                     // holds the previous AOUT1 function.
                     if (m_sensor_array.ContainsKey("AOUT1"))
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                        _noise = false;
+                        _programmaticChange = false;
                         return;
                     }
                     else
                     {
-                        _noise = true;
+                        _programmaticChange = true;
                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                        _noise = false;
+                        _programmaticChange = false;
 
                         return;
                     }
@@ -193,15 +193,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AOUT1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             // After restoring, two channels with the same function must not both
                             // carry the same flag. AOUT2 is cleared so that only AOUT1 can hold
@@ -263,15 +263,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("AOUT1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -281,15 +281,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AOUT1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             // Same flag rule as the other not-enough-space branches: a shared
                             // function must not end up with equal flags on both channels.
@@ -339,15 +339,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("AOUT1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -357,15 +357,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AOUT1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"] && m_sensor_status["AOUT1"] == m_sensor_status["AOUT2"])
                                 m_sensor_status["AOUT2"] = false;
@@ -414,15 +414,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("AOUT1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -432,15 +432,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("AOUT1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             if (m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"] && m_sensor_status["AOUT1"] == m_sensor_status["AOUT2"])
                                 m_sensor_status["AOUT2"] = false;
@@ -519,11 +519,11 @@ namespace CalmeFen.ApplicationType
                                             else
                                                 m_sensor_status.Add("AOUT2", false);
                                             // AOUT2's combo box is updated to show the shared
-                                            // function. _noise keeps this change from running any
+                                            // function. _programmaticChange keeps this change from running any
                                             // handler logic.
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout2.Text = m_sensor_array["AOUT2"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
@@ -541,15 +541,15 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_status.Add("AOUT2", _T1AOUT1_status);
                                             if (m_sensor_array.ContainsKey("AOUT1"))
                                             {
-                                                _noise = true;
+                                                _programmaticChange = true;
                                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                                _noise = false;
+                                                _programmaticChange = false;
                                             }
                                             else
                                             {
-                                                _noise = true;
+                                                _programmaticChange = true;
                                                 comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                                _noise = false;
+                                                _programmaticChange = false;
                                             }
                                         }
                                     }
@@ -568,15 +568,15 @@ namespace CalmeFen.ApplicationType
                                     m_sensor_status.Add("AOUT2", _T1AOUT1_status);
                                     if (m_sensor_array.ContainsKey("AOUT1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -586,15 +586,15 @@ namespace CalmeFen.ApplicationType
                                 // only the combo box needs restoring.
                                 if (m_sensor_array.ContainsKey("AOUT1"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                         }
@@ -627,23 +627,23 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_status["AOUT2"] = false;
                                         else
                                             m_sensor_status.Add("AOUT2", false);
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout2.Text = m_sensor_array["AOUT2"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
                                         if (m_sensor_array.ContainsKey("AOUT1"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -692,9 +692,9 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_status["AOUT2"] = false;
                                         else
                                             m_sensor_status.Add("AOUT2", false);
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout2.Text = m_sensor_array["AOUT2"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
@@ -707,15 +707,15 @@ namespace CalmeFen.ApplicationType
                                         }
                                         if (m_sensor_array.ContainsKey("AOUT1"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -730,15 +730,15 @@ namespace CalmeFen.ApplicationType
                                 }
                                 if (m_sensor_array.ContainsKey("AOUT1"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                             }
                         }

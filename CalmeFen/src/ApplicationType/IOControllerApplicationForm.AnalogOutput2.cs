@@ -12,10 +12,10 @@ namespace CalmeFen.ApplicationType
     {
         private void comboBox_Aout2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // _noise is raised around every programmatic change to the combo boxes, so a value
+            // _programmaticChange is raised around every programmatic change to the combo boxes, so a value
             // written back by this handler returns here at once instead of re-running the checks
             // and popups.
-            if (_noise)
+            if (_programmaticChange)
                 return;
 
             // When both channels hold the same mode, exactly one of them carries a true status. If
@@ -55,16 +55,16 @@ namespace CalmeFen.ApplicationType
                     // selecting "None" on channel 1. The branch is kept symmetrical with the other
                     // write-backs.
                     if (m_sensor_array.ContainsKey("AOUT1"))
-                    { _noise = true; comboBox_Aout1.Text = m_sensor_array["AOUT1"]; _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout1.Text = m_sensor_array["AOUT1"]; _programmaticChange = false; }
                     else
-                    { _noise = true; comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None"); _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("None"); _programmaticChange = false; }
                 }
                 else
                 {
                     if (m_sensor_array.ContainsKey("AOUT2"))
-                    { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                     else
-                    { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                     // Abort returns before any space check or label update, because the stored
                     // state was never touched.
                     return;
@@ -91,9 +91,9 @@ namespace CalmeFen.ApplicationType
                     // when channel 2 had nothing stored. That keeps the display matching the
                     // stored state.
                     if (m_sensor_array.ContainsKey("AOUT2"))
-                    { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                     else
-                    { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                    { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                     return;
                 }
 
@@ -181,9 +181,9 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.MessageBoxIcons.Error);
 
                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                 else
-                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
 
                                 // After a rejected choice, if the restored channel 2 mirrors
                                 // channel 1 and both flags are equal, channel 1's flag is cleared.
@@ -258,9 +258,9 @@ namespace CalmeFen.ApplicationType
                                         // Cancelling the settings dialog leaves the stored maps
                                         // untouched and only restores the combo box text.
                                         if (m_sensor_array.ContainsKey("AOUT2"))
-                                        { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                         else
-                                        { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                     }
                                 }
                             }
@@ -272,9 +272,9 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.MessageBoxIcons.Error);
 
                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                 else
-                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
 
                                 if (m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"]
                                 && m_sensor_status["AOUT2"] == m_sensor_status["AOUT1"])
@@ -333,9 +333,9 @@ namespace CalmeFen.ApplicationType
                                     else
                                     {
                                         if (m_sensor_array.ContainsKey("AOUT2"))
-                                        { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                         else
-                                        { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                     }
                                 }
                             }
@@ -347,9 +347,9 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.MessageBoxIcons.Error);
 
                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                 else
-                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
 
                                 if (m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"]
                                     && m_sensor_status["AOUT2"] == m_sensor_status["AOUT1"])
@@ -412,9 +412,9 @@ namespace CalmeFen.ApplicationType
                                     else
                                     {
                                         if (m_sensor_array.ContainsKey("AOUT2"))
-                                        { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                         else
-                                        { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                     }
                                 }
                             }
@@ -426,9 +426,9 @@ namespace CalmeFen.ApplicationType
                                     PopupMessage.MessageBoxIcons.Error);
 
                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                 else
-                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
 
                                 if (m_sensor_array.ContainsKey("AOUT1") && m_sensor_array.ContainsKey("AOUT2") && m_sensor_array["AOUT1"] == m_sensor_array["AOUT2"]
                                 && m_sensor_status["AOUT2"] == m_sensor_status["AOUT1"])
@@ -533,11 +533,11 @@ namespace CalmeFen.ApplicationType
 
 
                                                 // Channel 1's combo box is updated to show the
-                                                // combined mode. _noise stops that change from
+                                                // combined mode. _programmaticChange stops that change from
                                                 // starting channel 1's own handler logic.
-                                                _noise = true;
+                                                _programmaticChange = true;
                                                 comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                                _noise = false;
+                                                _programmaticChange = false;
                                             }
                                             else
                                             {
@@ -555,9 +555,9 @@ namespace CalmeFen.ApplicationType
                                                 m_sensor_status.Add("AOUT1", aout1_bool);
 
                                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                                 else
-                                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                             }
                                         }
                                     }
@@ -580,9 +580,9 @@ namespace CalmeFen.ApplicationType
                                         m_sensor_status.Add("AOUT1", aout1_bool);
 
                                         if (m_sensor_array.ContainsKey("AOUT2"))
-                                        { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                         else
-                                        { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                     }
                                 }
                                 else
@@ -590,9 +590,9 @@ namespace CalmeFen.ApplicationType
                                     // Abort leaves both channels untouched and only reverts
                                     // channel 2's display.
                                     if (m_sensor_array.ContainsKey("AOUT2"))
-                                    { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                    { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                     else
-                                    { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                    { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                 }
                             }
                             else
@@ -629,16 +629,16 @@ namespace CalmeFen.ApplicationType
                                             else
                                                 m_sensor_status.Add("AOUT2", false);
 
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
                                             if (m_sensor_array.ContainsKey("AOUT2"))
-                                            { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                            { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                             else
-                                            { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                            { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                         }
                                     }
                                 }
@@ -694,9 +694,9 @@ namespace CalmeFen.ApplicationType
                                         else
                                             m_sensor_status.Add("AOUT2", false);
 
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Aout1.Text = m_sensor_array["AOUT1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
@@ -708,9 +708,9 @@ namespace CalmeFen.ApplicationType
                                             m_sensor_status.Add("AOUT2", aout2_bool);
                                         }
                                         if (m_sensor_array.ContainsKey("AOUT2"))
-                                        { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                         else
-                                        { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                        { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                                     }
                                 }
                             }
@@ -726,9 +726,9 @@ namespace CalmeFen.ApplicationType
                                     m_sensor_status.Add("AOUT2", aout2_bool);
                                 }
                                 if (m_sensor_array.ContainsKey("AOUT2"))
-                                { _noise = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.Text = m_sensor_array["AOUT2"]; _programmaticChange = false; }
                                 else
-                                { _noise = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _noise = false; }
+                                { _programmaticChange = true; comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("None"); _programmaticChange = false; }
                             }
                         }
 

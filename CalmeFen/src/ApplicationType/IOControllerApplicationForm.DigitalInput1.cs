@@ -20,9 +20,9 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private void comboBox_Din1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Code that resets the combo sets _noise around the change. That stops the reset from
+            // Code that resets the combo sets _programmaticChange around the change. That stops the reset from
             // firing this handler again and reopening dialogs or popups.
-            if (_noise == true)
+            if (_programmaticChange == true)
             {
                 return;
             }
@@ -46,17 +46,17 @@ namespace CalmeFen.ApplicationType
                     PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                     if (m_sensor_array.ContainsKey("DIN1"))
                     {
-                        _noise = true;
-                        // Setting Text restores the previous sensor name. Because _noise is set,
+                        _programmaticChange = true;
+                        // Setting Text restores the previous sensor name. Because _programmaticChange is set,
                         // the handler does not run again for this change.
                         comboBox_Din1.Text = m_sensor_array["DIN1"];
-                        _noise = false;
+                        _programmaticChange = false;
                         return;
                     }
-                    _noise = true;
+                    _programmaticChange = true;
                     // With no stored DIN1 entry, the only valid fallback is "None".
                     comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                    _noise = false;
+                    _programmaticChange = false;
                     return;
                 }
                 // The label is updated only when a sensor is chosen. For "None" it is refreshed at
@@ -162,15 +162,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("DIN1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             // After the rollback, if both inputs show the same sensor with equal
@@ -258,15 +258,15 @@ namespace CalmeFen.ApplicationType
                                         // were and only the visible selection is reverted.
                                         if (m_sensor_array.ContainsKey("DIN1"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -276,15 +276,15 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("DIN1"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
 
                                 // The same rollback rule as in the Generic DIN error path: equal
@@ -329,15 +329,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("DIN1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                 }
                             }
@@ -347,15 +347,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("DIN1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && m_sensor_array["DIN1"] == m_sensor_array["DIN2"] && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
@@ -433,16 +433,16 @@ namespace CalmeFen.ApplicationType
                                     {
                                         if (m_sensor_array.ContainsKey("DIN1"))
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                            _noise = false;
+                                            _programmaticChange = false;
 
                                         }
                                         else
                                         {
-                                            _noise = true;
+                                            _programmaticChange = true;
                                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                            _noise = false;
+                                            _programmaticChange = false;
                                         }
                                     }
                                 }
@@ -452,16 +452,16 @@ namespace CalmeFen.ApplicationType
                                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                                 if (m_sensor_array.ContainsKey("DIN1"))
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                    _noise = false;
+                                    _programmaticChange = false;
 
                                 }
                                 else
                                 {
-                                    _noise = true;
+                                    _programmaticChange = true;
                                     comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                    _noise = false;
+                                    _programmaticChange = false;
                                 }
                                 // Clears DIN2's flag if the rollback leaves both inputs with an
                                 // equal sensor and equal flag.
@@ -505,15 +505,15 @@ namespace CalmeFen.ApplicationType
                                 {
                                     if (m_sensor_array.ContainsKey("DIN1"))
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
                                     else
                                     {
-                                        _noise = true;
+                                        _programmaticChange = true;
                                         comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                        _noise = false;
+                                        _programmaticChange = false;
                                     }
 
                                 }
@@ -524,15 +524,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("DIN1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && m_sensor_array["DIN1"] == m_sensor_array["DIN2"] && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
@@ -598,15 +598,15 @@ namespace CalmeFen.ApplicationType
                             PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
                             if (m_sensor_array.ContainsKey("DIN1"))
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.Text = m_sensor_array["DIN1"];
-                                _noise = false;
+                                _programmaticChange = false;
                             }
                             else
                             {
-                                _noise = true;
+                                _programmaticChange = true;
                                 comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("None");
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             // Same rollback rule: if both inputs end up as Switch with equal

@@ -8,7 +8,7 @@ namespace CalmeFen.ApplicationType
 {
 	public partial class IOControllerApplicationForm : Form
 	{
-		private bool _noise;
+		private bool _programmaticChange;
 
 		private Wind_Speed_Cup m_wind_speed_cup_chan0;
 
@@ -38,10 +38,10 @@ namespace CalmeFen.ApplicationType
 		/// </summary>
 		private void comboBox_Din2_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Programmatic resets of the combo box below set _noise first, so the reentrant
+			// Programmatic resets of the combo box below set _programmaticChange first, so the reentrant
 			// SelectedIndexChanged they raise returns here instead of prompting again or
 			// recursing.
-			if (_noise)
+			if (_programmaticChange)
 			{
 				return;
 			}
@@ -66,16 +66,16 @@ namespace CalmeFen.ApplicationType
 					PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 					if (m_sensor_array.ContainsKey("DIN2"))
 					{
-						_noise = true;
+						_programmaticChange = true;
 						// Reverting restores the previously stored DIN2 name when one exists,
 						// otherwise falls back to "None".
 						comboBox_Din2.Text = m_sensor_array["DIN2"];
-						_noise = false;
+						_programmaticChange = false;
 						return;
 					}
-					_noise = true;
+					_programmaticChange = true;
 					comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-					_noise = false;
+					_programmaticChange = false;
 					return;
 				}
 				label_bytes.Text = $"Number of Bytes Left: {value}";
@@ -167,15 +167,15 @@ namespace CalmeFen.ApplicationType
 						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 						// After a rejected choice, if both channels now show the same type with
 						// equal flags, DIN1 is cleared so the pair is not left with both flags the
@@ -253,15 +253,15 @@ namespace CalmeFen.ApplicationType
 							}
 							else if (m_sensor_array.ContainsKey("DIN2"))
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.Text = m_sensor_array["DIN2"];
-								_noise = false;
+								_programmaticChange = false;
 							}
 							else
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-								_noise = false;
+								_programmaticChange = false;
 							}
 						}
 						else
@@ -269,15 +269,15 @@ namespace CalmeFen.ApplicationType
 							PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 							if (m_sensor_array.ContainsKey("DIN2"))
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.Text = m_sensor_array["DIN2"];
-								_noise = false;
+								_programmaticChange = false;
 							}
 							else
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-								_noise = false;
+								_programmaticChange = false;
 							}
 							if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && string.Equals(m_sensor_array["DIN1"], m_sensor_array["DIN2"]) && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
 							{
@@ -314,15 +314,15 @@ namespace CalmeFen.ApplicationType
 						}
 						else if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 					}
 					else
@@ -330,15 +330,15 @@ namespace CalmeFen.ApplicationType
 						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 						if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && string.Equals(m_sensor_array["DIN1"], m_sensor_array["DIN2"]) && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
 						{
@@ -399,15 +399,15 @@ namespace CalmeFen.ApplicationType
 							}
 							else if (m_sensor_array.ContainsKey("DIN2"))
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.Text = m_sensor_array["DIN2"];
-								_noise = false;
+								_programmaticChange = false;
 							}
 							else
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-								_noise = false;
+								_programmaticChange = false;
 							}
 						}
 						else
@@ -415,15 +415,15 @@ namespace CalmeFen.ApplicationType
 							PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 							if (m_sensor_array.ContainsKey("DIN2"))
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.Text = m_sensor_array["DIN2"];
-								_noise = false;
+								_programmaticChange = false;
 							}
 							else
 							{
-								_noise = true;
+								_programmaticChange = true;
 								comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-								_noise = false;
+								_programmaticChange = false;
 							}
 							if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && string.Equals(m_sensor_array["DIN1"], m_sensor_array["DIN2"]) && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
 							{
@@ -460,15 +460,15 @@ namespace CalmeFen.ApplicationType
 						}
 						else if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 					}
 					else
@@ -476,15 +476,15 @@ namespace CalmeFen.ApplicationType
 						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 						if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && string.Equals(m_sensor_array["DIN1"], m_sensor_array["DIN2"]) && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
 						{
@@ -541,15 +541,15 @@ namespace CalmeFen.ApplicationType
 						PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
 						if (m_sensor_array.ContainsKey("DIN2"))
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.Text = m_sensor_array["DIN2"];
-							_noise = false;
+							_programmaticChange = false;
 						}
 						else
 						{
-							_noise = true;
+							_programmaticChange = true;
 							comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("None");
-							_noise = false;
+							_programmaticChange = false;
 						}
 						if (m_sensor_array.ContainsKey("DIN1") && m_sensor_array.ContainsKey("DIN2") && string.Equals(m_sensor_array["DIN1"], m_sensor_array["DIN2"]) && m_sensor_status["DIN1"] == m_sensor_status["DIN2"])
 						{

@@ -75,10 +75,10 @@ namespace CalmeFen.ApplicationType
             InitializeComponent();
             initialize_app();
             Init_data();
-            _noise = true;
+            _programmaticChange = true;
             foreach (ComboBox combo in Combos())
                 combo.SelectedIndex = combo.FindStringExact("None");
-            _noise = false;
+            _programmaticChange = false;
             byte[] rest = applicationdata;
             while (rest != null && rest.Length >= 2)
                 rest = ProcessIOBoardApplicationData(rest);
@@ -142,7 +142,7 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private void DigitalOutput_SelectedIndexChanged(ComboBox combo, string key, string partner, byte chan)
         {
-            if (_noise || combo.SelectedItem == null)
+            if (_programmaticChange || combo.SelectedItem == null)
                 return;
             if (m_sensor_array.ContainsKey(key) && m_sensor_array.ContainsKey(partner) && m_sensor_array[key] == m_sensor_array[partner] && m_sensor_status[key] == !m_sensor_status[partner])
             {
@@ -173,9 +173,9 @@ namespace CalmeFen.ApplicationType
             else
             {
                 PopupMessage.Show("Error", LDSMessages.LDSU_APPLICATION_NOT_ENOUGH_SPACE, PopupMessage.MessageBoxButtons.Ok, PopupMessage.MessageBoxIcons.Error);
-                _noise = true;
+                _programmaticChange = true;
                 combo.SelectedIndex = combo.FindStringExact(m_sensor_array.ContainsKey(key) ? m_sensor_array[key] : "None");
-                _noise = false;
+                _programmaticChange = false;
             }
             label_bytes.Text = $"Number of Bytes Left: {CheckNumofBytesLeft()}";
         }
@@ -202,7 +202,7 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private void DecodeOutput(Generic record, string application, ref Generic dout0, ref Generic dout1)
         {
-            _noise = true;
+            _programmaticChange = true;
             if ((record.chan & 1) != 0)
             {
                 dout0 = record;
@@ -219,7 +219,7 @@ namespace CalmeFen.ApplicationType
                 m_sensor_status["DOUT2"] = (record.chan & 1) == 0;
                 comboBox_Dout2.SelectedIndex = comboBox_Dout2.FindStringExact(application);
             }
-            _noise = false;
+            _programmaticChange = false;
         }
 
         /// <summary>

@@ -65,11 +65,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN1"] = true;
                             else m_sensor_status.Add("AIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Generic AIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 2)
                         {
@@ -84,11 +84,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = true;
                             else m_sensor_status.Add("AIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Generic AIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 3)
                         {
@@ -122,16 +122,16 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = false;
                             else m_sensor_status.Add("AIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Generic AIN");
-                            // Both selectors are set while _noise is true. This keeps their change
+                            // Both selectors are set while _programmaticChange is true. This keeps their change
                             // handlers from reacting to a selection made in code rather than by
                             // the user. If the text is not among the items, FindStringExact
                             // returns -1, which clears the selection.
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Generic AIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -171,11 +171,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN1"] = true;
                             else m_sensor_status.Add("AIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Water Level");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_water_level.chan == 2)
                         {
@@ -190,11 +190,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = true;
                             else m_sensor_status.Add("AIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Water Level");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_water_level.chan == 3)
                         {
@@ -224,14 +224,14 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = false;
                             else m_sensor_status.Add("AIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Water Level");
-                            // The second selector is changed under _noise like the first, so no
+                            // The second selector is changed under _programmaticChange like the first, so no
                             // handler runs for either.
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Water Level");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -270,11 +270,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN1"] = true;
                             else m_sensor_status.Add("AIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Wind Vane");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_vane.chan == 2)
                         {
@@ -289,11 +289,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = true;
                             else m_sensor_status.Add("AIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Wind Vane");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_vane.chan == 3)
                         {
@@ -320,13 +320,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = false;
                             else m_sensor_status.Add("AIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Wind Vane");
-                            // The second selector is set under the same _noise guard.
+                            // The second selector is set under the same _programmaticChange guard.
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Wind Vane");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -372,11 +372,11 @@ namespace CalmeFen.ApplicationType
                                     m_sensor_status["AIN2"] = false;
                                 else m_sensor_status.Add("AIN2", false);
                                 // Disable events for each combobox
-                                _noise = true;
+                                _programmaticChange = true;
                                 // Select the combobox for display
                                 comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Hot Wire Wind Speed");
                                 // Enable events for each combobox
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             // Add it to the writing list
@@ -388,11 +388,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN1"] = true;
                             else m_sensor_status.Add("AIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Hot Wire Wind Speed");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_hw.chan == 2)
                         {
@@ -411,11 +411,11 @@ namespace CalmeFen.ApplicationType
                                     m_sensor_status["AIN1"] = false;
                                 else m_sensor_status.Add("AIN1", false);
                                 // Disable events for each combobox
-                                _noise = true;
+                                _programmaticChange = true;
                                 // Select the combobox for display
                                 comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Hot Wire Wind Speed");
                                 // Enable events for each combobox
-                                _noise = false;
+                                _programmaticChange = false;
                             }
 
                             // Add it to the writing list
@@ -427,11 +427,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = true;
                             else m_sensor_status.Add("AIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Hot Wire Wind Speed");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_hw.chan == 3)
                         {
@@ -458,13 +458,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = false;
                             else m_sensor_status.Add("AIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Hot Wire Wind Speed");
                             // The second selector is set while events are suppressed.
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Hot Wire Wind Speed");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -504,11 +504,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN1"] = true;
                             else m_sensor_status.Add("AIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Air Temperature");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_temp.chan == 2)
                         {
@@ -523,11 +523,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = true;
                             else m_sensor_status.Add("AIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Air Temperature");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_temp.chan == 3)
                         {
@@ -554,13 +554,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AIN2"] = false;
                             else m_sensor_status.Add("AIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Ain1.SelectedIndex = comboBox_Ain1.FindStringExact("Air Temperature");
-                            // The second selector is set under the _noise guard.
+                            // The second selector is set under the _programmaticChange guard.
                             comboBox_Ain2.SelectedIndex = comboBox_Ain2.FindStringExact("Air Temperature");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -600,11 +600,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT1"] = true;
                             else m_sensor_status.Add("AOUT1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("Generic AOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 2)
                         {
@@ -619,11 +619,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = true;
                             else m_sensor_status.Add("AOUT2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("Generic AOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 3)
                         {
@@ -650,13 +650,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = false;
                             else m_sensor_status.Add("AOUT2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("Generic AOUT");
                             // The second output selector is set while events are suppressed.
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("Generic AOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -694,11 +694,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT1"] = true;
                             else m_sensor_status.Add("AOUT1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("0-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_dimmer.chan == 2)
                         {
@@ -713,11 +713,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = true;
                             else m_sensor_status.Add("AOUT2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("0-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_dimmer.chan == 3)
                         {
@@ -744,13 +744,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = false;
                             else m_sensor_status.Add("AOUT2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("0-10V Dimmer");
-                            // The second selector is set under the _noise guard.
+                            // The second selector is set under the _programmaticChange guard.
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("0-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -789,11 +789,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT1"] = true;
                             else m_sensor_status.Add("AOUT1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("1-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_dimmer.chan == 2)
                         {
@@ -808,11 +808,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = true;
                             else m_sensor_status.Add("AOUT2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("1-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_dimmer.chan == 3)
                         {
@@ -839,13 +839,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = false;
                             else m_sensor_status.Add("AOUT2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("1-10V Dimmer");
                             // The second selector is set while events are suppressed.
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("1-10V Dimmer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -901,13 +901,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = false;
                             else m_sensor_status.Add("AOUT2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("Tunable White");
-                            // The second selector is set under the same _noise guard as the first.
+                            // The second selector is set under the same _programmaticChange guard as the first.
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("Tunable White");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_tunable_white.chan.Get(0))
                         {
@@ -922,11 +922,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT1"] = true;
                             else m_sensor_status.Add("AOUT1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("Tunable White");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_tunable_white.chan.Get(1))
                         {
@@ -941,11 +941,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["AOUT2"] = true;
                             else m_sensor_status.Add("AOUT2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("Tunable White");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -995,13 +995,13 @@ namespace CalmeFen.ApplicationType
                             m_sensor_status["AOUT2"] = false;
                         else m_sensor_status.Add("AOUT2", false);
                         // Disable events for each combobox
-                        _noise = true;
+                        _programmaticChange = true;
                         // Select the combobox for display
                         comboBox_Aout1.SelectedIndex = comboBox_Aout1.FindStringExact("Tunable White + Dimmer");
                         // The second selector is set while events are suppressed.
                         comboBox_Aout2.SelectedIndex = comboBox_Aout2.FindStringExact("Tunable White + Dimmer");
                         // Enable events for each combobox
-                        _noise = false;
+                        _programmaticChange = false;
                         // Return the new buffer
                         return nb;
                     }
@@ -1039,11 +1039,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN1"] = true;
                             else m_sensor_status.Add("DIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Generic DIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 2)
                         {
@@ -1058,11 +1058,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = true;
                             else m_sensor_status.Add("DIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Generic DIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 3)
                         {
@@ -1089,13 +1089,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = false;
                             else m_sensor_status.Add("DIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Generic DIN");
-                            // The second selector is set under the _noise guard.
+                            // The second selector is set under the _programmaticChange guard.
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Generic DIN");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -1134,11 +1134,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN1"] = true;
                             else m_sensor_status.Add("DIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Wind Speed Cup Anemometer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_cup.chan == 2)
                         {
@@ -1153,11 +1153,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = true;
                             else m_sensor_status.Add("DIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Wind Speed Cup Anemometer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_wind_speed_cup.chan == 3)
                         {
@@ -1184,13 +1184,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = false;
                             else m_sensor_status.Add("DIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Wind Speed Cup Anemometer");
                             // The second selector is set while events are suppressed.
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Wind Speed Cup Anemometer");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -1229,11 +1229,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN1"] = true;
                             else m_sensor_status.Add("DIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Rain Gauge");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_rain_gauge.chan == 2)
                         {
@@ -1248,11 +1248,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = true;
                             else m_sensor_status.Add("DIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Rain Gauge");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_rain_gauge.chan == 3)
                         {
@@ -1279,13 +1279,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = false;
                             else m_sensor_status.Add("DIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Rain Gauge");
-                            // The second selector is set under the _noise guard.
+                            // The second selector is set under the _programmaticChange guard.
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Rain Gauge");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -1324,11 +1324,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DOUT1"] = true;
                             else m_sensor_status.Add("DOUT1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Dout1.SelectedIndex = comboBox_Dout1.FindStringExact("Generic DOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 2)
                         {
@@ -1343,11 +1343,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DOUT2"] = true;
                             else m_sensor_status.Add("DOUT2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Dout2.SelectedIndex = comboBox_Dout2.FindStringExact("Generic DOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 3)
                         {
@@ -1374,13 +1374,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DOUT2"] = false;
                             else m_sensor_status.Add("DOUT2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Dout1.SelectedIndex = comboBox_Dout1.FindStringExact("Generic DOUT");
                             // The second selector is set while events are suppressed.
                             comboBox_Dout2.SelectedIndex = comboBox_Dout2.FindStringExact("Generic DOUT");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;
@@ -1420,11 +1420,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN1"] = true;
                             else m_sensor_status.Add("DIN1", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Switch");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 2)
                         {
@@ -1439,11 +1439,11 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = true;
                             else m_sensor_status.Add("DIN2", true);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Switch");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         else if (l_generic.chan == 3)
                         {
@@ -1470,13 +1470,13 @@ namespace CalmeFen.ApplicationType
                                 m_sensor_status["DIN2"] = false;
                             else m_sensor_status.Add("DIN2", false);
                             // Disable events for each combobox
-                            _noise = true;
+                            _programmaticChange = true;
                             // Select the combobox for display
                             comboBox_Din1.SelectedIndex = comboBox_Din1.FindStringExact("Switch");
-                            // The second selector is set under the _noise guard.
+                            // The second selector is set under the _programmaticChange guard.
                             comboBox_Din2.SelectedIndex = comboBox_Din2.FindStringExact("Switch");
                             // Enable events for each combobox
-                            _noise = false;
+                            _programmaticChange = false;
                         }
                         // Return the new buffer
                         return nb;

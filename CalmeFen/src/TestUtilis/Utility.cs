@@ -47,7 +47,7 @@ namespace CalmeFen.TestUtilis
 
                 // The only branch that fills Result, using the report fetched with the device's
                 // DID.
-                case (ushort)(ushort)ObjectList.IRBlaster:
+                case (ushort)ObjectList.IRBlaster:
                     Result = LDSBusIRBlaster.GetReport(ldsinterface, ext.GetDID());
                     break;
 
@@ -211,7 +211,7 @@ namespace CalmeFen.TestUtilis
                         new MultipleAQSSensor(eStruct_m, ldsinterface);
                         break;
 
-                    case (ushort)(ushort)ObjectList.SoilMoistureSensor:
+                    case (ushort)ObjectList.SoilMoistureSensor:
                         new SoilMoistureTest(eStruct, ldsinterface);
                         break;
 
