@@ -1,4 +1,5 @@
 using LDSBuslib.Interface;
+using LDSBuslib.Protocol;
 using System;
 
 namespace CalmeFen.TestUtilis
@@ -6,7 +7,7 @@ namespace CalmeFen.TestUtilis
     public class GPIOControl
     {
         /// <summary>
-        /// Builds a two-byte command, 39 followed by a state byte, and sends it over the bus.
+        /// Builds a two-byte command, SETDIO followed by a state byte, and sends it over the bus.
         /// Returns false if the send fails or throws, true otherwise.
         /// </summary>
         public static bool GPIOWrite(LDSBusInterface ldsinterface, bool red, bool green, bool blue, bool on)
@@ -35,7 +36,7 @@ namespace CalmeFen.TestUtilis
                     // example, red with on gives 5 | 16 = 21.
                     ioState |= 16;//B00010000
                 }
-                byte[] ioCmd = new byte[2] { 39, ioState};
+                byte[] ioCmd = new byte[2] { (byte)Commands.SETDIO, ioState};
                 if (!ldsinterface.SendData(ioCmd))
                 {
                     return false;

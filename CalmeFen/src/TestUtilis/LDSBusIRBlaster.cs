@@ -50,7 +50,7 @@ namespace CalmeFen.TestUtilis
             if (DevID != null)
             {
                 List<byte> command_list = new List<byte>();
-                command_list.Add(0x61);
+                command_list.Add((byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ);
                 command_list.Add(IRBLASTER_ADDRESS);
                 command_list.Add(2);
                 command_list.Add(2);
@@ -78,7 +78,7 @@ namespace CalmeFen.TestUtilis
 
 
                 List<byte> list1 = new List<byte>();
-                list1.Add(0x60);
+                list1.Add((byte)MessagIDMsterToSlave.LMTS_I2C_READ);
                 list1.Add(0x50);
                 list1.Add(0);
 

@@ -42,7 +42,7 @@ namespace CalmeFen.TestUtilis
             if (buffer != null)
             {
                 List<byte> dataList = new List<byte>();
-                dataList.Add(0x61);
+                dataList.Add((byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ);
                 dataList.Add(THERMOCOUPLE_ADDRESS);
                 dataList.Add(0x20);
                 dataList.Add(0x02);
@@ -62,7 +62,7 @@ namespace CalmeFen.TestUtilis
                 }
 
                 List<byte> dataList1 = new List<byte>();
-                dataList1.Add(0x60);
+                dataList1.Add((byte)MessagIDMsterToSlave.LMTS_I2C_READ);
                 dataList1.Add(0x50);
                 dataList1.Add(0x00);
                 readbuffer = lds_interface.SendData(dataList1.ToArray(), 2, 20);

@@ -16,7 +16,7 @@ namespace CalmeFen.TestUtilis
         public static string GetReport(LDSBusInterface lds_interface, byte devID)
         {
             byte[] id = { devID };
-            bool thermo_flag = false;
+            bool nvm_passed = false;
             EEPROMStruct e = Master.ReadEEPROM(lds_interface, devID);
             Extractor extractor = new Extractor(e);
 
@@ -30,59 +30,59 @@ namespace CalmeFen.TestUtilis
             lds_interface.SendBreak();
             byte[] buffer = lds_interface.SendData(id, 1, 20);
 
-            string thermo_report = "Product Name : LDSBus pH Sensor" + Environment.NewLine;
-            thermo_report += "UUID :" + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine + Environment.NewLine;
+            string ph_report = "Product Name : LDSBus pH Sensor" + Environment.NewLine;
+            ph_report += "UUID :" + Converter.GetDFUUID(extractor.GetUUID()) + Environment.NewLine + Environment.NewLine;
             // A null reply means no answer, so the report keeps only the name and UUID plus a
             // not-responding line, with no PASS or FAIL entries.
             if (buffer != null)
             {
                 
                 List<byte> tmpList = new List<byte>();
-                tmpList.Add(0x60);
+                tmpList.Add((byte)MessagIDMsterToSlave.LMTS_I2C_READ);
                 tmpList.Add(0x50);
                 tmpList.Add(0x00);
                 byte[] buffer1 = lds_interface.SendData(tmpList.ToArray(), 2, 20);
                 // buffer1 must hold at least two bytes; a one-byte reply throws instead of
                 // reporting FAIL. The NVM check passes only when the second reply byte echoes
                 // devID.
-                if (buffer1 != null && buffer1[1] == (byte)devID)
+                if (buffer1 != null && buffer1[1] == devID)
                 {
-                    thermo_flag = true;
+                    nvm_passed = true;
                 }
 
-                if (thermo_flag)
+                if (nvm_passed)
                 {
-                    thermo_report += Environment.NewLine + "NVM: PASS";
+                    ph_report += Environment.NewLine + "NVM: PASS";
                 }
                 else
                 {
-                    thermo_report += Environment.NewLine + "NVM : FAIL";
+                    ph_report += Environment.NewLine + "NVM : FAIL";
                 }
 
                 if (isConfigBackedUp)
                 {
-                    thermo_report += Environment.NewLine + "NVMBKCFG: PASS";
+                    ph_report += Environment.NewLine + "NVMBKCFG: PASS";
                 }
                 else
                 {
-                    thermo_report += Environment.NewLine + "NVMBKCFG: FAIL";
+                    ph_report += Environment.NewLine + "NVMBKCFG: FAIL";
                 }
 
                 if (isDescriptorBackedUp)
                 {
-                    thermo_report += Environment.NewLine + "NVMBKDES: PASS";
+                    ph_report += Environment.NewLine + "NVMBKDES: PASS";
                 }
                 else
                 {
-                    thermo_report += Environment.NewLine + "NVMBKDES: FAIL";
+                    ph_report += Environment.NewLine + "NVMBKDES: FAIL";
                 }
 
             }
             else
             {
-                thermo_report += Environment.NewLine + "Devcie not responding";
+                ph_report += Environment.NewLine + "Devcie not responding";
             }
-            return thermo_report;
+            return ph_report;
         }
     }
 }

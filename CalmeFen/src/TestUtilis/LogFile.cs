@@ -1,4 +1,3 @@
-using System.Text;
 using System.IO;
 using System;
 
@@ -16,7 +15,6 @@ namespace CalmeFen.TestUtilis
             {
                 if (!File.Exists(csvfile))
                 {
-                    StringBuilder newFile = new StringBuilder();
                     using (StreamWriter w = File.AppendText(csvfile))
                     {
                         string hd = string.Empty;

@@ -166,8 +166,6 @@ namespace CalmeFen.TestUtilis
         public static string LDSTest(SortedDictionary<byte, EEPROMStruct> eStruct_m, LDSBusInterface ldsinterface)
         {
 
-            string Result = null;
-
             // With Count of at least 1 this branch is taken whenever the dictionary has entries.
             // The else branch runs only when it is empty.
             if (eStruct_m.Count >= 1)
@@ -328,7 +326,7 @@ namespace CalmeFen.TestUtilis
                         break;
                 }
 
-                return Result;
+                return null;
 
             }
             else
@@ -353,7 +351,6 @@ namespace CalmeFen.TestUtilis
             Extractor ext = new Extractor(eStruct);
 
             ushort ObjType = ext.GetObjectType();
-            string Result = null;
             switch (ObjType)
             {
                 //7in1 weather sensor
@@ -364,7 +361,7 @@ namespace CalmeFen.TestUtilis
                     new Honde2in1SoilSensorCalibration(eStruct, ldsinterface);
                     break;
             }
-            return Result;
+            return null;
         }
 
         /// <summary>
@@ -376,7 +373,6 @@ namespace CalmeFen.TestUtilis
             Extractor ext = new Extractor(eStruct);
 
             ushort ObjType = ext.GetObjectType();
-            string Result = null;
             switch (ObjType)
             {
                 case (ushort)ObjectList.WaterImmersionSensor:
@@ -386,7 +382,7 @@ namespace CalmeFen.TestUtilis
                     new FlowMeterSensor(eStruct, ldsinterface, address);
                     break;
             }
-            return Result;
+            return null;
         }
     }
 }

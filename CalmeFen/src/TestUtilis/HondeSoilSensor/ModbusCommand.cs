@@ -12,7 +12,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         {                       
             // Reads the mode byte first; if it already reports 1, nothing is written, so a device
             // already in that state gets no extra traffic.
-            byte[] command = new byte[] { 0x60, 0, 0x91 };
+            byte[] command = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, 0, 0x91 };
             var receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null && receivebytes[1] == 1)
             {
@@ -20,11 +20,11 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
             }
 
             // write pull mode
-            byte[] pullmodecmd = new byte[] { 0x62, 0, 0x91, 1 };
+            byte[] pullmodecmd = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE, 0, 0x91, 1 };
             _ldsInterface.SendData(pullmodecmd, 1, 10);
             // Gives the device time to apply the mode write before it is read back.
             System.Threading.Thread.Sleep(100);
-            command = new byte[] { 0x60, 0, 0x91 };
+            command = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, 0, 0x91 };
             receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null)
             {
@@ -42,7 +42,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         public static bool EnterPullMode(LDSBusInterface _ldsInterface)
         {
             // Mirror of ExitPullMode with the target value 0 instead of 1.
-            byte[] command = new byte[] { 0x60, 0, 0x91 };
+            byte[] command = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, 0, 0x91 };
             var receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null && receivebytes[1] == 0)
             {
@@ -50,10 +50,10 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
             }
 
             // write pull mode
-            byte[] pullmodecmd = new byte[] { 0x62, 0, 0x91, 0 };
+            byte[] pullmodecmd = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE, 0, 0x91, 0 };
             _ldsInterface.SendData(pullmodecmd, 1, 10);
             System.Threading.Thread.Sleep(100);
-            command = new byte[] { 0x60, 0, 0x91 };
+            command = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, 0, 0x91 };
             receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null)
             {
@@ -74,7 +74,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
             // two-byte checksum low byte first. Example: a 6-byte command gives a 13-byte frame
             // and byte 3 = 7.
             byte[] modbus_command = new byte[command.Length + 7];
-            modbus_command[0] = 0x63;
+            modbus_command[0] = (byte)MessagIDMsterToSlave.LMTS_I2C_WRITEN;
             modbus_command[1] = 0;
             modbus_command[2] = 0x97;
             modbus_command[3] = (byte)(command.Length + 1);
@@ -103,7 +103,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         public static bool ModBusSendReadCommand(LDSBusInterface _ldsInterface, byte[] command)
         {
             byte[] modbus_command = new byte[command.Length + 7];
-            modbus_command[0] = 0x63;
+            modbus_command[0] = (byte)MessagIDMsterToSlave.LMTS_I2C_WRITEN;
             modbus_command[1] = 0;
             modbus_command[2] = 0x97;
             modbus_command[3] = (byte)(command.Length + 1);
@@ -128,7 +128,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         public static bool ModBusSendReadCommand(LDSBusInterface _ldsInterface, byte[] command,byte length,ref byte[] sendbytes)
         {
             byte[] modbus_command = new byte[command.Length + 7];
-            modbus_command[0] = 0x63;
+            modbus_command[0] = (byte)MessagIDMsterToSlave.LMTS_I2C_WRITEN;
             modbus_command[1] = 0;
             modbus_command[2] = 0x97;
             modbus_command[3] = (byte)(command.Length + 1);
@@ -155,7 +155,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
         public static bool ModBusSendReadCommand(LDSBusInterface _ldsInterface, byte[] command, byte length)
         {
             byte[] modbus_command = new byte[command.Length + 7];
-            modbus_command[0] = 0x63;
+            modbus_command[0] = (byte)MessagIDMsterToSlave.LMTS_I2C_WRITEN;
             modbus_command[1] = 0;
             modbus_command[2] = 0x97;
             modbus_command[3] = (byte)(command.Length + 1);
@@ -178,7 +178,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
 
         public static byte[] ModBusReceiveCommand(LDSBusInterface _ldsInterface, byte length)
         {
-            byte[] command = new byte[] { 0x60, 0, 0x92 };
+            byte[] command = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_READ, 0, 0x92 };
             var receivebytes = _ldsInterface.SendData(command, 2, 100);
             if (receivebytes != null)
             {
@@ -188,7 +188,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
                 {
                     // Requests length + 1 bytes and expects length + 4 back; the payload starts at
                     // offset 3.
-                    byte[] Command_receive = new byte[] { 0x61, 0, 0x98,(byte)(length+1)};
+                    byte[] Command_receive = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ, 0, 0x98,(byte)(length+1)};
                     // The byte cast wraps length + 4 past 255, so length should stay at 251 or
                     // below.
                     var readbytes = _ldsInterface.SendData(Command_receive, (uint)(byte)(length+4),1000);
