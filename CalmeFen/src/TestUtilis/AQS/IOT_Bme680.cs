@@ -64,29 +64,29 @@ namespace CalmeFen.TestUtilis.AQS
             // side reads that many entries.
             Bme680Driver.bsec_sensor_configuration_t[] requested_virtual_sensor = new Bme680Driver.bsec_sensor_configuration_t[9];
             byte n_requested_virtual_sensors = 9;
-            requested_virtual_sensor[0].sensor_id = 1;
+            requested_virtual_sensor[0].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_IAQ;
             requested_virtual_sensor[0].sample_rate = 0.33333f;
-            requested_virtual_sensor[1].sensor_id = 6;
+            requested_virtual_sensor[1].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_RAW_TEMPERATURE;
             requested_virtual_sensor[1].sample_rate = 0.33333f;
-            requested_virtual_sensor[2].sensor_id = 7;
+            requested_virtual_sensor[2].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_RAW_PRESSURE;
             requested_virtual_sensor[2].sample_rate = 0.33333f;
-            requested_virtual_sensor[3].sensor_id = 14; // TEMPERATURE
+            requested_virtual_sensor[3].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_SENSOR_HEAT_COMPENSATED_TEMPERATURE;
             requested_virtual_sensor[3].sample_rate = 0.33333f;
-            requested_virtual_sensor[4].sensor_id = 15; // HUMIDITY
+            requested_virtual_sensor[4].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_SENSOR_HEAT_COMPENSATED_HUMIDITY;
             requested_virtual_sensor[4].sample_rate = 0.33333f;
-            requested_virtual_sensor[5].sensor_id = 12;
+            requested_virtual_sensor[5].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_STABILIZATION_STATUS;
             requested_virtual_sensor[5].sample_rate = 0.33333f;
-            requested_virtual_sensor[6].sensor_id = 3; //CO2 Equivalent
+            requested_virtual_sensor[6].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_CO2_EQUIVALENT;
             requested_virtual_sensor[6].sample_rate = 0.33333f;
-            requested_virtual_sensor[7].sensor_id = 4; // BVOC EQ
+            requested_virtual_sensor[7].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_BREATH_VOC_EQUIVALENT;
             requested_virtual_sensor[7].sample_rate = 0.33333f;
-            requested_virtual_sensor[8].sensor_id = 13;
+            requested_virtual_sensor[8].sensor_id = (sbyte)Bme680Driver.bsec_virtual_sensor_t.BSEC_OUTPUT_RUN_IN_STATUS;
             requested_virtual_sensor[8].sample_rate = 0.33333f;
             // Capacity for the physical sensor settings the library returns. The wrapper sends 8
             // as the maximum and rebuilds this array with the count the library reports.
             Bme680Driver.bsec_sensor_configuration_t[] required_sensor_settings_p = new Bme680Driver.bsec_sensor_configuration_t[8];
             byte n_required_sensor_settings_p = 8;
-            bsec_update_subscription_test(requested_virtual_sensor, n_requested_virtual_sensors, ref required_sensor_settings_p, n_required_sensor_settings_p);
+            bsec_update_subscription_wrapper(requested_virtual_sensor, n_requested_virtual_sensors, ref required_sensor_settings_p, n_required_sensor_settings_p);
             #endregion
         }
 
@@ -111,7 +111,7 @@ namespace CalmeFen.TestUtilis.AQS
             // on every input further down, so they all count as one sample instant.
             time_ms *= 1000000;
             System.Console.WriteLine("Time Now:" + time_ms.ToString());
-            Bme680Driver.bsec_library_return_t bsec_return = bsec_sensor_control_test(time_ms, out sensor_settings);
+            Bme680Driver.bsec_library_return_t bsec_return = bsec_sensor_control_wrapper(time_ms, out sensor_settings);
 
             System.Console.WriteLine("Next Call:" + sensor_settings.next_call.ToString());
             System.Console.WriteLine(bsec_return.ToString());
@@ -125,22 +125,12 @@ namespace CalmeFen.TestUtilis.AQS
                 //Read the Results from the sensor
                 if (bme680.PerformMeasurementBME680(out readRes) == Bme680Driver.Bme680Result.Success)
                 {
-                    double temp = 0;
-                    double humidity = 0;
-                    double gas = 0;
-                    temp = readRes.Temperature;
-                    humidity = readRes.Humidity;
-                    double press = readRes.Pressure;
-                    gas = readRes.GasResistance;
-
+                    report.Temperature = readRes.Temperature;
+                    report.Humidity = readRes.Humidity;
                     // Converts pascals to hectopascals for display, so 101325 Pa becomes 1013.25
                     // hPa. The library input below takes the unconverted value.
-                    double pres_hpa = press / 100;
-
-                    report.Temperature = temp;
-                    report.Humidity = humidity;
-                    report.Pressure = pres_hpa;
-                    report.GasResistance = gas;
+                    report.Pressure = readRes.Pressure / 100;
+                    report.GasResistance = readRes.GasResistance;
 
                     //BSEC Complex Calculation using readings results
                     Bme680Driver.bsec_input_t[] bsec_inputs = new Bme680Driver.bsec_input_t[5];
@@ -151,34 +141,34 @@ namespace CalmeFen.TestUtilis.AQS
 
                     // Each input is tagged with a physical sensor id the library recognises. The
                     // input order here does not have to match the subscription order.
-                    bsec_inputs[0].sensor_id = 4;
+                    bsec_inputs[0].sensor_id = (sbyte)Bme680Driver.bsec_physical_sensor_t.BSEC_INPUT_GASRESISTOR;
                     bsec_inputs[0].signal_dimensions = 1;
                     bsec_inputs[0].signal = (float)readRes.GasResistance;
                     bsec_inputs[0].time_stamp = time_ms;
 
-                    bsec_inputs[1].sensor_id = 3;
+                    bsec_inputs[1].sensor_id = (sbyte)Bme680Driver.bsec_physical_sensor_t.BSEC_INPUT_TEMPERATURE;
                     bsec_inputs[1].signal_dimensions = 1;
                     bsec_inputs[1].signal = (float)readRes.Temperature;
                     bsec_inputs[1].time_stamp = time_ms;
 
-                    bsec_inputs[2].sensor_id = 2;
+                    bsec_inputs[2].sensor_id = (sbyte)Bme680Driver.bsec_physical_sensor_t.BSEC_INPUT_HUMIDITY;
                     bsec_inputs[2].signal_dimensions = 1;
                     bsec_inputs[2].signal = (float)readRes.Humidity;
                     bsec_inputs[2].time_stamp = time_ms;
 
-                    bsec_inputs[3].sensor_id = 1;
+                    bsec_inputs[3].sensor_id = (sbyte)Bme680Driver.bsec_physical_sensor_t.BSEC_INPUT_PRESSURE;
                     bsec_inputs[3].signal_dimensions = 1;
                     bsec_inputs[3].signal = (float)readRes.Pressure;
                     bsec_inputs[3].time_stamp = time_ms;
 
                     // This input carries a signal of 0 and only supplies the id and the shared
                     // timestamp.
-                    bsec_inputs[4].sensor_id = 14;
+                    bsec_inputs[4].sensor_id = (sbyte)Bme680Driver.bsec_physical_sensor_t.BSEC_INPUT_HEATSOURCE;
                     bsec_inputs[4].signal_dimensions = 1;
                     bsec_inputs[4].signal = 0;
                     bsec_inputs[4].time_stamp = time_ms;
 
-                    Bme680Driver.bsec_library_return_t bsec_do_step_report = bsec_do_steps_test(bsec_inputs, num_bsec_inputs, ref bsec_outputs, num_bsec_outputs);
+                    Bme680Driver.bsec_library_return_t bsec_do_step_report = bsec_do_steps_wrapper(bsec_inputs, num_bsec_inputs, ref bsec_outputs, num_bsec_outputs);
                     // The output array has been rebuilt with the count the library reported, so
                     // its length is the number of real outputs. A length of 0 skips the mapping.
                     if (bsec_do_step_report == Bme680Driver.bsec_library_return_t.BSEC_OK && bsec_outputs.Length > 0)
@@ -238,7 +228,7 @@ namespace CalmeFen.TestUtilis.AQS
         /// back at the size that was passed in and frees both blocks. The caller's array is
         /// replaced, not filled in place.
         /// </summary>
-        private static Bme680Driver.bsec_library_return_t bsec_set_configuration_test(byte[] serialized_settings, uint n_serialized_settings, ref byte[] work_buffer, uint n_work_buffer_size)
+        private static Bme680Driver.bsec_library_return_t bsec_set_configuration_wrapper(byte[] serialized_settings, uint n_serialized_settings, ref byte[] work_buffer, uint n_work_buffer_size)
         {
             System.IntPtr serialized_settings_Ptr = MarshalArray_byte(ref serialized_settings);
             System.IntPtr work_buffer_Ptr = MarshalArray_byte(ref work_buffer);
@@ -254,7 +244,7 @@ namespace CalmeFen.TestUtilis.AQS
         /// The state buffer passed here is a copy. The serialized state is read back into it,
         /// using the length the library reports.
         /// </summary>
-        private static unsafe Bme680Driver.bsec_library_return_t bsec_get_state_test(byte state_set_id, ref byte[] serialized_state, uint n_serialized_state_max, ref byte[] work_buffer, uint n_work_buffer, out uint n_serialized_state)
+        private static unsafe Bme680Driver.bsec_library_return_t bsec_get_state_wrapper(byte state_set_id, ref byte[] serialized_state, uint n_serialized_state_max, ref byte[] work_buffer, uint n_work_buffer, out uint n_serialized_state)
         {
             uint out_n_serialized_state;
             System.IntPtr serialized_state_Ptr = MarshalArray_byte(ref serialized_state);
@@ -274,7 +264,7 @@ namespace CalmeFen.TestUtilis.AQS
         /// The library fills in the settings struct, including next_call, through the pointer to
         /// this local.
         /// </summary>
-        private static unsafe Bme680Driver.bsec_library_return_t bsec_sensor_control_test(long time_stamp, out Bme680Driver.bsec_bme_settings_t sensor_settings)
+        private static unsafe Bme680Driver.bsec_library_return_t bsec_sensor_control_wrapper(long time_stamp, out Bme680Driver.bsec_bme_settings_t sensor_settings)
         {
             Bme680Driver.bsec_bme_settings_t out_sensor_settings;
             Bme680Driver.bsec_library_return_t retVal;
@@ -382,7 +372,7 @@ namespace CalmeFen.TestUtilis.AQS
         /// back as the number the library wrote. The caller's array is then replaced by one exactly
         /// that long.
         /// </summary>
-        private static unsafe Bme680Driver.bsec_library_return_t bsec_do_steps_test(Bme680Driver.bsec_input_t[] inputs, sbyte n_inputs, ref Bme680Driver.bsec_output_t[] outputs, sbyte n_outputs)
+        private static unsafe Bme680Driver.bsec_library_return_t bsec_do_steps_wrapper(Bme680Driver.bsec_input_t[] inputs, sbyte n_inputs, ref Bme680Driver.bsec_output_t[] outputs, sbyte n_outputs)
         {
             System.IntPtr inputs_list = MarshalArray_bsec_input_t(ref inputs);
             System.IntPtr output_list = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Bme680Driver.bsec_output_t)) * n_outputs);
@@ -400,7 +390,7 @@ namespace CalmeFen.TestUtilis.AQS
         /// Same capacity-in, count-out pattern as above. Required_sensor_settings is replaced by an
         /// array sized to the count the library returns.
         /// </summary>
-        private static unsafe Bme680Driver.bsec_library_return_t bsec_update_subscription_test(Bme680Driver.bsec_sensor_configuration_t[] requested_virtual_sensors, byte n_requested_virtual_sensors, ref Bme680Driver.bsec_sensor_configuration_t[] required_sensor_settings, byte n_required_sensor_settings)
+        private static unsafe Bme680Driver.bsec_library_return_t bsec_update_subscription_wrapper(Bme680Driver.bsec_sensor_configuration_t[] requested_virtual_sensors, byte n_requested_virtual_sensors, ref Bme680Driver.bsec_sensor_configuration_t[] required_sensor_settings, byte n_required_sensor_settings)
         {
             System.IntPtr requested_virtual_sensors_list = MarshalArray_bsec_sensor_configuration_t(ref requested_virtual_sensors);
             System.IntPtr required_sensor_settings_list = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Bme680Driver.bsec_sensor_configuration_t)) * n_required_sensor_settings);
