@@ -139,198 +139,198 @@ namespace CalmeFen.ApplicationType
         /// <summary>
         /// Sets default header fields for both channels of every application type. Channel 0 and
         /// channel 1 get the same appid, ver and len. chan is 0 for both, so channel 1's chan has
-        /// to be set elsewhere before use. Every ver is 0x10. len varies by type: for example 0x0E
-        /// is 14 and 0x5E is 94, while the generic types use 0x01.
+        /// to be set elsewhere before use. Every ver is APP_VERSION, and len is the type's *_LEN
+        /// (APP_GEN_LEN for the generic types, the switch and the air temperature).
         /// </summary>
         private void Init_Structure()
         {
             //water level 
-            m_water_level_chan0.appid = 0x1001;
-            m_water_level_chan0.ver = 0x10;
-            m_water_level_chan0.len = 0x0E;
+            m_water_level_chan0.appid = APP_WATER_LEVEL;
+            m_water_level_chan0.ver = APP_VERSION;
+            m_water_level_chan0.len = APP_WATER_LEVEL_LEN;
             m_water_level_chan0.chan = 0x0;
 
-            m_water_level_chan1.appid = 0x1001;
-            m_water_level_chan1.ver = 0x10;
-            m_water_level_chan1.len = 0x0E;
+            m_water_level_chan1.appid = APP_WATER_LEVEL;
+            m_water_level_chan1.ver = APP_VERSION;
+            m_water_level_chan1.len = APP_WATER_LEVEL_LEN;
             m_water_level_chan1.chan= 0x0;
 
             //Wind Vane
-            m_wind_vane_chan0.appid = 0x1002;
-            m_wind_vane_chan0.ver = 0x10;
-            m_wind_vane_chan0.len = 0x22;
+            m_wind_vane_chan0.appid = APP_WIND_VANE;
+            m_wind_vane_chan0.ver = APP_VERSION;
+            m_wind_vane_chan0.len = APP_WIND_VANE_LEN;
             m_wind_vane_chan0.chan = 0x0;
 
-            m_wind_vane_chan1.appid = 0x1002;
-            m_wind_vane_chan1.ver = 0x10;
-            m_wind_vane_chan1.len = 0x22;
+            m_wind_vane_chan1.appid = APP_WIND_VANE;
+            m_wind_vane_chan1.ver = APP_VERSION;
+            m_wind_vane_chan1.len = APP_WIND_VANE_LEN;
             m_wind_vane_chan1.chan = 0x0;
 
             //Hot Wire Windspeed
-            m_wind_speed_hw_chan0.appid = 0x1003;
-            m_wind_speed_hw_chan0.ver = 0x10;
-            m_wind_speed_hw_chan0.len = 0x0A;
+            m_wind_speed_hw_chan0.appid = APP_WIND_SPEED_HW;
+            m_wind_speed_hw_chan0.ver = APP_VERSION;
+            m_wind_speed_hw_chan0.len = APP_WIND_SPEED_HW_LEN;
             m_wind_speed_hw_chan0.chan = 0x0;
             m_wind_speed_hw_chan0.temp = 0x0;
 
-            m_wind_speed_hw_chan1.appid = 0x1003;
-            m_wind_speed_hw_chan1.ver = 0x10;
-            m_wind_speed_hw_chan1.len = 0x0A;
+            m_wind_speed_hw_chan1.appid = APP_WIND_SPEED_HW;
+            m_wind_speed_hw_chan1.ver = APP_VERSION;
+            m_wind_speed_hw_chan1.len = APP_WIND_SPEED_HW_LEN;
             m_wind_speed_hw_chan1.chan = 0x0;
             m_wind_speed_hw_chan1.temp = 0x0;
 
             //0-10V dimmer
-            m_dimmer_0to10v_chan0.appid = 0x2001;
-            m_dimmer_0to10v_chan0.ver = 0x10;
-            m_dimmer_0to10v_chan0.len = 0x2C;
+            m_dimmer_0to10v_chan0.appid = APP_DIMMER_0TO10V;
+            m_dimmer_0to10v_chan0.ver = APP_VERSION;
+            m_dimmer_0to10v_chan0.len = APP_DIMMER_0TO10V_LEN;
             m_dimmer_0to10v_chan0.chan = 0x00;
 
-            m_dimmer_0to10v_chan1.appid = 0x2001;
-            m_dimmer_0to10v_chan1.ver = 0x10;
-            m_dimmer_0to10v_chan1.len = 0x2C;
+            m_dimmer_0to10v_chan1.appid = APP_DIMMER_0TO10V;
+            m_dimmer_0to10v_chan1.ver = APP_VERSION;
+            m_dimmer_0to10v_chan1.len = APP_DIMMER_0TO10V_LEN;
             m_dimmer_0to10v_chan1.chan = 0x00;
 
             //1-10V dimmer
-            m_dimmer_1to10v_chan0.appid = 0x2002;
-            m_dimmer_1to10v_chan0.ver = 0x10;
-            m_dimmer_1to10v_chan0.len = 0x2E;
+            m_dimmer_1to10v_chan0.appid = APP_DIMMER_1TO10V;
+            m_dimmer_1to10v_chan0.ver = APP_VERSION;
+            m_dimmer_1to10v_chan0.len = APP_DIMMER_1TO10V_LEN;
             m_dimmer_1to10v_chan0.chan = 0x00;
 
-            m_dimmer_1to10v_chan1.appid = 0x2002;
-            m_dimmer_1to10v_chan1.ver = 0x10;
-            m_dimmer_1to10v_chan1.len = 0x2E;
+            m_dimmer_1to10v_chan1.appid = APP_DIMMER_1TO10V;
+            m_dimmer_1to10v_chan1.ver = APP_VERSION;
+            m_dimmer_1to10v_chan1.len = APP_DIMMER_1TO10V_LEN;
             m_dimmer_1to10v_chan1.chan = 0x00;
 
             //Tunable White
-            m_tunable_white_chan0.appid = 0x2003;
-            m_tunable_white_chan0.ver = 0x10;
-            m_tunable_white_chan0.len = 0x32;
+            m_tunable_white_chan0.appid = APP_TUNABLE_WHITE;
+            m_tunable_white_chan0.ver = APP_VERSION;
+            m_tunable_white_chan0.len = APP_TUNABLE_WHITE_LEN;
             m_tunable_white_chan0.chan = 0x00;
 
-            m_tunable_white_chan1.appid = 0x2003;
-            m_tunable_white_chan1.ver = 0x10;
-            m_tunable_white_chan1.len = 0x32;
+            m_tunable_white_chan1.appid = APP_TUNABLE_WHITE;
+            m_tunable_white_chan1.ver = APP_VERSION;
+            m_tunable_white_chan1.len = APP_TUNABLE_WHITE_LEN;
             m_tunable_white_chan1.chan = 0x00;
 
             //Tunable White with Dimmer
-            m_tunable_white_dimmer_chan0.appid = 0x2004;
-            m_tunable_white_dimmer_chan0.ver = 0x10;
-            m_tunable_white_dimmer_chan0.len = 0x5E;
+            m_tunable_white_dimmer_chan0.appid = APP_TUNABLE_WHITE_DIMMER;
+            m_tunable_white_dimmer_chan0.ver = APP_VERSION;
+            m_tunable_white_dimmer_chan0.len = APP_TUNABLE_WHITE_DIMMER_LEN;
             m_tunable_white_dimmer_chan0.chan = 0x00;
 
-            m_tunable_white_dimmer_chan1.appid = 0x2004;
-            m_tunable_white_dimmer_chan1.ver = 0x10;
-            m_tunable_white_dimmer_chan1.len = 0x5E;
+            m_tunable_white_dimmer_chan1.appid = APP_TUNABLE_WHITE_DIMMER;
+            m_tunable_white_dimmer_chan1.ver = APP_VERSION;
+            m_tunable_white_dimmer_chan1.len = APP_TUNABLE_WHITE_DIMMER_LEN;
             m_tunable_white_dimmer_chan1.chan = 0x00;
 
             //Wind_Speed_Cup
-            m_wind_speed_cup_chan0.appid = 0x4002;
-            m_wind_speed_cup_chan0.ver = 0x10;
-            m_wind_speed_cup_chan0.len = 0x06;
+            m_wind_speed_cup_chan0.appid = APP_WIND_SPEED_CUP;
+            m_wind_speed_cup_chan0.ver = APP_VERSION;
+            m_wind_speed_cup_chan0.len = APP_WIND_SPEED_CUP_LEN;
             m_wind_speed_cup_chan0.chan= 0x00;
 
-            m_wind_speed_cup_chan1.appid = 0x4002;
-            m_wind_speed_cup_chan1.ver = 0x10;
-            m_wind_speed_cup_chan1.len = 0x06;
+            m_wind_speed_cup_chan1.appid = APP_WIND_SPEED_CUP;
+            m_wind_speed_cup_chan1.ver = APP_VERSION;
+            m_wind_speed_cup_chan1.len = APP_WIND_SPEED_CUP_LEN;
             m_wind_speed_cup_chan1.chan = 0x00;
 
             //Rain_Gauge=>Rain_Bucket
-            m_rain_bucket_chan0.appid = 0x4003;
-            m_rain_bucket_chan0.ver = 0x10;
-            m_rain_bucket_chan0.len = 0x06;
+            m_rain_bucket_chan0.appid = APP_RAIN_GAUGE;
+            m_rain_bucket_chan0.ver = APP_VERSION;
+            m_rain_bucket_chan0.len = APP_RAIN_GAUGE_LEN;
             m_rain_bucket_chan0.chan = 0x00;
 
-            m_rain_bucket_chan1.appid = 0x4003;
-            m_rain_bucket_chan1.ver = 0x10;
-            m_rain_bucket_chan1.len = 0x06;
+            m_rain_bucket_chan1.appid = APP_RAIN_GAUGE;
+            m_rain_bucket_chan1.ver = APP_VERSION;
+            m_rain_bucket_chan1.len = APP_RAIN_GAUGE_LEN;
             m_rain_bucket_chan1.chan = 0x00;
 
             //Generic switch
-            m_generic_switch0.appid = 0x4004;
-            m_generic_switch0.ver = 0x10;
-            m_generic_switch0.len = 0x01;
+            m_generic_switch0.appid = APP_SWITCH;
+            m_generic_switch0.ver = APP_VERSION;
+            m_generic_switch0.len = APP_GEN_LEN;
             m_generic_switch0.chan = 0x00;
 
-            m_generic_switch1.appid = 0x4004;
-            m_generic_switch1.ver = 0x10;
-            m_generic_switch1.len = 0x01;
+            m_generic_switch1.appid = APP_SWITCH;
+            m_generic_switch1.ver = APP_VERSION;
+            m_generic_switch1.len = APP_GEN_LEN;
             m_generic_switch1.chan = 0x00;
 
             //Air_Temperature=>Wind_Speed_Temp
-            m_wind_speed_temp_chan0.appid = 0x1004;
-            m_wind_speed_temp_chan0.ver = 0x10;
-            m_wind_speed_temp_chan0.len = 0x01;
+            m_wind_speed_temp_chan0.appid = APP_WIND_SPEED_TEMP;
+            m_wind_speed_temp_chan0.ver = APP_VERSION;
+            m_wind_speed_temp_chan0.len = APP_GEN_LEN;
             m_wind_speed_temp_chan0.chan = 0x00;
 
-            m_wind_speed_temp_chan1.appid = 0x1004;
-            m_wind_speed_temp_chan1.ver = 0x10;
-            m_wind_speed_temp_chan1.len = 0x01;
+            m_wind_speed_temp_chan1.appid = APP_WIND_SPEED_TEMP;
+            m_wind_speed_temp_chan1.ver = APP_VERSION;
+            m_wind_speed_temp_chan1.len = APP_GEN_LEN;
             m_wind_speed_temp_chan1.chan = 0x00;
 
             //Generic AIN
-            m_generic_ain0.appid = 0x1000;
-            m_generic_ain0.ver = 0x10;
-            m_generic_ain0.len = 0x01;
+            m_generic_ain0.appid = APP_GEN_AIN;
+            m_generic_ain0.ver = APP_VERSION;
+            m_generic_ain0.len = APP_GEN_LEN;
             m_generic_ain0.chan = 0x00;
 
-            m_generic_ain1.appid = 0x1000;
-            m_generic_ain1.ver = 0x10;
-            m_generic_ain1.len = 0x01;
+            m_generic_ain1.appid = APP_GEN_AIN;
+            m_generic_ain1.ver = APP_VERSION;
+            m_generic_ain1.len = APP_GEN_LEN;
             m_generic_ain1.chan = 0x00;
 
             //Generic AOUT
-            m_generic_aout0.appid = 0x2000;
-            m_generic_aout0.ver = 0x10;
-            m_generic_aout0.len = 0x01;
+            m_generic_aout0.appid = APP_GEN_AOUT;
+            m_generic_aout0.ver = APP_VERSION;
+            m_generic_aout0.len = APP_GEN_LEN;
             m_generic_aout0.chan = 0x00;
 
-            m_generic_aout1.appid = 0x2000;
-            m_generic_aout1.ver = 0x10;
-            m_generic_aout1.len = 0x01;
+            m_generic_aout1.appid = APP_GEN_AOUT;
+            m_generic_aout1.ver = APP_VERSION;
+            m_generic_aout1.len = APP_GEN_LEN;
             m_generic_aout1.chan = 0x00;
 
             //Generic DIN
-            m_generic_din0.appid = 0x4000;
-            m_generic_din0.ver = 0x10;
-            m_generic_din0.len = 0x01;
+            m_generic_din0.appid = APP_GEN_DIN;
+            m_generic_din0.ver = APP_VERSION;
+            m_generic_din0.len = APP_GEN_LEN;
             m_generic_din0.chan = 0x00;
 
-            m_generic_din1.appid = 0x4000;
-            m_generic_din1.ver = 0x10;
-            m_generic_din1.len = 0x01;
+            m_generic_din1.appid = APP_GEN_DIN;
+            m_generic_din1.ver = APP_VERSION;
+            m_generic_din1.len = APP_GEN_LEN;
             m_generic_din1.chan = 0x00;
 
             //Generic DOUT
-            m_generic_dout0.appid = 0x8000;
-            m_generic_dout0.ver = 0x10;
-            m_generic_dout0.len = 0x01;
+            m_generic_dout0.appid = APP_GEN_DOUT;
+            m_generic_dout0.ver = APP_VERSION;
+            m_generic_dout0.len = APP_GEN_LEN;
             m_generic_dout0.chan = 0x00;
 
-            m_generic_dout1.appid = 0x8000;
-            m_generic_dout1.ver = 0x10;
-            m_generic_dout1.len = 0x01;
+            m_generic_dout1.appid = APP_GEN_DOUT;
+            m_generic_dout1.ver = APP_VERSION;
+            m_generic_dout1.len = APP_GEN_LEN;
             m_generic_dout1.chan = 0x00;
 
             //GENRIC DOUT LOOP
-            m_generic_dout_loop0.appid = 0x8001;
-            m_generic_dout_loop0.ver = 0x10;
-            m_generic_dout_loop0.len = 0x01;
+            m_generic_dout_loop0.appid = APP_GEN_DOUT_LOOP;
+            m_generic_dout_loop0.ver = APP_VERSION;
+            m_generic_dout_loop0.len = APP_GEN_LEN;
             m_generic_dout_loop0.chan = 0x00;
 
-            m_generic_dout_loop1.appid = 0x8001;
-            m_generic_dout_loop1.ver = 0x10;
-            m_generic_dout_loop1.len = 0x01;
+            m_generic_dout_loop1.appid = APP_GEN_DOUT_LOOP;
+            m_generic_dout_loop1.ver = APP_VERSION;
+            m_generic_dout_loop1.len = APP_GEN_LEN;
             m_generic_dout_loop1.chan = 0x00;
 
             //GENRIC DOUT TIMER
-            m_generic_dout_timer0.appid = 0x8002;
-            m_generic_dout_timer0.ver = 0x10;
-            m_generic_dout_timer0.len = 0x01;
+            m_generic_dout_timer0.appid = APP_GEN_DOUT_TIMER;
+            m_generic_dout_timer0.ver = APP_VERSION;
+            m_generic_dout_timer0.len = APP_GEN_LEN;
             m_generic_dout_timer0.chan = 0x00;
 
-            m_generic_dout_timer1.appid = 0x8002;
-            m_generic_dout_timer1.ver = 0x10;
-            m_generic_dout_timer1.len = 0x01;
+            m_generic_dout_timer1.appid = APP_GEN_DOUT_TIMER;
+            m_generic_dout_timer1.ver = APP_VERSION;
+            m_generic_dout_timer1.len = APP_GEN_LEN;
             m_generic_dout_timer1.chan = 0x00;
 
 

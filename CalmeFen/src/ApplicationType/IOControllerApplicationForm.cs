@@ -31,7 +31,7 @@ namespace CalmeFen.ApplicationType
                 // Generic analog input record of 5 bytes. chan 1 fills the AIN1 slot, chan 2 fills
                 // the AIN2 slot, and chan 3 fills both. Any other chan value still consumes the 5
                 // bytes but leaves every field, dictionary and selector unchanged.
-                case 4096:
+                case APP_GEN_AIN:
                     #region IO Board Generic AIN
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -140,7 +140,7 @@ namespace CalmeFen.ApplicationType
 
                 // Water level record of 18 bytes. The channel rules are the same as for the
                 // generic analog input: 1, 2, or 3 for both.
-                case 4097:
+                case APP_WATER_LEVEL:
                     #region IO Board Water Level
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -239,7 +239,7 @@ namespace CalmeFen.ApplicationType
                 #endregion
 
                 // Wind vane record of 38 bytes. Channels 1, 2 and 3 map to AIN1, AIN2 and both.
-                case 4098:
+                case APP_WIND_VANE:
                     #region IO Board Wind Vane
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -336,7 +336,7 @@ namespace CalmeFen.ApplicationType
                 // Hot wire wind speed record of 14 bytes. Besides chan, its temp field can name
                 // the other analog input. When it does, that input's slot and selector are also
                 // set to this sensor, but no channel field is stored for it here.
-                case 4099:
+                case APP_WIND_SPEED_HW:
                     #region IO Board Hot Wire Wind Speed
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -474,7 +474,7 @@ namespace CalmeFen.ApplicationType
                 // Air temperature record of 5 bytes. It is decoded with the Wind_Speed_Temp layout
                 // and stored in the wind speed temperature fields, while the slots and selectors
                 // use the text "Air Temperature".
-                case 4100:
+                case APP_WIND_SPEED_TEMP:
                     #region IO Board Air Temperature
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -570,7 +570,7 @@ namespace CalmeFen.ApplicationType
                 // Generic analog output record of 5 bytes. It uses the same Generic layout as the
                 // analog input case but fills the AOUT slots and selectors. Channels 1, 2 and 3
                 // map to AOUT1, AOUT2 and both.
-                case 8192:
+                case APP_GEN_AOUT:
                     #region IO Board Generic AOUT
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -664,7 +664,7 @@ namespace CalmeFen.ApplicationType
                 #endregion
 
                 // 0-10V dimmer record of 48 bytes, placed on the analog output slots.
-                case 8193:
+                case APP_DIMMER_0TO10V:
                     #region IO Dimmer 0-10V
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -759,7 +759,7 @@ namespace CalmeFen.ApplicationType
 
                 // 1-10V dimmer record of 50 bytes. It has its own layout, distinct from the 0-10V
                 // one.
-                case 8194:
+                case APP_DIMMER_1TO10V:
                     #region IO Dimmer 1-10V
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -857,7 +857,7 @@ namespace CalmeFen.ApplicationType
                 // for both bits must stay ahead of the single-bit tests, or a two-channel record
                 // would be taken as channel 1 only. With neither bit set, nothing is stored, but
                 // the bytes are still consumed.
-                case 8195:
+                case APP_TUNABLE_WHITE:
                     #region IO Tunable White
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -955,7 +955,7 @@ namespace CalmeFen.ApplicationType
                 // Tunable white plus dimmer record of 98 bytes. It has no channel test and always
                 // occupies both analog outputs, so every record of this type sets both fields,
                 // both slots and both selectors.
-                case 8196:
+                case APP_TUNABLE_WHITE_DIMMER:
                     #region IO Tunable White Dimmer
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1009,7 +1009,7 @@ namespace CalmeFen.ApplicationType
 
                 // Generic digital input record of 5 bytes on the DIN slots. Channels 1, 2 and 3
                 // map to DIN1, DIN2 and both.
-                case 16384:
+                case APP_GEN_DIN:
                     #region IO Board Generic DIN
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1104,7 +1104,7 @@ namespace CalmeFen.ApplicationType
 
                 // Cup anemometer record of 10 bytes on the digital inputs. Type code 16385 has no
                 // case, so it falls to the default and returns null.
-                case 16386:
+                case APP_WIND_SPEED_CUP:
                     #region IO Board Wind Speed Cup Anemometer
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1199,7 +1199,7 @@ namespace CalmeFen.ApplicationType
 
                 // Rain gauge record of 10 bytes, stored in the rain bucket fields and shown on the
                 // DIN slots.
-                case 16387:
+                case APP_RAIN_GAUGE:
                     #region IO Board Rain Gauge
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1294,7 +1294,7 @@ namespace CalmeFen.ApplicationType
 
                 // Generic digital output record of 5 bytes on the DOUT slots. Channels 1, 2 and 3
                 // map to DOUT1, DOUT2 and both.
-                case 32768:
+                case APP_GEN_DOUT:
                     #region IO Board Generic DOUT
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1390,7 +1390,7 @@ namespace CalmeFen.ApplicationType
                 // Switch record of 5 bytes. It is decoded with the Generic layout and shares the
                 // DIN slots and selectors with the other digital input types. Whichever record for
                 // a slot comes later in the buffer overwrites the slot name and the selector.
-                case 16388:
+                case APP_SWITCH:
                     #region IO Board Switch
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1485,7 +1485,7 @@ namespace CalmeFen.ApplicationType
 
                 // Relay pulse record of 5 bytes, stored and shown as the Generic DOUT LOOP record;
                 // the buffer is advanced past it.
-                case 32769:
+                case APP_GEN_DOUT_LOOP:
                     #region IO Board Relay Pulse
                     {
                         // Set removed to the byte array buffer length for this sensor
@@ -1509,7 +1509,7 @@ namespace CalmeFen.ApplicationType
 
                 // Controlled relay record of 5 bytes, the UI's Generic DOUT TIMER; like the relay
                 // pulse (Generic DOUT LOOP), it is decoded into the DOUT channels.
-                case 32770:
+                case APP_GEN_DOUT_TIMER:
                     #region IO Board Controlled Relay
                     {
                         // Set removed to the byte array buffer length for this sensor
