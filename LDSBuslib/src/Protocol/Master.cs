@@ -90,7 +90,7 @@ namespace LDSBuslib.Protocol
         public static ushort? ReadAnalog(LDSBusInterface bus, byte channel)
         {
             byte[] answer = bus.SendData(new byte[] { (byte)Commands.GETAIO, channel }, 4, 100);
-            return answer == null || answer[0] != (byte)Commands.GETAIO ? (ushort?)null : (ushort)(answer[2] | answer[3] << 8);
+            return answer == null || answer[0] != (byte)Commands.GETAIO ? null : (ushort)(answer[2] | answer[3] << 8);
         }
 
         /// <summary>
