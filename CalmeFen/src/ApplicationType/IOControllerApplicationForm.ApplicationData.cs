@@ -940,8 +940,8 @@ namespace CalmeFen.ApplicationType
             }
 
             // Application ends with 0x0000
-            m_applicationdata[index] = (byte)(0x00);
-            m_applicationdata[index + 1] = (byte)(0x00);
+            m_applicationdata[index] = 0x00;
+            m_applicationdata[index + 1] = 0x00;
 
             // The checksum covers every byte from offset 0 through the terminator, so it is
             // computed only after both terminator bytes are written. For example, with one 5-byte

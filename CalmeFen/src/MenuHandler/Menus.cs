@@ -44,7 +44,7 @@ namespace CalmeFen.MenuHandler
             // The 1x1 bitmap only supplies a Graphics to measure with; nothing is drawn on it.
             using (var image = new Bitmap(1, 1))
             using (var graphics = Graphics.FromImage(image))
-            using (var font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0))
+            using (var font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, 0))
             {
 
                 SizeF size = graphics.MeasureString(s, font);
@@ -72,7 +72,7 @@ namespace CalmeFen.MenuHandler
             {
                 FlatAppearance = { BorderColor = Color.Gray, BorderSize = 0 },
                 FlatStyle = FlatStyle.Flat,
-                Font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0),
+                Font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, 0),
                 ForeColor = Color.White,
                 Location = location,
                 Margin = new Padding(2),
@@ -94,7 +94,7 @@ namespace CalmeFen.MenuHandler
             {
                 FlatAppearance = { BorderColor = Color.Gray, BorderSize = 0  },
                 FlatStyle = FlatStyle.Flat,
-                Font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, (byte)0),
+                Font = new System.Drawing.Font("Consolas", 12f, FontStyle.Regular, GraphicsUnit.Point, 0),
                 ForeColor = Color.White,
                 Location = location,
                 Margin = new Padding(2),

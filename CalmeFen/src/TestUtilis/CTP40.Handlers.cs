@@ -106,8 +106,8 @@ namespace CalmeFen.TestUtilis
             IDLE_DURATION_MS = IDLE_DURATION * 1000u;
 
             comboBox_buzzerenable.SelectedIndex = Math.Min((int)BUZZER_EN, 1);
-            comboBox_buttoncoloron.SelectedIndex = Math.Min((int)BUTTON_COLOUR_ON, comboBox_buttoncoloron.Items.Count - 1);
-            comboBox_buttoncoloroff.SelectedIndex = Math.Min((int)BUTTON_COLOUR_OFF, comboBox_buttoncoloroff.Items.Count - 1);
+            comboBox_buttoncoloron.SelectedIndex = Math.Min(BUTTON_COLOUR_ON, comboBox_buttoncoloron.Items.Count - 1);
+            comboBox_buttoncoloroff.SelectedIndex = Math.Min(BUTTON_COLOUR_OFF, comboBox_buttoncoloroff.Items.Count - 1);
             comboBox_touchgestures.SelectedIndex = Math.Min((int)TOUCH_GESTURES, 1);
             comboBox_dimmermode.SelectedIndex = Math.Min((int)DIMMER_MODE_ENABLE, 1);
             textBox_touchdurationshort.Text = TOUCH_SHORT_TAP_DURATION_MS.ToString();
@@ -123,7 +123,7 @@ namespace CalmeFen.TestUtilis
             TextBox[] brightness = { textBox_led1, textBox_led2, textBox_led3, textBox_led4, textBox_led5, textBox_led6, textBox_led7 };
             for (int c = 0; c < 7; c++)
             {
-                leds[c].SelectedIndex = Math.Min((int)s[16 + c], leds[c].Items.Count - 1);
+                leds[c].SelectedIndex = Math.Min(s[16 + c], leds[c].Items.Count - 1);
                 brightness[c].Text = Math.Min((int)s[23 + c], 100).ToString();
             }
         }
@@ -167,7 +167,7 @@ namespace CalmeFen.TestUtilis
 
         private static ushort? Duration(TextBox box)
         {
-            return ushort.TryParse(box.Text, out ushort ms) && ms >= 10 && ms <= 2550 ? ms : (ushort?)null;
+            return ushort.TryParse(box.Text, out ushort ms) && ms >= 10 && ms <= 2550 ? ms : null;
         }
 
         /// <summary>

@@ -9,12 +9,12 @@ namespace CalmeFen.TestUtilis
         /// <summary>
         /// The 8-bit bus address 0x80 shifted right once gives the 7-bit address 0x40.
         /// </summary>
-        private static byte HDC1080_ADDRESS = (byte)((0x80) >> 1);    // 0x80
+        private static byte HDC1080_ADDRESS = (0x80) >> 1;    // 0x80
 
         /// <summary>
         /// The 8-bit address 0x52 shifted right once gives the 7-bit address 0x29.
         /// </summary>
-        private static byte ALS_ADDRESS = (byte)((0x52) >> 1);        // 0x52
+        private static byte ALS_ADDRESS = (0x52) >> 1;        // 0x52
 
         private const byte MCP4461_ADDRESS = 0x2C;
 

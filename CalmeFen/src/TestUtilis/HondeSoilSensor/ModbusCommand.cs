@@ -191,7 +191,7 @@ namespace CalmeFen.TestUtilis.HondeSoilSensor
                     byte[] Command_receive = new byte[] { (byte)MessagIDMsterToSlave.LMTS_I2C_WRITE_READ, 0, 0x98,(byte)(length+1)};
                     // The byte cast wraps length + 4 past 255, so length should stay at 251 or
                     // below.
-                    var readbytes = _ldsInterface.SendData(Command_receive, (uint)(byte)(length+4),1000);
+                    var readbytes = _ldsInterface.SendData(Command_receive, (byte)(length+4),1000);
                     if (readbytes == null)
                     {
                         return null;

@@ -87,12 +87,12 @@ namespace CalmeFen.TestUtilis.AQS.Bme680Driver
             Bme680Calibration calibration = ParseCalibration(coeff1, coeff2, coeff3);
 
             Write(REG_CTRL_HUM, (byte)Sampling.X1);
-            Write(REG_CONFIG, (byte)((byte)FilterCoefficient.C3 << 2));
+            Write(REG_CONFIG, (byte)FilterCoefficient.C3 << 2);
             Write(REG_RES_HEAT_0 + (byte)HeaterProfile.Profile1, HeaterResistance(calibration, HEATER_TEMPERATURE, AMBIENT_TEMPERATURE));
             Write(REG_GAS_WAIT_0 + (byte)HeaterProfile.Profile1, GasWait(HEATER_DURATION));
             Write(REG_CTRL_GAS_0, 0);
-            Write(REG_CTRL_GAS_1, (byte)((byte)Mask.RUN_GAS | (byte)HeaterProfile.Profile1));
-            Write(REG_CTRL_MEAS, (byte)((byte)Sampling.X2 << 5 | (byte)Sampling.X16 << 2 | 1));
+            Write(REG_CTRL_GAS_1, (byte)Mask.RUN_GAS | (byte)HeaterProfile.Profile1);
+            Write(REG_CTRL_MEAS, (byte)Sampling.X2 << 5 | (byte)Sampling.X16 << 2 | 1);
 
             Thread.Sleep(HEATER_DURATION + 50);
             byte[] data = Read(REG_STATUS, 15);
