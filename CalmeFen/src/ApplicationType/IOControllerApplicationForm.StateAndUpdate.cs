@@ -92,7 +92,7 @@ namespace CalmeFen.ApplicationType
 
         private ComboBox[] Combos() => new[] { comboBox_Ain1, comboBox_Ain2, comboBox_Aout1, comboBox_Aout2, comboBox_Din1, comboBox_Din2, comboBox_Dout1, comboBox_Dout2 };
 
-        private static int Size(string application) => Applications.TryGetValue(application, out var a) ? a.size : 0;
+        private static int RecordSize(string application) => Applications.TryGetValue(application, out var a) ? a.size : 0;
 
         /// <summary>
         /// The bytes left for records: each channel that owns its record costs the record's size;
@@ -100,7 +100,7 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private int CheckNumofBytesLeft()
         {
-            return total_bytes - m_sensor_array.Where(s => m_sensor_status.TryGetValue(s.Key, out bool owns) && owns).Sum(s => Size(s.Value));
+            return total_bytes - m_sensor_array.Where(s => m_sensor_status.TryGetValue(s.Key, out bool owns) && owns).Sum(s => RecordSize(s.Value));
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace CalmeFen.ApplicationType
         /// </summary>
         private int CheckNumofBytesLeft(Dictionary<string, string> sensors, Dictionary<string, bool> status, string key)
         {
-            return total_bytes - sensors.Where(s => s.Key != key && status.TryGetValue(s.Key, out bool owns) && owns).Sum(s => Size(s.Value));
+            return total_bytes - sensors.Where(s => s.Key != key && status.TryGetValue(s.Key, out bool owns) && owns).Sum(s => RecordSize(s.Value));
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace CalmeFen.ApplicationType
                 m_sensor_array[key] = application;
                 m_sensor_status[key] = false;
             }
-            else if (CheckNumofBytesLeft(m_sensor_array, m_sensor_status, key) >= Size(application))
+            else if (CheckNumofBytesLeft(m_sensor_array, m_sensor_status, key) >= RecordSize(application))
             {
                 SetOutputChannel(application, chan);
                 m_sensor_array[key] = application;

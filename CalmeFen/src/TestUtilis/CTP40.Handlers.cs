@@ -60,7 +60,7 @@ namespace CalmeFen.TestUtilis
 
         private void ReadIdentity()
         {
-            bool answered = Select();
+            bool answered = SelectPanel();
             byte[] info = answered ? Read(0xE0, 5) : null;
             label_ldsuStatus.Text = "Status : " + (answered ? "online" : "not responding");
             label_eeprom.Text = "Memory : " + (m_eepromstruct.Config.Equals(m_eepromstruct.BackupConfig) ? "OK" : "backup differs");
@@ -196,7 +196,7 @@ namespace CalmeFen.TestUtilis
         private void button_test_Click(object sender, EventArgs e)
         {
             Log("Test of device " + devID + " (" + textBox_productName.Text + ")");
-            if (!Select())
+            if (!SelectPanel())
             {
                 Log("Device not responding");
                 return;
@@ -268,7 +268,7 @@ namespace CalmeFen.TestUtilis
             LED_COLOR_CHANNEL4 = colours[4]; LED_COLOR_CHANNEL5 = colours[5]; LED_COLOR_CHANNEL6 = colours[6];
             LED_BRIGHTNESS_CHANNEL0 = brightness[0]; LED_BRIGHTNESS_CHANNEL1 = brightness[1]; LED_BRIGHTNESS_CHANNEL2 = brightness[2]; LED_BRIGHTNESS_CHANNEL3 = brightness[3];
             LED_BRIGHTNESS_CHANNEL4 = brightness[4]; LED_BRIGHTNESS_CHANNEL5 = brightness[5]; LED_BRIGHTNESS_CHANNEL6 = brightness[6];
-            bool written = Select();
+            bool written = SelectPanel();
             for (int c = 0; written && c < 7; c++)
                 written = WriteReadBack(PANEL, (byte)(0xD0 + c), colours[c]) && WriteReadBack(PANEL, (byte)(0xD8 + c), brightness[c]);
             Log("LED channels : " + Result(written));
@@ -282,7 +282,7 @@ namespace CalmeFen.TestUtilis
             string name = ((Control)sender).Name;
             int button = name[6] - '1';
             bool on = name.EndsWith("_on");
-            if (Select())
+            if (SelectPanel())
                 Log("Button " + (button + 1) + (on ? " on : " : " off : ") + Result(WriteReadBack(PANEL, (byte)(0xB0 + button), (byte)(on ? 1 : 0))));
         }
 
@@ -314,7 +314,7 @@ namespace CalmeFen.TestUtilis
             int slot = Math.Max(0, comboBox_custom_color.SelectedIndex);
             ComboBox[] on = { comboBox_1_on_color, comboBox_2_on_color, comboBox_3_on_color, comboBox_4_on_color, comboBox_5_on_color };
             ComboBox[] off = { comboBox_1_off_color, comboBox_2_off_color, comboBox_3_off_color, comboBox_4_off_color, comboBox_5_off_color };
-            bool written = Select();
+            bool written = SelectPanel();
             for (int i = 0; written && i < 3; i++)
                 written = WriteReadBack(PANEL, (byte)(0xE8 + 3 * slot + i), rgb[i]);
             for (int b = 0; written && b < 5; b++)
@@ -353,7 +353,7 @@ namespace CalmeFen.TestUtilis
                 return;
             }
             m_metadata = _sensorObject.MetaData(Metadata_Length);
-            if (!Select())
+            if (!SelectPanel())
                 return;
             bool written = Master.WriteRegisters(_ldsbusInterface, PANEL, 0x40, Converter.ObjectToByteArray(m_metadata));
             if (written && uuid.Length > 0)
@@ -379,7 +379,7 @@ namespace CalmeFen.TestUtilis
             byte[] status, colours = null;
             try
             {
-                status = Select() ? Read(0xB0, 19) : null;
+                status = SelectPanel() ? Read(0xB0, 19) : null;
                 if (status != null)
                     colours = Read(0x70, 10);
             }
@@ -432,7 +432,7 @@ namespace CalmeFen.TestUtilis
         #endregion
 
         #region bus
-        private bool Select()
+        private bool SelectPanel()
         {
             try
             {
